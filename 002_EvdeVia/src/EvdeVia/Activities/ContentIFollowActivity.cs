@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+
+using Android.App;
+using Android.OS;
+using JalleNia.Mobile.SharedCode;
+using JalleNia.Mobile.SharedCode.DataContract;
+using MenuId = JalleNia.Mobile.SharedCode.DataContract.MenuId;
+
+namespace EvdeVia.Activities
+{
+
+	[Activity (Label="Content I Follow")]
+    public class ContentIFollowActivity : SearchActivity
+	{
+        protected override int ActionBarIcon { get { return Resource.Drawable.myfollows; } }
+
+        Dictionary<string, string> searchParams;
+
+        const string UserIdIntentKey = "userId";
+
+        public ContentIFollowActivity()
+        {
+
+        }
+
+        /// <summary>
+        /// The search parameters must be built before base.OnCreate, since the base search setup
+        /// reads them through GetSearchParameters.
+        /// </summary>
+        public override void OnCreate(Bundle bundle)
+        {
+            int userId = Intent.GetIntExtra(UserIdIntentKey, -1);
+            var s = Intent.GetStringExtra("searchType");
+            if (string.IsNullOrWhiteSpace(s))
+            {
+                // With no searchType the screen shows the user's own follows.
+                s = "follow";
+            }
+            searchParams = new Dictionary<string, string>
+            {
+                {"searchType", s}
+            };
+            // The user id is sent only when one was given; the default -1 is left out.
+            if (userId > 0)
+            {
+                searchParams.Add(UserIdIntentKey, userId.ToString());
+            }
+
+            base.OnCreate(bundle);
+
+            if (s == "follow")
+            {
+                this.SelectedMenuId = MenuId.ContentIFollow;
+            }
+            else
+            {
+                // Any other search type gets a fixed title instead of the follow menu selection.
+                var s1 = "User Follow";
+                this.SupportActionBar.Title = s1;
+                Title = s1;
+            }
+        }
+
+        protected override Dictionary<string, string> GetSearchParameters()
+        {
+            return searchParams;
+        }
+	}
+}

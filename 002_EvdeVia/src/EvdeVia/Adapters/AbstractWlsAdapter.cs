@@ -1,0 +1,569 @@
+using System.Threading.Tasks;
+using System.Collections.Generic;
+
+using Android.App;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+using JalleNia.Mobile.SharedCode.DataContract;
+
+using EvdeVia.Adapters.Data;
+using EvdeVia.Utils;
+
+namespace EvdeVia.Adapters
+{
+    /// <summary>
+    /// Carries the number of records loaded when data is initialised.
+    /// </summary>
+    public class DataInitedEventArgs : System.EventArgs
+    {
+        public int RecordsLoaded { get; set; }
+    }
+
+	/// <summary>
+	/// Abstract base class for an ArrayAdapter
+	/// </summary>
+    public abstract partial class AbstractWlsAdapter<TT> : BaseAdapter<TT>, IWlsAdapter
+        where TT : class, IEntity
+	{
+		#region members
+
+	    /// <summary>
+	    /// Holds the position and item of the last removal; its presence is what makes undo
+	    /// possible.
+	    /// </summary>
+	    private System.Tuple<int, TT> lastRemovedItem;
+
+	    private readonly Activity context;
+
+		private Task loadMoreDataTask;
+
+		private LayoutInflater inflater;
+		private bool justLoadedData;
+
+		protected bool isFirstPageInList;
+
+	    protected bool HasFirstPage
+	    {
+	        get { return this.cache.HasPage(0); }
+	    }
+
+
+		#endregion members
+
+		public abstract int GetResourceLayout(TT dataItem);
+		protected abstract PagedData<TT> InitDataImpl();
+        protected abstract IViewHolder CreateViewHolder(View view, TT viewData);
+
+        public System.Action OnDataInited { get; set; }
+
+        /// <summary>
+        /// Starts signalled; ReinitData resets it while reloading so other threads can wait for it.
+        /// </summary>
+        private readonly System.Threading.ManualResetEvent reinitWaitEvent 
+            = new System.Threading.ManualResetEvent(true);
+
+        public bool IsReinitializing
+	    {
+            // Waits only one millisecond, so this is effectively a non-blocking check.
+            get { return !this.reinitWaitEvent.WaitOne(1); }
+	    }
+
+		public bool WaitForReinitializationToComplete()
+		{
+			return this.reinitWaitEvent.WaitOne();
+		}
+
+	    public bool CanUndo
+	    {
+	        get { return this.lastRemovedItem != null; }
+	    }
+
+	    protected AbstractWlsAdapter (Activity context)
+		{
+			this.context = context;
+		}
+
+        /// <summary>
+        /// Shares, not copies, the data, cache and loaded page list with the new adapter, so
+        /// changes to one show in both.
+        /// </summary>
+        public virtual void CloneAdapter(AbstractWlsAdapter<TT> newAdapter)
+        {
+            if (newAdapter == null)
+            {
+                return;
+            }
+
+            newAdapter.data = this.data;
+            newAdapter.cache = this.cache;
+            newAdapter.justLoadedData = this.justLoadedData;
+            newAdapter.isFirstPageInList = this.isFirstPageInList;
+            newAdapter.loadedDataPages = this.loadedDataPages;
+        }
+
+        protected AbstractWlsAdapter(Activity context, AbstractWlsAdapter<TT> adapter)
+            : this(context)
+        {
+
+        }
+
+        public Activity Context
+        {
+            get { return this.context;  }
+        }
+
+        protected virtual Context InflaterContext
+        {
+            get { return this.Context; }
+        }
+
+        #region members
+
+        public bool IsAllDataLoaded
+        {
+            get
+            {
+                // True when there is no paging information or the next page number is zero or
+                // less.
+                return this.data != null && (data.Pages == null || data.Pages.NextPage <= 0);
+            }
+        }
+
+	    public List<TT> Data
+	    {
+	        get { return this.data.Data;}
+	    }
+
+	    protected PagedData<TT> data = new PagedData<TT> { Data = new List<TT>()};
+
+        protected Data.IPageDataCache<TT> cache = new PageDataCache<TT>();
+
+		protected List<int> loadedDataPages = new List<int>();
+
+		#endregion
+
+		#region BaseAdapter<TT> members
+
+		public override int Count
+		{
+			get { return this.Data.Count; }
+		}
+
+		public override TT this[int position]   
+		{
+			get { return this.Data[position]; }
+		}
+
+		public override bool HasStableIds
+		{
+			get { return true; }
+		}
+
+		protected virtual PagedData<TT> InitData()
+		{
+			this.isFirstPageInList = true;
+
+			var newData = this.InitDataImpl();
+
+			// The first load is cached under page 0, unless the result has a previous page, in
+			// which case under previous page plus one; previous page 3 gives page 4.
+			this.cache.StorePage(
+				newData.Pages != null && newData.Pages.PreviousPage > 0 ?
+					newData.Pages.PreviousPage + 1 : 0,
+				newData);
+
+			return newData;
+		}
+
+		public override long GetItemId(int position)
+		{
+			var itemId = this.Data[position];
+
+			return itemId.Id;
+		}
+
+	    public virtual void ReinitData(bool clearDataBeforeRefresh = true)
+	    {
+            // Callers of WaitForReinitializationToComplete block until the event is set at the
+            // end.
+            this.reinitWaitEvent.Reset();
+
+            if (clearDataBeforeRefresh)
+            {
+                this.Context.RunOnUiThread(() =>
+                {
+                    this.data.Data.Clear();
+                    this.loadedDataPages.Clear();
+                    this.data.Pages = null;
+
+                    this.NotifyDataSetChanged();
+                });
+            }
+
+            // The cache is cleared so pages are fetched fresh rather than served from before the
+            // refresh.
+            this.cache.Clear();
+            var newData = this.InitData();
+
+            this.Context.RunOnUiThread(() =>
+            {
+                this.data = newData;
+                this.NotifyDataSetChanged();
+            });
+
+            this.reinitWaitEvent.Set();
+        }
+
+		public void Init()
+		{
+			// Copies the list and paging values so the adapter's data is not the object held in
+			// the cache.
+			var newData = this.InitData();
+			this.data = new PagedData<TT>
+			{
+				Data = new List<TT>(newData.Data)
+			};
+
+		    if (newData.Pages != null)
+		    {
+		        this.data.Pages = new PagingParams
+		        {
+		            LastPage = newData.Pages.LastPage,
+		            NextPage = newData.Pages.NextPage,
+		            PreviousPage = newData.Pages.PreviousPage,
+		            TotalItems = newData.Pages.TotalItems,
+		            TotalPages = newData.Pages.TotalPages
+		        };
+		    }
+
+		    if (this.OnDataInited != null)
+		    {
+		        this.OnDataInited();
+		    }
+		}
+
+        public void ListViewOnScroll(
+            ListView sender,
+            AbsListView.ScrollEventArgs eventArgs,
+            View footerView,
+            View topToolBar,
+            bool isScrollingUp)
+        {
+            // Scrolling down loads the next page when one exists and no load is running.
+            if (this.data.Pages != null &&
+                !isScrollingUp &&
+                this.data.Pages.NextPage > 0)
+            {
+                if (this.loadMoreDataTask == null ||
+                    this.loadMoreDataTask.IsCompleted ||
+                    this.loadMoreDataTask.IsFaulted ||
+                    this.loadMoreDataTask.IsCanceled)
+                {
+                    // Triggers when the last visible row is within two rows of the end; with 20
+                    // rows, rows 0-9 visible does not fire, 9-18 does.
+                    if ((eventArgs.FirstVisibleItem + eventArgs.VisibleItemCount) > (this.Count - 2))
+                    {
+                        // A page already added is not fetched again.
+                        if (this.loadedDataPages.Contains(this.data.Pages.NextPage))
+                        {
+                            return;
+                        }
+
+                        this.loadMoreDataTask = TaskFactory.StartNew(() =>
+                        {
+                            var newData = this.LoadPage(
+                                this.data.Pages.NextPage);
+
+                            this.SetPageData(
+                                newData,
+                                this.data.Pages.NextPage);
+                        }, this.Context);
+
+                        return;
+                    }
+                }
+            }
+
+            // Scrolling up loads the previous page when the first loaded page is not the list's
+            // first page.
+            if (this.data.Pages != null &&
+                this.data.Pages.PreviousPage >= 0)
+            {
+                if (isScrollingUp && !this.isFirstPageInList)
+                {
+                    if (this.loadMoreDataTask == null ||
+                        this.loadMoreDataTask.IsCompleted ||
+                        this.loadMoreDataTask.IsFaulted ||
+                        this.loadMoreDataTask.IsCanceled)
+                    {
+                        if ((eventArgs.FirstVisibleItem - eventArgs.VisibleItemCount) < 0)
+                        {
+                            if (this.loadedDataPages.Contains(this.data.Pages.PreviousPage))
+                            {
+                                return;
+                            }
+
+                            // Skips one scroll event after a page was prepended, so the jump it
+                            // causes does not load another.
+                            if (this.justLoadedData)
+                            {
+                                this.justLoadedData = false;
+                                return;
+                            }
+
+                            if (topToolBar != null)
+                            {
+                                topToolBar.Visibility = ViewStates.Visible;
+                            }
+
+                            this.loadMoreDataTask = TaskFactory.StartNew(() =>
+                            {
+                                var newData = this.LoadPage(
+                                    this.data.Pages.PreviousPage);
+
+                                this.justLoadedData = true;
+
+                                this.SetPageData(
+                                    newData,
+                                    this.data.Pages.PreviousPage);
+
+                                this.Context.RunOnUiThread(() =>
+                                {
+                                    if (topToolBar != null)
+                                    {
+                                        topToolBar.Visibility = ViewStates.Gone;
+                                    }
+
+                                    // After prepending, the list moves so the rows in view before
+                                    // the insert stay in view.
+                                    sender.Post(() => sender.SetSelection(newData.Data.Count + 1));
+                                });
+                            },
+                                this.Context,
+                                () =>
+                                {
+                                    if (topToolBar != null)
+                                    {
+                                        topToolBar.Visibility = ViewStates.Gone;
+                                    }
+                                });
+
+                            return;
+                        }
+                    }
+                }
+            }
+
+            // Footer shows only while more pages remain below.
+            if (footerView == null)
+            {
+                return;
+            }
+
+            if (this.data.Pages == null || this.data.Pages.NextPage <= 0)
+            {
+                this.Context.RunOnUiThread(() => footerView.Visibility = ViewStates.Gone);
+            }
+            else
+            {
+                this.Context.RunOnUiThread(() => footerView.Visibility = ViewStates.Visible);
+            }
+        }
+
+        private void StoreCachedPage(int pageNumber, PagedData<TT> pageData)
+        {
+            this.cache.StorePage(pageNumber, pageData);
+        }
+
+        private bool TryGetCachedPage(int pageNumber, out PagedData<TT> pageData)
+        {
+            return this.cache.TryGetPage(pageNumber, out pageData);
+        }
+
+        /// <summary>
+        /// Serves a page from the cache when present, otherwise fetches it and caches it.
+        /// </summary>
+        protected PagedData<TT> LoadPage(int pageNumber)
+        {
+            PagedData<TT> loadedData;
+
+            if (this.TryGetCachedPage(pageNumber, out loadedData))
+            {
+                Log.Debug("AbstractWlsAdapter", "Cache hit for the page #{0}. Next page: {1}; Previous page: {2}",
+                    pageNumber, loadedData.Pages.NextPage, loadedData.Pages.PreviousPage);
+
+                return loadedData;
+            }
+
+            loadedData = this.LoadMoreData(pageNumber);
+
+            this.StoreCachedPage(pageNumber, loadedData);
+
+            Log.Debug("AbstractWlsAdapter", "Loaded page #{0} from the source. Next page: {1}; Previous page: {2}",
+                pageNumber, loadedData.Pages.NextPage, loadedData.Pages.PreviousPage);
+
+            return loadedData;
+        }
+
+		public void LoadLastPage()
+		{
+			if (this.data.Pages == null)
+			{
+				return;
+			}
+
+			var newData = this.LoadPage(this.data.Pages.LastPage);
+
+			this.isFirstPageInList = false;
+
+			this.SetPageData(newData, this.data.Pages.LastPage, true);
+		}
+
+		public void LoadFirstPage()
+		{
+			if (this.data.Pages == null)
+			{
+				return;
+			}
+
+		    PagedData<TT> newData;
+            if (!this.cache.TryGetPage(0, out newData))
+            {
+                newData = this.InitData();
+            }
+
+		    this.SetPageData(newData, 0, true);
+
+			this.isFirstPageInList = true;
+		}
+
+		/// <summary>
+		/// The page number is recorded before the update runs, so a scroll event arriving meanwhile
+		/// does not request it again.
+		/// </summary>
+		protected void SetPageData(PagedData<TT> pageData, int pageNumber, bool clearExistingData = false, bool runOnUiThread = true)
+		{
+			this.loadedDataPages.Add(pageNumber);
+
+		    var updateDataAction = new System.Action(() =>
+		    {
+                // Replacing the list clears the page record and takes the new page's paging
+                // information.
+                if (clearExistingData)
+                {
+                    this.data.Data.Clear();
+                    this.loadedDataPages.Clear();
+                    this.data.Pages = pageData.Pages;
+                }
+
+                // A page equal to the next page number is appended; any other page is treated as
+                // an earlier page and prepended.
+                if (pageNumber == this.data.Pages.NextPage || clearExistingData)
+                {
+                    // Add newloaded data to end of list as new Page
+                    this.data.Data.AddRange(pageData.Data);
+                    this.data.Pages.NextPage = pageData.Pages.NextPage;
+                }
+                else
+                {
+                    // Add new loaded page to beginning of the list
+                    this.data.Data.InsertRange(0, pageData.Data);
+                    this.data.Pages.PreviousPage = pageData.Pages.PreviousPage;
+                }
+
+                this.NotifyDataSetChanged();
+            });
+
+            // Callers already on the UI thread can pass false to apply the change at once.
+            if (runOnUiThread)
+            {
+                this.Context.RunOnUiThread(updateDataAction);
+            }
+            else
+            {
+                updateDataAction();
+            }
+		}
+
+		#endregion 
+
+		#region Public Methods
+
+        public void RemoveById(int id)
+        {
+			var index = this.Data.FindIndex(d => d.Id == id);
+
+			if (index < 0)
+			{
+				return;
+			}
+
+			this.RemoveAt(index);
+        }
+
+        public void Remove(TT dataItem)
+        {
+			var index = this.Data.IndexOf(dataItem);
+
+			if (index > -1)
+			{
+				RemoveAt(index);
+			}
+        }
+		#endregion
+
+		#region Private helper methods
+
+		public override View GetView(int position, View convertView, ViewGroup parent)
+		{
+            var dataItem = this.Data[position];
+
+            var view = convertView;
+
+            return this.GetView(view, parent, dataItem, GetResourceLayout(dataItem));
+		}
+
+	    protected virtual View GetView(View view, ViewGroup parent, TT dataItem, int resource)
+	    {
+            // Rows must always have data; a null item fails here rather than in the view holder.
+            if (dataItem == null)
+            {
+                throw new System.NullReferenceException("dataItem can't be null!");
+            }
+
+            IViewHolder viewHolder;
+			// New rows are inflated and get a view holder in their tag; recycled rows reuse it.
+			if (view == null)
+			{
+                if (this.inflater == null)
+                {
+                    this.inflater = (LayoutInflater)this.InflaterContext.GetSystemService(Android.Content.Context.LayoutInflaterService);
+                }
+
+				view = this.inflater.Inflate(resource, parent, false);
+                viewHolder = this.CreateViewHolder(view, dataItem);
+				viewHolder.InitViewHoler(view);
+				view.Tag = viewHolder;
+                this.BindViewHolder(dataItem, viewHolder);
+
+				return view;
+			}
+
+			// Recycled views must come from this adapter so their tag is a view holder.
+			viewHolder = (IViewHolder)view.Tag;
+
+            this.BindViewHolder(dataItem, viewHolder);
+			return view;
+		}
+
+	    protected virtual void BindViewHolder(TT dataItem, IViewHolder viewHolder)
+	    {
+	        viewHolder.BindViewData(dataItem);
+	    }
+
+	    #endregion
+	}
+}

@@ -1,0 +1,59 @@
+using JalleNia.Mobile.SharedCode.DataContract;
+using EvdeVia.Adapters.Data;
+
+namespace EvdeVia.Adapters
+{
+    /// <summary>
+    /// Holds either a forum or a list header so both kinds can share one list.
+    /// </summary>
+    public class ForumListItemUnion: IEntity, IUnion
+    {
+        public enum DataDiscriminator
+        {
+            Forum,
+            Header
+        }
+
+        public ForumListItemUnion(Forum forum)
+        {
+            Forum = forum;
+            Discriminator = DataDiscriminator.Forum;
+        }
+
+        public ForumListItemUnion(ListHeader list)
+        {
+            List = list;
+            Discriminator = DataDiscriminator.Header;
+        }
+
+        /// <summary>
+        /// Explicit IEntity id with its own storage; the public Id below is read from the wrapped
+        /// item instead.
+        /// </summary>
+        int IEntity.Id { get; set; }
+
+        int IUnion.Discriminator
+        {
+            get { return (int) Discriminator; }
+        }
+
+        public int Id
+        {
+            get
+            {
+                // Assumes the wrapped item for the current kind is not null.
+                return Discriminator == DataDiscriminator.Forum ? Forum.Id : List.Id;
+            }
+        }
+
+        public Forum Forum { get; private set; }
+        public ListHeader List { get; private set; }
+
+        public DataDiscriminator Discriminator { get; private set; }
+
+        public object Data
+        {
+            get { return Discriminator == DataDiscriminator.Forum ? (object) Forum : (object) List; }
+        }
+    }
+}

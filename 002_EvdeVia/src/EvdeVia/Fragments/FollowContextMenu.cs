@@ -1,0 +1,9 @@
+namespace EvdeVia.Fragments
+{
+    public enum FollowContextMenu
+    {
+        Follow,
+        UnFollow,
+        Edit
+    }
+}

@@ -1,0 +1,8 @@
+namespace EvdeVia.Fragments
+{
+    public enum ImageSource
+    {
+        Camera,
+        Gallery
+    }
+}

@@ -1,0 +1,7 @@
+namespace EvdeVia.Views
+{
+    public interface IHasUserId
+    {
+        int UserId { get; set; }
+    }
+}

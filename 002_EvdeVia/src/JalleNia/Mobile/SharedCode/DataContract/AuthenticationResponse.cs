@@ -1,0 +1,9 @@
+namespace JalleNia.Mobile.SharedCode.DataContract
+{
+    /// <summary>
+    /// Carries SessionKeys as the response payload type.
+    /// </summary>
+    public class AuthenticationResponse : ServiceResponse<SessionKeys>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace JalleNia.Mobile.SharedCode.DataContract
+{
+    /// <summary>
+    /// Selection flag carried by the item itself.
+    /// </summary>
+    public interface ICheckable
+    {
+        bool IsChecked { get; set; }
+    }
+}
