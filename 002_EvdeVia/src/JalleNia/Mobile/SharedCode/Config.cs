@@ -8,7 +8,7 @@ namespace JalleNia.Mobile.SharedCode
 	public static class Config
 	{
         public const string ShowSignature = "ShowSignature";
-		public const string ServiceUrl = "http://www.forum.example/";
+		public static readonly string ServiceUrl = System.Environment.GetEnvironmentVariable("EVDEVIA_SERVICE_URL") ?? "http://www.forum.example/";
         private const string EmailInSettingKey = "email_in";
 
         private static string emailIn;

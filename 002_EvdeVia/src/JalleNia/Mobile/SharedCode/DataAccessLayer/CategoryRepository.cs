@@ -12,7 +12,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
         private readonly Action<System.Collections.Generic.IEnumerable<Category>> dataUpdatedCallback;
         private readonly IJalleNiaServiceClient restClient = JalleNiaServiceClient.Factory.Create();
 
-        public CategoryRepository(Action<System.Collections.Generic.IEnumerable<Category>> dataUpdatedCallback)
+        public CategoryRepository(Action<System.Collections.Generic.IEnumerable<Category>> dataUpdatedCallback = null)
         {
             this.dataUpdatedCallback = dataUpdatedCallback;
         }

@@ -9,11 +9,6 @@ namespace JalleNia.Mobile.SharedCode.DataContract
     {
         public string Title { get; set; }
         public string SecondaryGroups { get; set; }
-        /// <summary>
-        /// This JoinDate hides MemberInfo.JoinDate, so the value that is read depends on the static
-        /// type used to access it.
-        /// </summary>
-        public int JoinDate { get; set; }
         public int TotalPosts { get; set; }
         public int LastPostDate { get; set; }
         public int LastVisitDate { get; set; }

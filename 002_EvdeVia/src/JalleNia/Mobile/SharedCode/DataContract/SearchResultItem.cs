@@ -6,7 +6,7 @@ namespace JalleNia.Mobile.SharedCode.DataContract
 	/// One flat shape for a search hit that may be either a topic or a member. The Discriminator,
 	/// set by SearchResult, says which group of fields is meaningful.
 	/// </summary>
-	public class SearchResultItem : ITopic, IMember
+	public class SearchResultItem : ITopic, IMember, IHasTypeDiscriminator
 	{
 		/// <summary>
 		/// The interface view returns the settable property, so both views always agree.

@@ -4,7 +4,7 @@ namespace JalleNia.Mobile.SharedCode.DataContract
 	/// Wraps one typed search item for mixed lists. The union discriminator is the item's own
 	/// TypeDiscriminator cast to int.
 	/// </summary>
-	public class SearchResultUnion<T>: IUnion where T: IHasTypeDiscriminator
+	public class SearchResultUnion<T>: IUnion, IHasTypeDiscriminator where T: IHasTypeDiscriminator
 	{
 		#region IUnion
 

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Text;
 using System.Threading;
-using System.Web.Services;
 using System.Xml.Serialization;
 using JalleNia.Mobile.SharedCode.DataContract;
 using JalleNia.Mobile.SharedCode.Rest;
@@ -91,7 +90,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             {
                 // Dev-session client: every request carries the fixed dev session id, and there is
                 // no authorization callback.
-                return new JalleNiaServiceClient("http://www.forum.example/", null, null) { IsUseDevSession = true };
+                return new JalleNiaServiceClient(Environment.GetEnvironmentVariable("EVDEVIA_SERVICE_URL") ?? "http://www.forum.example/", null, null) { IsUseDevSession = true };
             }
 
 
@@ -1040,18 +1039,18 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
         /// Maps an error response to an exception. A missing error or blank code gives a generic
         /// exception, and BANNED_MEMBER gets its own type carrying ErrorData.
         /// </summary>
-        public static WlsServiceException CreateExceptionFromServiceResponse(ServiceResponse result, string serviceUrlInfo)
+        public static NorrimexServiceException CreateExceptionFromServiceResponse(ServiceResponse result, string serviceUrlInfo)
         {
             if (result.Error == null || string.IsNullOrWhiteSpace(result.Error.ErrorCode))
-                return new WlsServiceException("Server didn't specified a code for this error",
+                return new NorrimexServiceException("Server didn't specified a code for this error",
                     string.Format(result.Error != null && !String.IsNullOrWhiteSpace(result.Error.ErrorMessage) ? result.Error.ErrorMessage : "No error description returned by the server"), serviceUrlInfo);
 
             switch (result.Error.ErrorCode)
             {
                 case "BANNED_MEMBER":
-                    return new WlsMemberBannedException(result.Error.ErrorCode, result.Error.ErrorData, result.Error.ErrorMessage, serviceUrlInfo);
+                    return new NorrimexMemberBannedException(result.Error.ErrorCode, result.Error.ErrorData, result.Error.ErrorMessage, serviceUrlInfo);
                 default:
-                    return new WlsServiceException(result.Error.ErrorCode, result.Error.ErrorMessage, serviceUrlInfo);
+                    return new NorrimexServiceException(result.Error.ErrorCode, result.Error.ErrorMessage, serviceUrlInfo);
             }
         }
 
@@ -1074,7 +1073,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             }
             // The authorization callback may return null, and then no request is sent.
             if (sessionKeys == null)
-                throw new WlsException("No valid credentials has been provided.");
+                throw new NorrimexException("No valid credentials has been provided.");
 
             // In dev mode the fixed dev id is always sent, even if the stored keys hold another
             // id.

@@ -3,12 +3,12 @@ using System.Runtime.Serialization;
 
 namespace JalleNia.Mobile.SharedCode
 {
-    public class WlsException : Exception
+    public class NorrimexException : Exception
     {
-        public WlsException()
+        public NorrimexException()
         { }
 
-        public WlsException(String message) 
+        public NorrimexException(String message) 
             : base(message)
         { }
 
@@ -16,11 +16,11 @@ namespace JalleNia.Mobile.SharedCode
         /// The serialization runtime calls this to rebuild the exception from its stored message
         /// and cause.
         /// </summary>
-        protected WlsException(SerializationInfo info, StreamingContext context)
+        protected NorrimexException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         { }
 
-        public WlsException(String message, Exception innerException)
+        public NorrimexException(String message, Exception innerException)
             : base(message, innerException)
         { }
     }
