@@ -441,6 +441,9 @@ namespace EvdeVia {
             // aapt resource value: 0x7f070014
             public const int white = 2131165204;
             
+            // aapt resource value: 0x7f070021
+            public const int altBackground = 2131165217;
+            
             static Color() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }
@@ -1154,6 +1157,153 @@ namespace EvdeVia {
             // aapt resource value: 0x7f0200d6
             public const int UnFollow = 2130837718;
             
+            // aapt resource value: 0x7f0200d7
+            public const int action_compose = 2130837719;
+            
+            // aapt resource value: 0x7f0200d8
+            public const int action_discard = 2130837720;
+            
+            // aapt resource value: 0x7f0200d9
+            public const int action_new = 2130837721;
+            
+            // aapt resource value: 0x7f0200da
+            public const int action_search = 2130837722;
+            
+            // aapt resource value: 0x7f0200db
+            public const int collections_cloud = 2130837723;
+            
+            // aapt resource value: 0x7f0200dc
+            public const int communication_chat = 2130837724;
+            
+            // aapt resource value: 0x7f0200dd
+            public const int content_attachment = 2130837725;
+            
+            // aapt resource value: 0x7f0200de
+            public const int content_copy = 2130837726;
+            
+            // aapt resource value: 0x7f0200df
+            public const int content_edit = 2130837727;
+            
+            // aapt resource value: 0x7f0200e0
+            public const int content_flag = 2130837728;
+            
+            // aapt resource value: 0x7f0200e1
+            public const int content_new = 2130837729;
+            
+            // aapt resource value: 0x7f0200e2
+            public const int content_paste = 2130837730;
+            
+            // aapt resource value: 0x7f0200e3
+            public const int content_read = 2130837731;
+            
+            // aapt resource value: 0x7f0200e4
+            public const int content_refresh = 2130837732;
+            
+            // aapt resource value: 0x7f0200e5
+            public const int empty = 2130837733;
+            
+            // aapt resource value: 0x7f0200e6
+            public const int favorite_black_small = 2130837734;
+            
+            // aapt resource value: 0x7f0200e7
+            public const int favorite_char_small = 2130837735;
+            
+            // aapt resource value: 0x7f0200e8
+            public const int follow = 2130837736;
+            
+            // aapt resource value: 0x7f0200e9
+            public const int ic1_star_empty = 2130837737;
+            
+            // aapt resource value: 0x7f0200ea
+            public const int ic1_star_full = 2130837738;
+            
+            // aapt resource value: 0x7f0200eb
+            public const int ic_action_locked_48 = 2130837739;
+            
+            // aapt resource value: 0x7f0200ec
+            public const int ic_action_mark_read_48 = 2130837740;
+            
+            // aapt resource value: 0x7f0200ed
+            public const int ic_action_notification_important_48 = 2130837741;
+            
+            // aapt resource value: 0x7f0200ee
+            public const int ic_action_star_dark = 2130837742;
+            
+            // aapt resource value: 0x7f0200ef
+            public const int ic_menu_favorite_dark = 2130837743;
+            
+            // aapt resource value: 0x7f0200f0
+            public const int ic_messenger = 2130837744;
+            
+            // aapt resource value: 0x7f0200f1
+            public const int ic_nav = 2130837745;
+            
+            // aapt resource value: 0x7f0200f2
+            public const int ic_trash = 2130837746;
+            
+            // aapt resource value: 0x7f0200f3
+            public const int list_item_selector = 2130837747;
+            
+            // aapt resource value: 0x7f0200f4
+            public const int list_item_selector_title = 2130837748;
+            
+            // aapt resource value: 0x7f0200f5
+            public const int listview_divider = 2130837749;
+            
+            // aapt resource value: 0x7f0200f6
+            public const int menu_icon_community = 2130837750;
+            
+            // aapt resource value: 0x7f0200f7
+            public const int menu_icon_content_i_follow = 2130837751;
+            
+            // aapt resource value: 0x7f0200f8
+            public const int menu_icon_messenger = 2130837752;
+            
+            // aapt resource value: 0x7f0200f9
+            public const int menu_icon_myprofile = 2130837753;
+            
+            // aapt resource value: 0x7f0200fa
+            public const int menu_icon_new_content = 2130837754;
+            
+            // aapt resource value: 0x7f0200fb
+            public const int messengericon = 2130837755;
+            
+            // aapt resource value: 0x7f0200fc
+            public const int myfollows = 2130837756;
+            
+            // aapt resource value: 0x7f0200fd
+            public const int navigation_accept = 2130837757;
+            
+            // aapt resource value: 0x7f0200fe
+            public const int navigation_cancel = 2130837758;
+            
+            // aapt resource value: 0x7f0200ff
+            public const int no_profile_image_happy_large = 2130837759;
+            
+            // aapt resource value: 0x7f020100
+            public const int selector_checkbox = 2130837760;
+            
+            // aapt resource value: 0x7f020101
+            public const int selector_checkbox_selected = 2130837761;
+            
+            // aapt resource value: 0x7f020102
+            public const int social_notifications = 2130837762;
+            
+            // aapt resource value: 0x7f020103
+            public const int thumbs_down = 2130837763;
+            
+            // aapt resource value: 0x7f020104
+            public const int thumbs_up = 2130837764;
+            
+            // aapt resource value: 0x7f020105
+            public const int toggle_star = 2130837765;
+            
+            // aapt resource value: 0x7f020106
+            public const int toggle_star_fill = 2130837766;
+            
+            // aapt resource value: 0x7f020107
+            public const int unfollow = 2130837767;
+            
             static Drawable() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }
@@ -1758,6 +1908,318 @@ namespace EvdeVia {
             // aapt resource value: 0x7f050005
             public const int wrap_content = 2131034117;
             
+            // aapt resource value: 0x7f0500c6
+            public const int AddAttachmentButton = 2131034310;
+            
+            // aapt resource value: 0x7f0500c7
+            public const int attachments_container = 2131034311;
+            
+            // aapt resource value: 0x7f0500c8
+            public const int attachments_scroll = 2131034312;
+            
+            // aapt resource value: 0x7f0500c9
+            public const int attachmentsContainerView = 2131034313;
+            
+            // aapt resource value: 0x7f0500ca
+            public const int BackButton = 2131034314;
+            
+            // aapt resource value: 0x7f0500cb
+            public const int buttonSignIn = 2131034315;
+            
+            // aapt resource value: 0x7f0500cc
+            public const int CollapseSubforumsLayout = 2131034316;
+            
+            // aapt resource value: 0x7f0500cd
+            public const int CountSubForumsTextView = 2131034317;
+            
+            // aapt resource value: 0x7f0500ce
+            public const int CustomDivider = 2131034318;
+            
+            // aapt resource value: 0x7f0500cf
+            public const int EmailEdit = 2131034319;
+            
+            // aapt resource value: 0x7f0500d0
+            public const int EmailValidImage = 2131034320;
+            
+            // aapt resource value: 0x7f0500d1
+            public const int etFolderName = 2131034321;
+            
+            // aapt resource value: 0x7f0500d2
+            public const int ExpanderView = 2131034322;
+            
+            // aapt resource value: 0x7f0500d3
+            public const int FirstSubForumTitleText = 2131034323;
+            
+            // aapt resource value: 0x7f0500d4
+            public const int folder_new_count = 2131034324;
+            
+            // aapt resource value: 0x7f0500d5
+            public const int folder_total_count = 2131034325;
+            
+            // aapt resource value: 0x7f0500d6
+            public const int folderListDialogFolderList = 2131034326;
+            
+            // aapt resource value: 0x7f0500d7
+            public const int follow_icon = 2131034327;
+            
+            // aapt resource value: 0x7f0500d8
+            public const int FollowImageView = 2131034328;
+            
+            // aapt resource value: 0x7f0500d9
+            public const int followLayout = 2131034329;
+            
+            // aapt resource value: 0x7f0500da
+            public const int FollowTopicButton = 2131034330;
+            
+            // aapt resource value: 0x7f0500db
+            public const int footer_layout = 2131034331;
+            
+            // aapt resource value: 0x7f0500dc
+            public const int footer_naviation_button = 2131034332;
+            
+            // aapt resource value: 0x7f0500dd
+            public const int forgotPassword = 2131034333;
+            
+            // aapt resource value: 0x7f0500de
+            public const int header_image = 2131034334;
+            
+            // aapt resource value: 0x7f0500df
+            public const int header_layout = 2131034335;
+            
+            // aapt resource value: 0x7f0500e0
+            public const int header_naviation_button = 2131034336;
+            
+            // aapt resource value: 0x7f0500e1
+            public const int header_text = 2131034337;
+            
+            // aapt resource value: 0x7f0500e2
+            public const int HorizontalScrollViewAttachments = 2131034338;
+            
+            // aapt resource value: 0x7f0500e3
+            public const int imageViewPosterIcon = 2131034339;
+            
+            // aapt resource value: 0x7f0500e4
+            public const int ImgAvatar = 2131034340;
+            
+            // aapt resource value: 0x7f0500e5
+            public const int last_text_preview = 2131034341;
+            
+            // aapt resource value: 0x7f0500e6
+            public const int last_user_name = 2131034342;
+            
+            // aapt resource value: 0x7f0500e7
+            public const int last_user_pic = 2131034343;
+            
+            // aapt resource value: 0x7f0500e8
+            public const int last_user_time = 2131034344;
+            
+            // aapt resource value: 0x7f0500e9
+            public const int LastPosterTime = 2131034345;
+            
+            // aapt resource value: 0x7f0500ea
+            public const int like_image = 2131034346;
+            
+            // aapt resource value: 0x7f0500eb
+            public const int LinearLayoutAttachmentsContainer = 2131034347;
+            
+            // aapt resource value: 0x7f0500ec
+            public const int linearLayoutMargin = 2131034348;
+            
+            // aapt resource value: 0x7f0500ed
+            public const int listItemConversationMesg_contentContainer = 2131034349;
+            
+            // aapt resource value: 0x7f0500ee
+            public const int main_menu_frame = 2131034350;
+            
+            // aapt resource value: 0x7f0500ef
+            public const int main_menu_version_name_textview = 2131034351;
+            
+            // aapt resource value: 0x7f0500f0
+            public const int member_pic = 2131034352;
+            
+            // aapt resource value: 0x7f0500f1
+            public const int MemberIdTagId = 2131034353;
+            
+            // aapt resource value: 0x7f0500f2
+            public const int menuListItemAdditionalData = 2131034354;
+            
+            // aapt resource value: 0x7f0500f3
+            public const int menuListItemImage = 2131034355;
+            
+            // aapt resource value: 0x7f0500f4
+            public const int menuListItemText = 2131034356;
+            
+            // aapt resource value: 0x7f0500f5
+            public const int nameField = 2131034357;
+            
+            // aapt resource value: 0x7f0500f6
+            public const int PasseordValidImage = 2131034358;
+            
+            // aapt resource value: 0x7f0500f7
+            public const int PasswordConfirmationEdit = 2131034359;
+            
+            // aapt resource value: 0x7f0500f8
+            public const int PasswordConfirmationValidImage = 2131034360;
+            
+            // aapt resource value: 0x7f0500f9
+            public const int PasswordEdit = 2131034361;
+            
+            // aapt resource value: 0x7f0500fa
+            public const int passwordText = 2131034362;
+            
+            // aapt resource value: 0x7f0500fb
+            public const int post_text_container = 2131034363;
+            
+            // aapt resource value: 0x7f0500fc
+            public const int PostButton = 2131034364;
+            
+            // aapt resource value: 0x7f0500fd
+            public const int poster_name = 2131034365;
+            
+            // aapt resource value: 0x7f0500fe
+            public const int PostReportCancelButton = 2131034366;
+            
+            // aapt resource value: 0x7f0500ff
+            public const int PostReportSendButton = 2131034367;
+            
+            // aapt resource value: 0x7f050100
+            public const int progress_bar_like = 2131034368;
+            
+            // aapt resource value: 0x7f050101
+            public const int RegisterCancelButton = 2131034369;
+            
+            // aapt resource value: 0x7f050102
+            public const int RegisterNewAccountButton = 2131034370;
+            
+            // aapt resource value: 0x7f050103
+            public const int RegistrationScrollView = 2131034371;
+            
+            // aapt resource value: 0x7f050104
+            public const int replies_count = 2131034372;
+            
+            // aapt resource value: 0x7f050105
+            public const int replies_title = 2131034373;
+            
+            // aapt resource value: 0x7f050106
+            public const int report_cancel = 2131034374;
+            
+            // aapt resource value: 0x7f050107
+            public const int report_ok = 2131034375;
+            
+            // aapt resource value: 0x7f050108
+            public const int reportText = 2131034376;
+            
+            // aapt resource value: 0x7f050109
+            public const int ReportTextEdit = 2131034377;
+            
+            // aapt resource value: 0x7f05010a
+            public const int search_data_type_text_view = 2131034378;
+            
+            // aapt resource value: 0x7f05010b
+            public const int search_result_member_photo = 2131034379;
+            
+            // aapt resource value: 0x7f05010c
+            public const int search_total_results_text_view = 2131034380;
+            
+            // aapt resource value: 0x7f05010d
+            public const int selector_checkbox = 2131034381;
+            
+            // aapt resource value: 0x7f05010e
+            public const int signature_container = 2131034382;
+            
+            // aapt resource value: 0x7f05010f
+            public const int subforum_name = 2131034383;
+            
+            // aapt resource value: 0x7f050110
+            public const int SubForumRootLayout = 2131034384;
+            
+            // aapt resource value: 0x7f050111
+            public const int SubForumsGridView = 2131034385;
+            
+            // aapt resource value: 0x7f050112
+            public const int SubForumsStub = 2131034386;
+            
+            // aapt resource value: 0x7f050113
+            public const int SubForumsVisibleLayout = 2131034387;
+            
+            // aapt resource value: 0x7f050114
+            public const int text_preview = 2131034388;
+            
+            // aapt resource value: 0x7f050115
+            public const int textViewContent = 2131034389;
+            
+            // aapt resource value: 0x7f050116
+            public const int textViewLastPostDate = 2131034390;
+            
+            // aapt resource value: 0x7f050117
+            public const int textViewMessageContent = 2131034391;
+            
+            // aapt resource value: 0x7f050118
+            public const int textViewPosterName = 2131034392;
+            
+            // aapt resource value: 0x7f050119
+            public const int textViewTimeStamp = 2131034393;
+            
+            // aapt resource value: 0x7f05011a
+            public const int TitleText = 2131034394;
+            
+            // aapt resource value: 0x7f05011b
+            public const int topic_created_date = 2131034395;
+            
+            // aapt resource value: 0x7f05011c
+            public const int topic_owner_image = 2131034396;
+            
+            // aapt resource value: 0x7f05011d
+            public const int topic_owner_name = 2131034397;
+            
+            // aapt resource value: 0x7f05011e
+            public const int TopicNamePost = 2131034398;
+            
+            // aapt resource value: 0x7f05011f
+            public const int TopicPostEdit = 2131034399;
+            
+            // aapt resource value: 0x7f050120
+            public const int TOSTextView = 2131034400;
+            
+            // aapt resource value: 0x7f050121
+            public const int TotalPostsView = 2131034401;
+            
+            // aapt resource value: 0x7f050122
+            public const int user_id = 2131034402;
+            
+            // aapt resource value: 0x7f050123
+            public const int UserNameEdit = 2131034403;
+            
+            // aapt resource value: 0x7f050124
+            public const int userNameText = 2131034404;
+            
+            // aapt resource value: 0x7f050125
+            public const int UserNameValidImage = 2131034405;
+            
+            // aapt resource value: 0x7f050126
+            public const int UserProfile_FragmentFriendsHeaderTextView = 2131034406;
+            
+            // aapt resource value: 0x7f050127
+            public const int UserProfile_HeaderJoinedDateTextView = 2131034407;
+            
+            // aapt resource value: 0x7f050128
+            public const int UserProfile_HeaderUserImageView = 2131034408;
+            
+            // aapt resource value: 0x7f050129
+            public const int UserProfile_StatusDateTextView = 2131034409;
+            
+            // aapt resource value: 0x7f05012a
+            public const int UserProfile_StatusLayout = 2131034410;
+            
+            // aapt resource value: 0x7f05012b
+            public const int UserProfile_StatusTextView = 2131034411;
+            
+            // aapt resource value: 0x7f05012c
+            public const int UserProfile_UserNameTextView = 2131034412;
+            
+            // aapt resource value: 0x7f05012d
+            public const int vertical_divider = 2131034413;
+            
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }
@@ -2030,6 +2492,141 @@ namespace EvdeVia {
             // aapt resource value: 0x7f030051
             public const int WebViewDialogLayout = 2130903121;
             
+            // aapt resource value: 0x7f030052
+            public const int AppList = 2130903122;
+            
+            // aapt resource value: 0x7f030053
+            public const int board_item = 2130903123;
+            
+            // aapt resource value: 0x7f030054
+            public const int board_item_category = 2130903124;
+            
+            // aapt resource value: 0x7f030055
+            public const int category_dropdown_item = 2130903125;
+            
+            // aapt resource value: 0x7f030056
+            public const int conversation_list_item = 2130903126;
+            
+            // aapt resource value: 0x7f030057
+            public const int CreateFolder = 2130903127;
+            
+            // aapt resource value: 0x7f030058
+            public const int folderlistdialog = 2130903128;
+            
+            // aapt resource value: 0x7f030059
+            public const int folderspinneritemsimpl = 2130903129;
+            
+            // aapt resource value: 0x7f03005a
+            public const int foldertextitem = 2130903130;
+            
+            // aapt resource value: 0x7f03005b
+            public const int FolderViewNoSelection = 2130903131;
+            
+            // aapt resource value: 0x7f03005c
+            public const int Forum = 2130903132;
+            
+            // aapt resource value: 0x7f03005d
+            public const int ForumTopicListItem = 2130903133;
+            
+            // aapt resource value: 0x7f03005e
+            public const int list_item_annoucement = 2130903134;
+            
+            // aapt resource value: 0x7f03005f
+            public const int list_item_menu = 2130903135;
+            
+            // aapt resource value: 0x7f030060
+            public const int list_item_post_simple = 2130903136;
+            
+            // aapt resource value: 0x7f030061
+            public const int list_item_subforum = 2130903137;
+            
+            // aapt resource value: 0x7f030062
+            public const int list_item_topic = 2130903138;
+            
+            // aapt resource value: 0x7f030063
+            public const int listfooter = 2130903139;
+            
+            // aapt resource value: 0x7f030064
+            public const int listheader = 2130903140;
+            
+            // aapt resource value: 0x7f030065
+            public const int listitem_conversation = 2130903141;
+            
+            // aapt resource value: 0x7f030066
+            public const int listitem_conversation_dropdown_folder = 2130903142;
+            
+            // aapt resource value: 0x7f030067
+            public const int listitem_conversationmessage = 2130903143;
+            
+            // aapt resource value: 0x7f030068
+            public const int listitem_folder = 2130903144;
+            
+            // aapt resource value: 0x7f030069
+            public const int login = 2130903145;
+            
+            // aapt resource value: 0x7f03006a
+            public const int main_menu_actionbar = 2130903146;
+            
+            // aapt resource value: 0x7f03006b
+            public const int main_menu_frame = 2130903147;
+            
+            // aapt resource value: 0x7f03006c
+            public const int MainActivity = 2130903148;
+            
+            // aapt resource value: 0x7f03006d
+            public const int MainMenuFragment = 2130903149;
+            
+            // aapt resource value: 0x7f03006e
+            public const int messageeditactivity = 2130903150;
+            
+            // aapt resource value: 0x7f03006f
+            public const int MessengerLayout = 2130903151;
+            
+            // aapt resource value: 0x7f030070
+            public const int NotificationListItem = 2130903152;
+            
+            // aapt resource value: 0x7f030071
+            public const int NotificationView = 2130903153;
+            
+            // aapt resource value: 0x7f030072
+            public const int post_list = 2130903154;
+            
+            // aapt resource value: 0x7f030073
+            public const int PostEdit = 2130903155;
+            
+            // aapt resource value: 0x7f030074
+            public const int PostReport = 2130903156;
+            
+            // aapt resource value: 0x7f030075
+            public const int Register = 2130903157;
+            
+            // aapt resource value: 0x7f030076
+            public const int ReportMessageLayout = 2130903158;
+            
+            // aapt resource value: 0x7f030077
+            public const int SearchMemberListItem = 2130903159;
+            
+            // aapt resource value: 0x7f030078
+            public const int SearchResultGroupDividerListItem = 2130903160;
+            
+            // aapt resource value: 0x7f030079
+            public const int SearchResultGroupListItem = 2130903161;
+            
+            // aapt resource value: 0x7f03007a
+            public const int SpinnerCustomDropDown = 2130903162;
+            
+            // aapt resource value: 0x7f03007b
+            public const int topic_list = 2130903163;
+            
+            // aapt resource value: 0x7f03007c
+            public const int UserProfile_FragmentFriendsHeader = 2130903164;
+            
+            // aapt resource value: 0x7f03007d
+            public const int UserProfile_FragmentHeader = 2130903165;
+            
+            // aapt resource value: 0x7f03007e
+            public const int UserProfileStatusEditor = 2130903166;
+            
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }
@@ -2087,6 +2684,12 @@ namespace EvdeVia {
             
             // aapt resource value: 0x7f0a000d
             public const int search_hint = 2131361805;
+            
+            // aapt resource value: 0x7f0a0010
+            public const int please_wait = 2131361808;
+            
+            // aapt resource value: 0x7f0a0011
+            public const int submitting_report = 2131361809;
             
             static String() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -2508,6 +3111,27 @@ namespace EvdeVia {
             
             // aapt resource value: 0x7f0b0032
             public const int Widget_Sherlock_TextView_SpinnerItem = 2131427378;
+            
+            // aapt resource value: 0x7f0b0089
+            public const int ForumTopicTitleFont = 2131427465;
+            
+            // aapt resource value: 0x7f0b008a
+            public const int ForumTopicTitleFontReadable = 2131427466;
+            
+            // aapt resource value: 0x7f0b008b
+            public const int SelectableItem = 2131427467;
+            
+            // aapt resource value: 0x7f0b008c
+            public const int SelectableItemBold = 2131427468;
+            
+            // aapt resource value: 0x7f0b008d
+            public const int TextAppearance_Norrimex_FormElementText = 2131427469;
+            
+            // aapt resource value: 0x7f0b008e
+            public const int TextAppearance_Norrimex_TosLink = 2131427470;
+            
+            // aapt resource value: 0x7f0b008f
+            public const int Theme_Sherlock_Dark_DarkActionBar = 2131427471;
             
             static Style() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
