@@ -1,0 +1,125 @@
+// Stand-in replacement of the forum service: the HTTP listener on 127.0.0.1 in front of the router.
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Serialization.Json;
+using System.Text;
+using System.Threading.Tasks;
+using JalleNia.Mobile.SharedCode.DataContract;
+
+namespace ForumService
+{
+	/// <summary>The forum service on 127.0.0.1, startable in-process; each Start begins from the seed data.</summary>
+	public class Server
+	{
+		static readonly ConcurrentDictionary<Type, DataContractJsonSerializer> serializers = new ConcurrentDictionary<Type, DataContractJsonSerializer>();
+		HttpListener listener;
+		Router router;
+
+		public string BaseUrl { get; private set; }
+
+		/// <summary>Listens on the port (a free one when 0) and returns the base URL, e.g. http://127.0.0.1:5000/.</summary>
+		public string Start(int port = 0)
+		{
+			for (int attempt = 0; ; attempt++)
+			{
+				int p = port != 0 ? port : FreePort();
+				listener = new HttpListener();
+				listener.Prefixes.Add("http://127.0.0.1:" + p + "/");
+				try
+				{
+					listener.Start();
+				}
+				catch (HttpListenerException) when (port == 0 && attempt < 5)
+				{
+					continue;
+				}
+				BaseUrl = "http://127.0.0.1:" + p + "/";
+				break;
+			}
+			router = new Router(Store.Load(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "seed.json")), BaseUrl);
+			var l = listener;
+			Task.Run(async () =>
+			{
+				while (l.IsListening)
+				{
+					HttpListenerContext context;
+					try { context = await l.GetContextAsync(); }
+					catch (Exception) { return; }
+					_ = Task.Run(() => Serve(context));
+				}
+			});
+			return BaseUrl;
+		}
+
+		public void Stop()
+		{
+			listener.Close();
+		}
+
+		/// <summary>Expires every session, so the next call must renew it; with renewalKeysToo the member must sign in again.</summary>
+		public void ExpireSessions(bool renewalKeysToo = false)
+		{
+			router.ExpireSessions(renewalKeysToo);
+		}
+
+		static int FreePort()
+		{
+			var l = new TcpListener(IPAddress.Loopback, 0);
+			l.Start();
+			int port = ((IPEndPoint)l.LocalEndpoint).Port;
+			l.Stop();
+			return port;
+		}
+
+		void Serve(HttpListenerContext context)
+		{
+			var response = context.Response;
+			try
+			{
+				var request = context.Request;
+				var body = new MemoryStream();
+				request.InputStream.CopyTo(body);
+				string path = request.Url.AbsolutePath.TrimStart('/'), contentType = "application/json; charset=utf-8";
+				byte[] output;
+				if (path.StartsWith("REST/", StringComparison.OrdinalIgnoreCase))
+				{
+					// Answers always go out as 200; errors travel in the envelope.
+					var r = new Req { Body = body.ToArray(), Header = h => request.Headers[h] };
+					int query = request.RawUrl.IndexOf('?');
+					if (query >= 0)
+						r.Parse(request.RawUrl.Substring(query + 1));
+					var route = Uri.UnescapeDataString(path.Substring(5)).TrimEnd('/');
+					// Form bodies come without a Content-Type; an upload's body is the file itself.
+					if (!route.Equals("core/attach", StringComparison.OrdinalIgnoreCase))
+						r.Parse(Encoding.UTF8.GetString(r.Body));
+					var answer = router.Handle(route, r);
+					var json = new MemoryStream();
+					serializers.GetOrAdd(answer.GetType(), t => new DataContractJsonSerializer(t)).WriteObject(json, answer);
+					output = json.ToArray();
+				}
+				else
+					output = router.Resource(path, out contentType);
+				if (output == null)
+					response.StatusCode = 404;
+				else
+				{
+					response.ContentType = contentType;
+					response.ContentLength64 = output.Length;
+					response.OutputStream.Write(output, 0, output.Length);
+				}
+			}
+			catch (Exception e)
+			{
+				Console.Error.WriteLine("Forum service: " + e);
+				response.StatusCode = 500;
+			}
+			finally
+			{
+				response.Close();
+			}
+		}
+	}
+}
