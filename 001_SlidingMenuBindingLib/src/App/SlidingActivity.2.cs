@@ -5,7 +5,7 @@ namespace SlidingMenuBinding.Lib.App
 {
 	// Metadata.xml XPath class reference: path="/api/package[@name='com.slidingmenu.lib.app']/class[@name='SlidingActivity']"
 	[global::Android.Runtime.Register ("com/slidingmenu/lib/app/SlidingActivity", DoNotGenerateAcw=true)]
-	public class SlidingActivity : global::Android.App.Activity, global::SlidingMenuBinding.Lib.App.ISlidingActivityBase {
+	public partial class SlidingActivity : global::Android.App.Activity, global::SlidingMenuBinding.Lib.App.ISlidingActivityBase {
 		/// <summary>
 		/// This declaration hides the base class's field so the cached reference points to this
 		/// Java class rather than to Activity.

@@ -12,7 +12,7 @@ namespace SlidingMenuBinding.Lib.App
 	/// JNI name exactly, or the runtime cannot map Java instances back to this type.
 	/// </summary>
 	[Register ("com/slidingmenu/lib/app/SlidingFragmentActivity", DoNotGenerateAcw=true)]
-	public class SlidingFragmentActivity : Com.Actionbarsherlock.App.SherlockFragmentActivity, ISlidingActivityBase {
+	public partial class SlidingFragmentActivity : Com.Actionbarsherlock.App.SherlockFragmentActivity, ISlidingActivityBase {
 		/// <summary>
 		/// The runtime calls this when it wraps a Java instance that already exists. The transfer
 		/// value says whether this wrapper takes over the passed reference or only borrows it.

@@ -13,8 +13,6 @@ namespace EvdeVia
 	using EvdeVia.Activities;
 	using EvdeVia.Fragments;
 
-	using wlsframework.Util;
-
 	using JalleNia.Mobile.SharedCode.DataContract;
 	using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
 
@@ -27,6 +25,7 @@ namespace EvdeVia
 	/// instance.
 	/// </summary>
 	[Activity(
+		MainLauncher = true,
 		Label = "@string/ApplicationName",
 		Icon = "@drawable/icon",
 		LaunchMode = LaunchMode.SingleTop,

@@ -50,6 +50,25 @@ namespace EvdeVia
         }
 
         /// <summary>
+        /// As above, and the given (wait) dialog is dismissed as soon as the action fails.
+        /// </summary>
+        public static Task StartNew(Action action, Activity context, Dialog dialog, Action onError)
+        {
+            return StartNew(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch
+                {
+                    context.RunOnUiThread(dialog.Dismiss);
+                    throw;
+                }
+            }, context, onError);
+        }
+
+        /// <summary>
         /// Called from a worker thread, so the dialog is posted to the UI thread. Confirming opens
         /// a send chooser addressed to the email that the exception carries.
         /// </summary>

@@ -18,7 +18,7 @@ namespace EvdeVia.Activities
     /// subclass overrides them.
     /// </summary>
     public class BaseActionBarActivity : SherlockFragmentActivity,
-		IWlsFragmentActivity,
+		INorrimexFragmentActivity,
 		ActionBar.ITabListener
     {
 	    /// <summary>

@@ -18,7 +18,7 @@ namespace EvdeVia.Activities
 	/// Base for plain screens: applies the theme, action bar and analytics, and routes layout click
 	/// handlers to shared code.
 	/// </summary>
-	public abstract class BaseActivity : SherlockActivity, IWlsActivity, IAnalyticAware
+	public abstract class BaseActivity : SherlockActivity, INorrimexActivity, IAnalyticAware
 	{
 		public Com.Google.Analytics.Tracking.Android.GoogleAnalytics AnalyticsInstance { get; set; }
 
@@ -47,6 +47,14 @@ namespace EvdeVia.Activities
         public void OnUserClick(View view)
         {
             this.OnUserClickImpl(view);
+        }
+
+        /// <summary>
+        /// Shows a wait dialog; the caller dismisses it.
+        /// </summary>
+        protected ProgressDialog DoHannecWaitHanne(string title, string message)
+        {
+            return ProgressDialog.Show(this, title, message, true);
         }
 
 

@@ -29,7 +29,7 @@ namespace EvdeVia.Activities
     [Android.App.Activity(Label = "Base Activity")]
 	public class BaseSlidingMenuActivity : SlidingFragmentActivity,
 		ActionBar.ITabListener,
-		IWlsFragmentActivity
+		INorrimexFragmentActivity
 	{
         private View topActionBarView;
 
@@ -136,7 +136,7 @@ namespace EvdeVia.Activities
                 Member member = null;
                 try
                 {
-                    member = ((WlsApplication)this.Application).CurrentUser;
+                    member = ((NorrimexApplication)this.Application).CurrentUser;
                     if(member != null && member.Notifications != null)
                     {
                         notificationsCount = member.Notifications.New;

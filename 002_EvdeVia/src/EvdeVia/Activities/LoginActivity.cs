@@ -12,6 +12,7 @@ namespace EvdeVia.Activities
 
 	using Com.Actionbarsherlock.App;
 
+	using JalleNia.Mobile.SharedCode;
 	using JalleNia.Mobile.SharedCode.DataContract;
 	using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
 
@@ -88,6 +89,15 @@ namespace EvdeVia.Activities
 			this.AnalyticsTracker.SendView ("Login");
 		}
 
+		/// <summary>
+		/// Leaving without logging in releases the service call that waits for the login.
+		/// </summary>
+		public override void OnBackPressed ()
+		{
+			JalleNiaServiceClientFactory.CompleteAuthorization(null, false);
+			base.OnBackPressed ();
+		}
+
 		// MOBILE-19 Restore userName and password from RegistrationActivity
 		protected override void OnActivityResult(int requestCode, Result resultCode, Intent data)
 		{
@@ -133,17 +143,17 @@ namespace EvdeVia.Activities
 
 					    // Banned members get their own handling rather than the generic failure
 					    // alert.
-					    var wlsMemberBannedException = exception as WlsMemberBannedException;
+					    var wlsMemberBannedException = exception as NorrimexMemberBannedException;
 					    if (wlsMemberBannedException != null)
 					    {
-					        this.HandleBannedMembers(wlsMemberBannedException);
+					        TaskFactory.HandleBannedMembers(this, wlsMemberBannedException);
 					    }
 					    else
 					    {
 
 					        // The server's message is shown when present, otherwise a generic text
 					        // with the error code.
-					        WlsDialog.Alert(this, "Login failed",
+					        NorrimexDialog.Alert(this, "Login failed",
 						        response.Error.ErrorMessage
 						        ?? string.Format("Invalid user name or password. Please try again.\n Server returned: {0}", response.Error.ErrorCode ), null);
 					    }

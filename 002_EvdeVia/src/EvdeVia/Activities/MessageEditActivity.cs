@@ -15,6 +15,8 @@ using EvdeVia.Adapters;
 using EvdeVia.Fragments;
 using JalleNia.Mobile.SharedCode.DataContract;
 using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
+using IMenu = Com.Actionbarsherlock.View.IMenu;
+using IMenuItem = Com.Actionbarsherlock.View.IMenuItem;
 
 namespace EvdeVia.Activities
 {
@@ -40,6 +42,17 @@ namespace EvdeVia.Activities
         private int quotedMessageId = -1;
         private TextView messageTextEdit;
         private bool canDelete;
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+
+            conversationId = Intent.GetIntExtra("ConversationId", -1);
+            quotedMessageId = Intent.GetIntExtra(QuotedMessageId, -1);
+            canDelete = Intent.GetBooleanExtra(Candelete, false);
+            messageTextEdit = FindViewById<TextView>(Resource.Id.contentEditText);
+            messageTextEdit.Append(Intent.GetStringExtra(Messagecontent) ?? string.Empty);
+        }
 
         /// <summary>
         /// Delete appears only when canDelete is set and Report only with a quoted message; the

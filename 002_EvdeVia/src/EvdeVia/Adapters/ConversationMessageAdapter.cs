@@ -8,7 +8,7 @@ namespace EvdeVia.Adapters
     /// <summary>
     /// Pages through the messages of one conversation, identified by conversationId.
     /// </summary>
-    public class ConversationMessageAdapter : AbstractWlsAdapter<ConversationMessage>
+    public class ConversationMessageAdapter : AbstractNorrimexAdapter<ConversationMessage>
     {
         private int conversationId;
 
@@ -18,7 +18,7 @@ namespace EvdeVia.Adapters
             this.conversationId = conversationId;
         }
 
-        public override void CloneAdapter(AbstractWlsAdapter<ConversationMessage> newAdapter)
+        public override void CloneAdapter(AbstractNorrimexAdapter<ConversationMessage> newAdapter)
         {
             base.CloneAdapter(newAdapter);
             ((ConversationMessageAdapter) newAdapter).conversationId = this.conversationId;

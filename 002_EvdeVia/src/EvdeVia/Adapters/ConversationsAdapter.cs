@@ -12,7 +12,7 @@ namespace EvdeVia.Adapters
     /// <summary>
     /// Pages conversations of one folder and tracks which ids the user has ticked.
     /// </summary>
-    public class ConversationsAdapter : AbstractWlsAdapter<ConversationHeader>, ICheckableAdapter
+    public class ConversationsAdapter : AbstractNorrimexAdapter<ConversationHeader>, ICheckableAdapter
     {
         public Folder folder;
 
@@ -93,7 +93,7 @@ namespace EvdeVia.Adapters
             
         }
 
-        public override void CloneAdapter(AbstractWlsAdapter<ConversationHeader> newAdapter)
+        public override void CloneAdapter(AbstractNorrimexAdapter<ConversationHeader> newAdapter)
         {
             base.CloneAdapter(newAdapter);
             var messageAdapter = (ConversationsAdapter) newAdapter;
@@ -143,6 +143,21 @@ namespace EvdeVia.Adapters
             if ( !HasCheckedItems) return;
             this.Data.ForEach(d => d.IsChecked = false);
             this.NotifyDataSetChanged();
+        }
+
+        /// <summary>
+        /// Removes the rows with the given ids and clears the ticks. The ids are copied first,
+        /// because CheckedIds is a live view of the list cleared here.
+        /// </summary>
+        public void RemoveIds(IEnumerable<long> ids)
+        {
+            var removedIds = new List<long>(ids);
+            this.Context.RunOnUiThread(() =>
+            {
+                this.Data.RemoveAll(d => removedIds.Contains(d.Id));
+                this.checkedIds.Clear();
+                this.NotifyDataSetChanged();
+            });
         }
     }
 }

@@ -13,7 +13,7 @@ namespace EvdeVia.Adapters
     /// Folders from the service, for the list or the conversation drop-down depending on the layout
     /// id.
     /// </summary>
-    public class FolderAdapter : AbstractWlsAdapter<Folder>
+    public class FolderAdapter : AbstractNorrimexAdapter<Folder>
     {
         /// <summary>
         /// Extra entry appended only to the drop-down, letting the user start a new folder.
@@ -89,7 +89,7 @@ namespace EvdeVia.Adapters
                     return new FolderListItemViewHolder(Context, viewData, view);
                 default:
                     // Only the two folder layouts are known; any other layout id fails here.
-                    throw new WlsException("Can't figure out the view holder for the given Layout");
+                    throw new NorrimexException("Can't figure out the view holder for the given Layout");
             }
         }
 

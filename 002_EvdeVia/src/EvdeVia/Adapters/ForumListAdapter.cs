@@ -8,7 +8,6 @@ using JalleNia.Mobile.SharedCode.DataContract;
 using JalleNia.Mobile.SharedCode.DataAccessLayer;
 using JalleNia.Mobile.SharedCode.ServiceContract;
 using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
-using EvdeVia.Google.Analytics;
 using EvdeVia.Fragments;
 using EvdeVia.Activities;
 using Android.App;

@@ -6,7 +6,6 @@ using Java.Lang;
 using JalleNia.Mobile.SharedCode.DataAccessLayer;
 using JalleNia.Mobile.SharedCode.DataContract;
 using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
-using EvdeVia.Google.Analytics;
 using EvdeVia.Fragments;
 using EvdeVia.Activities;
 using Com.Actionbarsherlock.App;
@@ -251,7 +250,7 @@ namespace EvdeVia.Adapters
             {
                 // The click always goes to the shared board index adapter, even when this row is
                 // shown by a ForumListAdapter.
-                BoardIndexFragment.SetForumFollow(forumHeader, forumHeader.IsFollowing ? FollowContextMenu.Unfollow : FollowContextMenu.Follow,
+                BoardIndexFragment.SetForumFollow(forumHeader, forumHeader.IsFollowing ? FollowContextMenu.UnFollow : FollowContextMenu.Follow,
                                                   AdapterFactory.BoardIndexAdapter, ((SherlockFragmentActivity)context).SupportFragmentManager);
             }
         }

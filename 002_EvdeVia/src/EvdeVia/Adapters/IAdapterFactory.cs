@@ -17,7 +17,7 @@ namespace EvdeVia.Adapters
     /// </summary>
     public interface IAdapterFactory<T> where T : class, IEntity
     {
-        AbstractWlsAdapter<T> Create(Context context, int? parentId = null);
+        AbstractNorrimexAdapter<T> Create(Context context, int? parentId = null);
     }
 
 

@@ -3,7 +3,7 @@ using Android.App;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using JalleNia.Mobile.SharedCode.Config;
+using JalleNia.Mobile.SharedCode;
 using JalleNia.Mobile.SharedCode.DataContract;
 using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
 using JalleNia.Mobile.SharedCode.Utils;
@@ -63,7 +63,7 @@ namespace EvdeVia.Adapters
                     // The rating sent is the opposite of the current state, so the flag is flipped
                     // only after the call returns; if the call throws, the flag stays as it was.
                     JalleNiaServiceClient.Factory.Create().RatePost(item.Id,
-                        item.IsLiked ? PostRating.UnLike : PostRating.Like);
+                        item.IsLiked ? PostRating.down : PostRating.up);
 
                     item.IsLiked = !item.IsLiked;
 
@@ -107,7 +107,7 @@ namespace EvdeVia.Adapters
                 SetHtmlContent(data.PostContent, postContentContainer);
             }
 
-            var showSignature = SettingsProvider.GetSettingValue("ShowSignature");
+            var showSignature = Config.SettingsProvider.GetSettingValue(Config.ShowSignature);
             // The signature is shown only when the post allows it, the author has a non-blank
             // signature, and the ShowSignature setting is "true" in any letter case; an unset
             // setting hides it.

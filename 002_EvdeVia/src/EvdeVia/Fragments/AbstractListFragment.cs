@@ -11,7 +11,6 @@ using Com.Actionbarsherlock.App;
 using Com.Google.Analytics.Tracking.Android;
 using Java.Security.Interfaces;
 using EvdeVia.Adapters;
-using EvdeVia.Interfaces;
 using JalleNia.Mobile.SharedCode.DataContract;
 
 namespace EvdeVia.Fragments

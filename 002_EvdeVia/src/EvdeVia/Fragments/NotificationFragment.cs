@@ -118,12 +118,12 @@ namespace EvdeVia.Fragments
                         "Marking all notifications as read...", true);
                     TaskFactory.StartNew(() =>
                         {
-                            if (JalleNiaServiceClient.Factory.Create().MarkAllNotificationsRead())
+                            if (JalleNiaServiceClient.Factory.Create().MarkAllNotificationAsRead())
                             {
 
                                 // Rows are marked read locally only after the server reports
                                 // success.
-                                Adapter.ForEach(d => d.IsRead = true);
+                                Adapter.Data.ForEach(d => d.IsRead = true);
                                 Activity.RunOnUiThread(Adapter.NotifyDataSetChanged);
                             }
                             // The progress dialog is dismissed on success and on failure.

@@ -8,7 +8,6 @@ using Android.Widget;
 using Com.Actionbarsherlock.App;
 using EvdeVia.Activities;
 using EvdeVia.Adapters;
-using EvdeVia.Interfaces;
 using JalleNia.Mobile.SharedCode.DataContract;
 
 namespace EvdeVia.Fragments

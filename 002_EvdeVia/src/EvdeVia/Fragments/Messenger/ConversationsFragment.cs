@@ -27,7 +27,7 @@ namespace EvdeVia.Fragments.Messenger
     public class ConversationsFragment : AbstractListFragment<ConversationsAdapter, ConversationHeader>, ActionMode.ICallback
     {
         private ActionMode actionMode;
-        private readonly Folder folder;
+        private Folder folder;
         private bool isMarkAsRead;
         private bool isEnableNotification;
         private int conversationId;
@@ -35,6 +35,11 @@ namespace EvdeVia.Fragments.Messenger
         public Folder Folder
         {
             get { return Adapter != null ? Adapter.Folder : null; }
+            set
+            {
+                if (Adapter != null) Adapter.Folder = value;
+                else folder = value;
+            }
         }
 
         public ConversationsFragment()

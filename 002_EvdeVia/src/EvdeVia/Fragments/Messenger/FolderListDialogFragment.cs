@@ -8,7 +8,6 @@ using Android.Views;
 using Android.Widget;
 using Com.Google.Analytics.Tracking.Android;
 using EvdeVia.Adapters;
-using EvdeVia.Interfaces;
 using JalleNia.Mobile.SharedCode.DataContract;
 
 namespace EvdeVia.Fragments.Messenger

@@ -8,7 +8,7 @@ namespace EvdeVia.Adapters
     /// List adapter contract for paged, incrementally loaded lists with single-step undo of a
     /// removal.
     /// </summary>
-    public interface IWlsAdapter
+    public interface INorrimexAdapter
     {
         bool CanUndo { get; }
 

@@ -7,7 +7,7 @@ namespace EvdeVia.Activities
     /// Common surface of activities so fragments and adapters can use the action bar, inflater and
     /// user click handler without a concrete type.
     /// </summary>
-    public interface IWlsActivity : IAnalyticAware
+    public interface INorrimexActivity : IAnalyticAware
     {
         ActionBar SupportActionBar { get; }
 

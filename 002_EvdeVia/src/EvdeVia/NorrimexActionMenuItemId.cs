@@ -4,7 +4,7 @@ namespace EvdeVia
     /// Action menu item ids; the values are the ids passed to the menu and matched on selection, so
     /// changing one breaks any handler comparing against the number.
     /// </summary>
-    public enum WlsActionMenuItemId
+    public enum NorrimexActionMenuItemId
     {
         Search = 10,
         Refresh = 20,

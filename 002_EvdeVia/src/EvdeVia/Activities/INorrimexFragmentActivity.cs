@@ -3,10 +3,6 @@ using Android.Support.V4.App;
 using Android.Support.V4.View;
 using Android.Views;
 using Com.Google.Analytics.Tracking.Android;
-using Com.Nhaarman.Listviewanimations.Itemmanipulation;
-using Com.Viewpagerindicator;
-using SlidingMenuSharp;
-using SlidingMenuSharp.App;
 using JalleNia.Mobile.SharedCode.DataAccessLayer;
 using ActionBar = Com.Actionbarsherlock.App.ActionBar;
 
@@ -17,7 +13,7 @@ namespace EvdeVia.Activities
     /// <summary>
     /// Adds the support fragment manager for activities that host fragments.
     /// </summary>
-    public interface IWlsFragmentActivity : IWlsActivity, IAnalyticAware
+    public interface INorrimexFragmentActivity : INorrimexActivity, IAnalyticAware
     {
         FragmentManager SupportFragmentManager { get; }
 

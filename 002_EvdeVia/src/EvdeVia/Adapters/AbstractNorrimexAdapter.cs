@@ -25,7 +25,7 @@ namespace EvdeVia.Adapters
 	/// <summary>
 	/// Abstract base class for an ArrayAdapter
 	/// </summary>
-    public abstract partial class AbstractWlsAdapter<TT> : BaseAdapter<TT>, IWlsAdapter
+    public abstract partial class AbstractNorrimexAdapter<TT> : BaseAdapter<TT>, INorrimexAdapter
         where TT : class, IEntity
 	{
 		#region members
@@ -81,7 +81,7 @@ namespace EvdeVia.Adapters
 	        get { return this.lastRemovedItem != null; }
 	    }
 
-	    protected AbstractWlsAdapter (Activity context)
+	    protected AbstractNorrimexAdapter (Activity context)
 		{
 			this.context = context;
 		}
@@ -90,7 +90,7 @@ namespace EvdeVia.Adapters
         /// Shares, not copies, the data, cache and loaded page list with the new adapter, so
         /// changes to one show in both.
         /// </summary>
-        public virtual void CloneAdapter(AbstractWlsAdapter<TT> newAdapter)
+        public virtual void CloneAdapter(AbstractNorrimexAdapter<TT> newAdapter)
         {
             if (newAdapter == null)
             {
@@ -104,7 +104,7 @@ namespace EvdeVia.Adapters
             newAdapter.loadedDataPages = this.loadedDataPages;
         }
 
-        protected AbstractWlsAdapter(Activity context, AbstractWlsAdapter<TT> adapter)
+        protected AbstractNorrimexAdapter(Activity context, AbstractNorrimexAdapter<TT> adapter)
             : this(context)
         {
 
@@ -392,7 +392,7 @@ namespace EvdeVia.Adapters
 
             if (this.TryGetCachedPage(pageNumber, out loadedData))
             {
-                Log.Debug("AbstractWlsAdapter", "Cache hit for the page #{0}. Next page: {1}; Previous page: {2}",
+                Log.Debug("AbstractNorrimexAdapter", "Cache hit for the page #{0}. Next page: {1}; Previous page: {2}",
                     pageNumber, loadedData.Pages.NextPage, loadedData.Pages.PreviousPage);
 
                 return loadedData;
@@ -402,7 +402,7 @@ namespace EvdeVia.Adapters
 
             this.StoreCachedPage(pageNumber, loadedData);
 
-            Log.Debug("AbstractWlsAdapter", "Loaded page #{0} from the source. Next page: {1}; Previous page: {2}",
+            Log.Debug("AbstractNorrimexAdapter", "Loaded page #{0} from the source. Next page: {1}; Previous page: {2}",
                 pageNumber, loadedData.Pages.NextPage, loadedData.Pages.PreviousPage);
 
             return loadedData;
