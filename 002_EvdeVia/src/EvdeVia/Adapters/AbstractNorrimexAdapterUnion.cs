@@ -25,5 +25,13 @@ namespace EvdeVia.Adapters
         {
             return this.Data[position].Discriminator;
         }
+
+        /// <summary>
+        /// The view holders of a mixed list are typed on the item the union carries.
+        /// </summary>
+        protected override void BindViewHolder(TT dataItem, IViewHolder viewHolder)
+        {
+            viewHolder.BindViewData(dataItem.Data);
+        }
     }
 }

@@ -1,0 +1,25 @@
+// Stand-in for Android.Webkit.WebView: keeps the URL it was asked to load.
+using Android.Content;
+using Android.Util;
+
+namespace Android.Webkit
+{
+	public class WebView : Android.Widget.FrameLayout
+	{
+		public WebView (Context context) : base (context) { }
+		public WebView (Context context, IAttributeSet attrs) : base (context, attrs) { }
+
+		public string Url { get; private set; }
+
+		public virtual void LoadUrl (string url)
+		{
+			Url = url;
+		}
+
+		internal override void DumpState (System.Text.StringBuilder sb)
+		{
+			if (Url != null)
+				sb.Append (" url=").Append (Url);
+		}
+	}
+}
