@@ -297,7 +297,7 @@ namespace ForumService
 				PartOf(c).Read = true;
 				return Page(r, db.MessagesOf(c.Id).Select(ToMessage));
 			};
-			wrapped["users/messenger/getParticipants"] = r => Page(r, ConvById(r.I("conversationId")).Parts.Select(p => ToHeader(p.M)));
+			wrapped["users/messenger/getParticipants"] = r => { var c = ConvById(r.I("conversationId")); return Page(r, c.Parts.Select(p => p.M).Concat(c.Draft ? c.To : new List<int>()).Select(ToHeader)); };
 			wrapped["users/messenger/sendConversation"] = SendConversation;
 			wrapped["users/messenger/addReply"] = r =>
 			{
@@ -675,6 +675,8 @@ namespace ForumService
 			var all = items.ToList();
 			var before = r.Pages;
 			var page = Page(r, all);
+			if (r.Pages.CurrentPage != r.I("start"))
+				page = new SearchResultItem[0]; // a page past this group's end holds none of it
 			if (before != null && before.TotalItems > r.Pages.TotalItems)
 				r.Pages = before;
 			return new SearchResult { Application = app, ContentType = content, TotalResults = all.Count, Results = page.ToList() };
@@ -754,7 +756,7 @@ namespace ForumService
 			var last = posts.LastOrDefault();
 			return new Forum
 			{
-				Id = f.Id, Name = f.Name, Description = f.Desc, CanFollow = true, IsFollowing = me.FollowForums.Contains(f.Id),
+				Id = f.Id, Name = f.Name, Description = f.Desc, CanFollow = true, IsFollowing = me.FollowForums.Contains(f.Id), IsCategory = f.IsCategory,
 				TotalTopics = topics.Count, TotalPosts = posts.Count, TotalSubForums = subs.Count, FirstSubForumId = subs.Select(s => (int?)s.Id).FirstOrDefault(),
 				LastTopicId = last?.Topic, LastPosterId = last?.Author, ParentForumId = f.Parent, ParentCategoryId = f.Cat, HasUnread = topics.Any(t => db.Unread(me, t))
 			};

@@ -20,6 +20,9 @@ namespace ForumService
 
 		public string BaseUrl { get; private set; }
 
+		/// <summary>The data of the running service, for tests to check what a call changed.</summary>
+		public Store Store { get; private set; }
+
 		/// <summary>Listens on the port (a free one when 0) and returns the base URL, e.g. http://127.0.0.1:5000/.</summary>
 		public string Start(int port = 0)
 		{
@@ -39,7 +42,8 @@ namespace ForumService
 				BaseUrl = "http://127.0.0.1:" + p + "/";
 				break;
 			}
-			router = new Router(Store.Load(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "seed.json")), BaseUrl);
+			Store = Store.Load(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "seed.json"));
+			router = new Router(Store, BaseUrl);
 			var l = listener;
 			Task.Run(async () =>
 			{

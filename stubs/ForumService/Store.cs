@@ -10,7 +10,7 @@ namespace ForumService
 {
 	public class M { public int Id, Joined; public string Name, Password, Email, Group, Title; public bool Banned; public List<int> Friends = new List<int>(), FollowTopics = new List<int>(), FollowForums = new List<int>(); }
 	public class Cat { public int Id; public string Name; }
-	public class Fo { public int Id, Cat, Parent; public string Name, Desc; }
+	public class Fo { public int Id, Cat, Parent; public string Name, Desc; public bool IsCategory; }
 	public class Tp { public int Id, Forum, Views; public string Title; public bool Pinned; }
 	public class Po { public int Id, Topic, Author, Date, EditDate; public string Text; public List<int> Likes = new List<int>(); }
 	public class Ann { public int Id, Forum, By; public string Title, Text; }

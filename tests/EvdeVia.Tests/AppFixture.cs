@@ -19,6 +19,9 @@ namespace EvdeVia.Tests
         static readonly ForumService.Server service = new ForumService.Server();
         static readonly int port;
 
+        /// <summary>The running forum service (e.g. to expire sessions).</summary>
+        public static ForumService.Server Service { get { return service; } }
+
         static AppFixture()
         {
             var url = service.Start();

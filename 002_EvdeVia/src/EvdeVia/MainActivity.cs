@@ -135,6 +135,9 @@ namespace EvdeVia
 				case NorrimexActionMenuItemId.Search:
 					OnSearchRequested();
 					return true;
+				case NorrimexActionMenuItemId.Refresh:
+					TaskFactory.StartNew(() => Adapters.AdapterFactory.BoardIndexAdapter.ReinitData(), this);
+					return true;
 			}
 
 			return base.OnOptionsItemSelected(menuItem);

@@ -69,7 +69,7 @@ namespace Android.Content
 
 		public SharedPreferences (string name)
 		{
-			string home = System.Environment.GetEnvironmentVariable ("HOME") ?? System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal);
+			string home = System.Environment.GetEnvironmentVariable ("HOME") ?? System.Environment.GetFolderPath (System.Environment.SpecialFolder.UserProfile);
 			path = Path.Combine (home, "shared_prefs", name + ".xml");
 			if (File.Exists (path))
 				foreach (XElement e in XDocument.Load (path).Root.Elements ("string"))

@@ -184,8 +184,12 @@ namespace Android.StandIn
 			if (bar.NavigationMode == ActionBar.NavigationModeTabs)
 				sb.Append ("  tabs:").AppendLine (string.Concat (bar.Tabs.Select (t => (t.Position == bar.SelectedNavigationIndex ? " *" : " ") + Quote (t.Text))));
 			var list = bar.NavigationAdapter as IListAdapter;
-			if (bar.NavigationMode == ActionBar.NavigationModeList && list != null)
+			if (bar.NavigationMode == ActionBar.NavigationModeList && list != null) {
 				sb.Append ("  list: selected ").Append (bar.SelectedNavigationIndex).Append (" of ").Append (list.Count).AppendLine ();
+				// The drop-down's entries, as the spinner draws them.
+				for (int i = 0; i < list.Count; i++)
+					list.GetView (i, null, null).Dump (sb, 2, "[" + i + "] ");
+			}
 			if (bar.CustomView != null && bar.DisplayShowCustomEnabled)
 				Dump (sb, bar.CustomView, 1);
 		}
@@ -304,7 +308,7 @@ namespace Android.StandIn
 				var list = ListOf (view);
 				if (list != null && !view.Clickable)
 					list.PerformItemClick (list.GetPositionForView (view));
-				else if (!view.PerformClick ())
+				else if (!view.PerformClick () && !(view is CompoundButton))
 					throw new InvalidOperationException ("Nothing happens on a tap of " + idOrText + ".");
 			});
 		}
@@ -496,14 +500,15 @@ namespace Android.StandIn
 			return view;
 		}
 
-		// By id name first, else by text, else by hint.
+		// By id name first, else by text, else by hint, else (a thumbnail) by the image it shows, as the screen prints it.
 		View TryFind (string idOrText)
 		{
 			int id = ResourceTable.GetId ("id", idOrText);
 			var shown = Roots ().Where (r => r != null).SelectMany (Shown).ToList ();
 			return shown.FirstOrDefault (v => id != 0 && v.Id == id)
 				?? shown.FirstOrDefault (v => v is TextView && ((TextView) v).Text == idOrText)
-				?? shown.FirstOrDefault (v => v is TextView && ((TextView) v).Hint == idOrText);
+				?? shown.FirstOrDefault (v => v is TextView && ((TextView) v).Hint == idOrText)
+				?? shown.FirstOrDefault (v => v is ImageView && v.Dump ().TrimEnd ().EndsWith (" image=" + idOrText));
 		}
 
 		// The visible views under root, depth first.

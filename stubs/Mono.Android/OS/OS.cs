@@ -79,7 +79,7 @@ namespace Android.OS
 
 		public static Java.IO.File GetExternalStoragePublicDirectory (string type)
 		{
-			return new Java.IO.File (System.IO.Path.Combine (System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal), type));
+			return new Java.IO.File (System.IO.Path.Combine (System.Environment.GetEnvironmentVariable ("HOME") ?? System.Environment.GetFolderPath (System.Environment.SpecialFolder.UserProfile), type));
 		}
 	}
 

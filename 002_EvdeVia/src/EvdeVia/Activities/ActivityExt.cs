@@ -20,11 +20,13 @@ namespace EvdeVia.Activities
         /// <param name="view">View.</param>
         public static void OnUserClickImpl(this Context activity, View view) {
             int userId;
-            // Views without a user_id tag are ignored, so the same handler can sit on any view.
-            var userIdObj = view.GetTag(Resource.Id.user_id);
-            if (userIdObj == null)
+            // Views without a member id (the view holders' tag, or a UserId set on the user
+            // views) are ignored, so the same handler can sit on any view.
+            var userIdObj = view.GetTag(Resource.Id.MemberIdTagId);
+            var hasUserId = view as EvdeVia.Views.IHasUserId;
+            if (userIdObj == null && (hasUserId == null || hasUserId.UserId <= 0))
                 return;
-            userId = (int)userIdObj;
+            userId = userIdObj != null ? (int)userIdObj : hasUserId.UserId;
             ShowUserProfile(activity, userId);
         }
 

@@ -44,6 +44,7 @@ namespace EvdeVia.Activities
         /// for derivatives but leave DOC. if you doesn't want to 
         /// setup onClick event of your control
         /// by using code and wants to use layout xml file.</summary>
+        [Java.Interop.Export]
         public void OnUserClick(View view)
         {
             this.OnUserClickImpl(view);

@@ -12,6 +12,7 @@ using EvdeVia.Adapters;
 using EvdeVia.Fragments.Messenger;
 using JalleNia.Mobile.SharedCode;
 using JalleNia.Mobile.SharedCode.DataContract;
+using JalleNia.Mobile.SharedCode.DataAccessLayer;
 
 using Android.Content;
 using Android.Views;
@@ -83,6 +84,8 @@ namespace EvdeVia.Activities
             }
             TaskFactory.StartNew (() => {
                 conversationsFragment.Folder = folder;
+                // The folder's actions (Delete, Mark All As Read) follow the folder shown.
+                RunOnUiThread(SupportInvalidateOptionsMenu);
             }, this);
             return true;
         }
@@ -103,6 +106,7 @@ namespace EvdeVia.Activities
         protected override void OnNewIntent(Intent intent)
         {
             base.OnNewIntent(intent);
+            conversationId = intent.GetIntExtra(ConversationIdKey, -1);
             HandleIntent(false);
         }
 
@@ -134,6 +138,21 @@ namespace EvdeVia.Activities
                                 SupportActionBar.SetListNavigationCallbacks(folderAdapter, this);
                                 SupportActionBar.SetSelectedNavigationItem(navigationIndex);
                             });
+                    }, this);
+            }
+            else
+            {
+                int id = conversationId;
+                conversationId = -1;
+                TaskFactory.StartNew(() =>
+                    {
+                        folderAdapter.ReinitData(false);
+                        if (id > 0)
+                        {
+                            var conversation = new ConversationRepository().Get(id);
+                            RunOnUiThread(() => ConversationsFragment.ShowConversationMessages(this,
+                                conversation.Id, conversation.Subject, conversation.CanReply));
+                        }
                     }, this);
             }
         }

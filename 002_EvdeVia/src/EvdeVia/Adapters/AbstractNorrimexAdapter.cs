@@ -459,9 +459,9 @@ namespace EvdeVia.Adapters
                     this.data.Pages = pageData.Pages;
                 }
 
-                // A page equal to the next page number is appended; any other page is treated as
-                // an earlier page and prepended.
-                if (pageNumber == this.data.Pages.NextPage || clearExistingData)
+                // A page equal to the next page number is appended (a NextPage of 0 means none, so
+                // page 0 is never next); any other page is treated as an earlier page and prepended.
+                if ((pageNumber == this.data.Pages.NextPage && pageNumber > 0) || clearExistingData)
                 {
                     // Add newloaded data to end of list as new Page
                     this.data.Data.AddRange(pageData.Data);

@@ -83,6 +83,7 @@ namespace EvdeVia.Adapters
             // arrive.
             var repository = new CategoryRepository(dataUpdatedCallback);
             var categories = new List<Category>(repository.GetAll().Data);
+            ForumListAdapter.LoadFirstSubForums(categories.Where(c => c.Forums != null).SelectMany(c => c.Forums));
             return GetBoardItems(categories);
         }
 

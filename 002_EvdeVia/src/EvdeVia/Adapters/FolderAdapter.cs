@@ -61,7 +61,7 @@ namespace EvdeVia.Adapters
                 new List<Folder>(JalleNiaServiceClient.Factory.Create().GetFolders());
             // The create entry is added only in the drop-down layout and only when its key isn't
             // excluded.
-            if (folderListItemViewId == Resource.Layout.listitem_conversation_dropdown_folder &&
+            if (folderListItemViewId == Resource.Layout.folderspinneritemsimpl &&
                 !excludedFolderKeys.Contains(folderCreateNew.Key))
             {
                 folders.Add(folderCreateNew);
@@ -83,12 +83,13 @@ namespace EvdeVia.Adapters
         {
             switch (folderListItemViewId)
             {
-                case Resource.Layout.listitem_conversation_dropdown_folder:
+                case Resource.Layout.folderspinneritemsimpl:
                     return new FolderDropDownListItemViewHolder(Context, viewData, view);
-                case Resource.Layout.listitem_folder:
+                case Resource.Layout.foldertextitem:
+                case Resource.Layout.FolderViewNoSelection:
                     return new FolderListItemViewHolder(Context, viewData, view);
                 default:
-                    // Only the two folder layouts are known; any other layout id fails here.
+                    // Only the folder layouts above are known; any other layout id fails here.
                     throw new NorrimexException("Can't figure out the view holder for the given Layout");
             }
         }

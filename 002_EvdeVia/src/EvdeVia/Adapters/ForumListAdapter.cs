@@ -172,12 +172,30 @@ namespace EvdeVia.Adapters
             {
                 var pagedResult = new PagedData<Forum>();
                 pagedResult.Data = new List<Forum>(new ForumRepository().GetCategoryForums(categoryId));
+                LoadFirstSubForums(pagedResult.Data);
                 return pagedResult;
             }
             else
             {
                 // Sub-forum mode goes to the service and returns its paged result as it is.
-                return JalleNiaServiceClient.Factory.Create().GetSubForums(subForumParent.Id);
+                var result = JalleNiaServiceClient.Factory.Create().GetSubForums(subForumParent.Id);
+                LoadFirstSubForums(result.Data);
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// The service sends only FirstSubForumId, so the first sub-forum that a row names is
+        /// fetched by that id.
+        /// </summary>
+        public static void LoadFirstSubForums(IEnumerable<Forum> forums)
+        {
+            foreach (var forum in forums)
+            {
+                if (forum.FirstSubForumId != null)
+                {
+                    forum.FirstSubForum = JalleNiaServiceClient.Factory.Create().GetForum(forum.FirstSubForumId.Value);
+                }
             }
         }
     }

@@ -76,7 +76,7 @@ namespace EvdeVia.Adapters
         public override void BindViewData(Forum forum)
         {
             ForumName.TextFormatted = Html.FromHtml(forum.Name);
-            FollowImageView.SetOnClickListener(new FollowForumClickLister(forum, Context));
+            FollowImageView.SetOnClickListener(new FollowForumClickLister(forum, Context, f => BindViewData(forum)));
             // Default gap above the divider, in dp; it drops to 0 when the "AND n MORE" expander
             // row is shown.
             var dividerHeightDp = 10;
@@ -239,19 +239,21 @@ namespace EvdeVia.Adapters
         {
             private readonly ForumHeader forumHeader;
             private readonly Android.App.Activity context;
+            private readonly System.Action<ForumHeader> callback;
 
-            public FollowForumClickLister(ForumHeader forumHeader, Android.App.Activity context)
+            public FollowForumClickLister(ForumHeader forumHeader, Android.App.Activity context, System.Action<ForumHeader> callback)
             {
                 this.forumHeader = forumHeader;
                 this.context = context;
+                this.callback = callback;
             }
 
             public void OnClick(View v)
             {
-                // The click always goes to the shared board index adapter, even when this row is
-                // shown by a ForumListAdapter.
+                // The shared board index adapter is refreshed, and the callback redraws this row,
+                // which a ForumListAdapter may show instead.
                 BoardIndexFragment.SetForumFollow(forumHeader, forumHeader.IsFollowing ? FollowContextMenu.UnFollow : FollowContextMenu.Follow,
-                                                  AdapterFactory.BoardIndexAdapter, ((SherlockFragmentActivity)context).SupportFragmentManager);
+                                                  AdapterFactory.BoardIndexAdapter, ((SherlockFragmentActivity)context).SupportFragmentManager, callback);
             }
         }
 

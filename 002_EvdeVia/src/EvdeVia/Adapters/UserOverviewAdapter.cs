@@ -64,6 +64,14 @@ namespace EvdeVia.Adapters
         {
             return new UserOverviewViewHolder(Context, viewData);
         }
+
+        /// <summary>
+        /// Unlike the other mixed lists, this holder reads the union itself.
+        /// </summary>
+        protected override void BindViewHolder(MemberProfileOverviewUnion dataItem, IViewHolder viewHolder)
+        {
+            viewHolder.BindViewData(dataItem);
+        }
     }
 
     public class UserOverviewViewHolder : AbstractViewHolder<MemberProfileOverviewUnion>

@@ -122,7 +122,13 @@ namespace EvdeVia.Fragments
 			if (Adapter[dataPosition].HasTopic)
 			{
 				var topic = Adapter[dataPosition].Topic;
-				// Opens the topic by its preview post id, so the post view scrolls to that post.
+				// Opens the topic by its preview post id, so the post view scrolls to that post; a topic
+				// without a preview opens at its first page.
+				if (topic.Preview == null || topic.Preview.Id <= 0)
+				{
+					ShowPostFragment(topic, FragmentManager);
+					return;
+				}
 				ShowPostFragmentFromPostId(topic.Preview.Id, Activity);
 			}
 			else

@@ -47,7 +47,10 @@ namespace EvdeVia.Fragments
 
 		public override void OnListItemClick (ListView p0, View p1, int p2, long p3)
 		{
-			// The adapter's row id is used as the friend's member id, narrowed to int.
+			// The adapter's row id is used as the friend's member id, narrowed to int; the header
+			// row opens nothing.
+			if (p2 < p0.HeaderViewsCount)
+				return;
 			int friendId = (int)p3;
 			Activity.ShowUserProfile (friendId);
 		}

@@ -34,7 +34,7 @@ namespace EvdeVia.Fragments.Messenger
 
         public Folder Folder
         {
-            get { return Adapter != null ? Adapter.Folder : null; }
+            get { return Adapter != null ? Adapter.Folder : folder; }
             set
             {
                 if (Adapter != null) Adapter.Folder = value;
@@ -96,7 +96,7 @@ namespace EvdeVia.Fragments.Messenger
                 }
                 Activity.RunOnUiThread(() =>
                 {
-                    ShowConversationMessages(Activity, conversation.Id, conversation.Subject);
+                    ShowConversationMessages(Activity, conversation.Id, conversation.Subject, conversation.CanReply);
                 });
                 // The id is cleared after one use, so a later reload of the data does not reopen
                 // the same conversation.
@@ -145,6 +145,7 @@ namespace EvdeVia.Fragments.Messenger
                     return true;
 
                 case NorrimexActionMenuItemId.MarkAllAsRead:
+                    isMarkAsRead = true;
                     MarkConversationsAsRead(true);
                     return true;
                 default:
@@ -172,7 +173,7 @@ namespace EvdeVia.Fragments.Messenger
             }
             else
             {
-                ShowConversationMessages(Activity, conversationId, ((ConversationHeader)Adapter[position]).Subject);
+                ShowConversationMessages(Activity, conversationId, ((ConversationHeader)Adapter[position]).Subject, ((ConversationHeader)Adapter[position]).CanReply);
             }
         }
 
@@ -318,7 +319,8 @@ namespace EvdeVia.Fragments.Messenger
             // The folder is removed from the list before the server call, and UndoRemove puts it
             // back if the delete fails or throws.
             AdapterFactory.FolderAdapter.RemoveById(Folder.Id);
-            
+            // Read now: the selection change above soon sets another folder.
+            var deletedFolderKey = Folder.Key;
             TaskFactory.StartNew(() =>
                 {
                     bool isDeleted = false;
@@ -327,7 +329,7 @@ namespace EvdeVia.Fragments.Messenger
                     {
                         // Any exception is caught here so a network failure ends in the failure
                         // toast and the undo.
-                        isDeleted = JalleNiaServiceClient.Factory.Create().DeleteFolder(Folder.Key);
+                        isDeleted = JalleNiaServiceClient.Factory.Create().DeleteFolder(deletedFolderKey);
                     }
                     catch (Exception ex)
                     {
@@ -410,11 +412,11 @@ namespace EvdeVia.Fragments.Messenger
         /// stack, so Back returns to the list.
         /// </summary>
         public static void ShowConversationMessages(FragmentActivity activity, int conversatioId,
-            string conversationSubj)
+            string conversationSubj, bool canReply = false)
         {
             var ft = activity.SupportFragmentManager.BeginTransaction();
             ft.Replace(Android.Resource.Id.Content,
-                new ConversationMessagesFragment(conversatioId, conversationSubj), "ConversationMessagesFragment");
+                new ConversationMessagesFragment(conversatioId, conversationSubj, canReply), "ConversationMessagesFragment");
             ft.AddToBackStack(null);
             ft.Commit();
         }
@@ -464,8 +466,8 @@ namespace EvdeVia.Fragments.Messenger
         }
 
         /// <summary>
-        /// With isMmarkAll set, every loaded row is changed. The new value still comes from
-        /// isMarkAsRead, which is only set when a selection starts.
+        /// With isMmarkAll set, every loaded row is changed. The new value comes from
+        /// isMarkAsRead, set when a selection starts or by Mark All As Read.
         /// </summary>
         private void MarkConversationsAsRead(bool isMmarkAll = false)
         {

@@ -34,7 +34,7 @@ namespace JalleNia.Mobile.SharedCode
             // KeyNotFoundException rather than returning null.
             if (settings == null)
             {
-                settings = new JalleNiaServiceClient(ServiceUrl, null, null).GetSetting().ToDictionary(s => s.Key);
+                settings = JalleNiaServiceClient.Factory.Create().GetSetting().ToDictionary(s => s.Key);
             }
             return settings[settingKey];
         }

@@ -838,6 +838,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 {
                     Error = response.Error,
                     Pages = response.Pages,
+                    PushNotifications = response.PushNotifications,
                     Success = response.Success,
                 };
             }, urlParameters);
@@ -867,6 +868,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                                    {
                                        Error = response.Error,
                                        Pages = response.Pages,
+                                       PushNotifications = response.PushNotifications,
                                        Success = response.Success,
                                    };
                     }, urlParameters);
