@@ -59,7 +59,12 @@ namespace Android.Views
 		// Set by the menu side: makes an empty context menu whose items carry the info, and keeps it as the open one.
 		internal static Func<IContextMenuContextMenuInfo, IContextMenu> ContextMenuFactory;
 
-		public event EventHandler Click;
+		EventHandler click;
+		// As on a phone, a view with a click handler is clickable, so a tap reaches it and not its list row.
+		public event EventHandler Click {
+			add { click += value; Clickable = true; }
+			remove { click -= value; }
+		}
 		public event EventHandler<LongClickEventArgs> LongClick;
 
 		public View FindViewById (int id)
@@ -97,17 +102,17 @@ namespace Android.Views
 		}
 
 		internal virtual bool HasClickHandler {
-			get { return OnClickListener != null || Click != null; }
+			get { return OnClickListener != null || click != null; }
 		}
 
 		public virtual bool PerformClick ()
 		{
-			if (OnClickListener == null && Click == null)
+			if (OnClickListener == null && click == null)
 				return false;
 			if (OnClickListener != null)
 				OnClickListener.OnClick (this);
-			if (Click != null)
-				Click (this, EventArgs.Empty);
+			if (click != null)
+				click (this, EventArgs.Empty);
 			return true;
 		}
 

@@ -74,6 +74,8 @@ namespace Android.Widget
 				sb.Append (' ').Append (Quote (shown));
 			if (!string.IsNullOrEmpty (Hint))
 				sb.Append (" hint=").Append (Quote (Hint));
+			if (TextAppearance != 0)
+				sb.Append (" style=@style/").Append (ResourceTable.GetName (TextAppearance));
 		}
 
 		public void SetTextAppearance (Context context, int resid)
@@ -166,6 +168,18 @@ namespace Android.Widget
 	{
 		public RadioButton (Context context) : base (context) { }
 		public RadioButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
+
+		// A tap checks a radio button (it never unchecks it), and its RadioGroup unchecks the others.
+		public override bool PerformClick ()
+		{
+			var group = Parent as RadioGroup;
+			for (int i = 0; group != null && i < group.ChildCount; i++) {
+				var other = group.GetChildAt (i) as RadioButton;
+				if (other != null && other != this)
+					other.Checked = false;
+			}
+			return Checked || base.PerformClick ();
+		}
 	}
 
 	public class CheckedTextView : TextView

@@ -369,7 +369,7 @@ namespace EvdeVia.Fragments.Messenger
                     }
                     else
                     {
-                        Toast.MakeText(Activity, "Failed to delete selected conversations!", ToastLength.Long).Show();
+                        Activity.RunOnUiThread(() => Toast.MakeText(Activity, "Failed to delete selected conversations!", ToastLength.Long).Show());
                     }
                 },  Activity, () =>
                 {
