@@ -17,10 +17,11 @@ namespace EvdeVia.Tests
             }
         }
 
-        /// <summary>The row named so shows this follow icon (the icon follows the name in the row).</summary>
-        static void RowShows(string screen, string name, string drawable)
+        /// <summary>Waits until the row named so shows this follow icon (the icon follows the name in the row).</summary>
+        static void RowShows(Android.StandIn.Device device, string name, string drawable)
         {
-            Assert.Matches(new Regex("\"" + Regex.Escape(name) + "\"[^\\n]*\\s+ImageView #\\w+ image=@drawable/" + drawable + "\\b"), screen);
+            var row = new Regex("\"" + Regex.Escape(name) + "\"[^\\n]*\\s+ImageView #\\w+ image=@drawable/" + drawable + "\\b");
+            device.WaitFor(s => row.IsMatch(s));
         }
 
         static Android.StandIn.Device OnBoard()
@@ -58,13 +59,13 @@ namespace EvdeVia.Tests
                 device.WaitFor("context menu: [Follow]");
                 device.Context("Follow");
                 var screen = FollowInDialog(device, "You are now following this forum");
-                RowShows(screen, "News", "unfollow");
+                RowShows(device, "News", "unfollow");
                 Assert.True(Follows(true, 1));
 
                 // The forums of the category come fresh from the service.
                 device.Row(0);
                 screen = device.WaitFor("#header_text \"General\"");
-                RowShows(screen, "News", "unfollow");
+                RowShows(device, "News", "unfollow");
             }
         }
 
@@ -79,13 +80,13 @@ namespace EvdeVia.Tests
                 device.WaitFor("context menu: [UnFollow]");
                 device.Context("UnFollow");
                 var screen = ConfirmUnfollow(device, "forum", "You are no longer following this forum");
-                RowShows(screen, "Chit-chat", "follow");
+                RowShows(device, "Chit-chat", "follow");
                 Assert.False(Follows(true, 2));
 
                 // The icon of the first row (News) follows it, and that row redraws.
                 device.Tap("followLayout");
                 screen = FollowInDialog(device, "You are now following this forum");
-                RowShows(screen, "News", "unfollow");
+                RowShows(device, "News", "unfollow");
                 Assert.True(Follows(true, 1));
             }
         }
@@ -121,14 +122,14 @@ namespace EvdeVia.Tests
                 // The first star is on "Board games night" (topic 7).
                 device.Tap("FollowImageView");
                 var screen = FollowInDialog(device, "You are now following this topic");
-                RowShows(screen, "Board games night", "favorite_black_small");
+                RowShows(device, "Board games night", "favorite_black_small");
                 Assert.True(Follows(false, 7));
 
                 device.LongRow(3);
                 device.WaitFor("context menu: [Edit] [UnFollow]");
                 device.Context("UnFollow");
                 screen = ConfirmUnfollow(device, "topic", "You are no longer following this topic");
-                RowShows(screen, "Board games night", "favorite_char_small");
+                RowShows(device, "Board games night", "favorite_char_small");
                 Assert.False(Follows(false, 7));
             }
         }

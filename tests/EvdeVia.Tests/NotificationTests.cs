@@ -26,12 +26,10 @@ namespace EvdeVia.Tests
                 MessengerTests.Service().MarkNotificationAsRead(1);
 
                 device.Tap("notificationsText");
-                var screen = device.WaitFor(s => s.StartsWith("activity: NotificationsActivity") && s.Contains("\"New friend\""));
+                var screen = device.WaitFor(s => s.StartsWith("activity: NotificationsActivity") && s.Contains("\"New friend\"") && s.Contains("#notificationsText \"2\""));
                 Assert.Contains("action bar: \"Notifications\" [Mark All As Read]", screen);
-                Assert.Contains("#notificationsText \"2\"", screen);
                 device.Back();
-                screen = device.WaitFor("activity: MainActivity\n");
-                Assert.Contains("#notificationsText \"2\"", screen);
+                screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("#notificationsText \"2\""));
                 Assert.DoesNotContain("CRASH", screen);
             }
         }

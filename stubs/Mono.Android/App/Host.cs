@@ -173,6 +173,8 @@ namespace Android.App
 		public static void Start (Assembly app)
 		{
 			Reset ();
+			// The device's own storage: on .NET the app's Personal folder is $HOME/Documents.
+			System.IO.Directory.CreateDirectory (System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal, System.Environment.SpecialFolderOption.DoNotVerify));
 			AppAssembly = app;
 			ResourceTable.AppAssembly = app;
 			Post (() => {
