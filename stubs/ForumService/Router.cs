@@ -197,7 +197,7 @@ namespace ForumService
 				var p = PostById(r.I("postId"));
 				if (p.Author == me.Id)
 					throw new Fault("OWN_POST", "You cannot rate your own post.");
-				return Toggle(p.Likes, me.Id, (r.S("type") ?? "").ToLowerInvariant() is "up" or "like" or "0");
+				return Toggle(p.Likes, me.Id, (r.S("type") ?? "").ToLowerInvariant() is "up" or "0");
 			};
 			wrapped["Forums/post/reportPost"] = r =>
 			{
