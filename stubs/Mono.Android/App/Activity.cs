@@ -14,14 +14,10 @@ namespace Android.App
 	{
 		Canceled = 0,
 		Ok = -1,
-		FirstUser = 1,
 	}
 
 	public class Application : Context
 	{
-		public Application ()
-		{
-		}
 
 		protected Application (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{

@@ -14,16 +14,12 @@ namespace Android.App
 		public LaunchMode LaunchMode { get; set; }
 		public bool MainLauncher { get; set; }
 		public string Name { get; set; }
-		public string Theme { get; set; }
 		public UiOptions UiOptions { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
 	public sealed class ApplicationAttribute : Attribute
 	{
-		public string Icon { get; set; }
-		public string Label { get; set; }
-		public string Theme { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
@@ -35,7 +31,6 @@ namespace Android.App
 		}
 
 		public string[] Actions { get; private set; }
-		public string[] Categories { get; set; }
 	}
 
 	[AttributeUsage (AttributeTargets.Assembly | AttributeTargets.Class, AllowMultiple = true, Inherited = false)]

@@ -1,4 +1,4 @@
-// Stand-in for Android.App.Dialog, AlertDialog(.Builder) and ProgressDialog: dialogs kept as state; a shown one is in Host.Dialogs
+// Stand-in for Android.App.Dialog, AlertDialog(.Builder) and ProgressDialog: dialogs kept as state; a shown one is kept by Host
 // for the device to read and press.
 using System;
 using Android.Content;
@@ -12,10 +12,6 @@ namespace Android.App
 		{
 		}
 
-		public Dialog (Context context)
-		{
-			Owner = context;
-		}
 
 		public bool IsShowing { get; internal set; }
 		internal bool Cancelable { get; set; } = true;

@@ -61,7 +61,6 @@ namespace Android.App
 		public static IList<Exception> Errors { get { lock (sync) return errors.ToList (); } }
 		public static IList<string> Toasts { get { lock (sync) return toasts.ToList (); } }
 		public static IList<Intent> ExternalIntents { get { lock (sync) return external.ToList (); } }
-		public static IList<Dialog> Dialogs { get { lock (sync) return dialogs.ToList (); } }
 		public static IList<Activity> Activities { get { lock (sync) return stack.ToList (); } }
 		public static Dialog ShowingDialog { get { lock (sync) return dialogs.LastOrDefault (); } }
 		public static Activity TopActivity { get { lock (sync) return stack.LastOrDefault (); } }
@@ -490,14 +489,6 @@ namespace Android.App
 			});
 		}
 
-		public static void CancelPick ()
-		{
-			Post (() => {
-				PickRequest pick = PendingPick;
-				PendingPick = null;
-				CallJava (pick.Activity, "onActivityResult", "(IILandroid/content/Intent;)V", pick.RequestCode, Result.Canceled, null);
-			});
-		}
 
 		public sealed class PickRequest
 		{

@@ -21,16 +21,12 @@ namespace Android.Content.PM
 
 	public enum LaunchMode
 	{
-		Multiple = 0,
 		SingleTop = 1,
-		SingleTask = 2,
-		SingleInstance = 3,
 	}
 
 	[Flags]
 	public enum PackageInfoFlags
 	{
-		Activities = 1,
 	}
 
 	public class PackageInfo : Java.Lang.Object
@@ -66,7 +62,6 @@ namespace Android.Content.PM
 	public enum UiOptions
 	{
 		None = 0,
-		SplitActionBarWhenNarrow = 1,
 	}
 }
 

@@ -149,7 +149,7 @@ namespace Android.StandIn
 			DescribeDialog (sb);
 			var context = ContextMenu.Open;
 			if (context != null)
-				sb.Append ("context menu:").Append (string.IsNullOrEmpty (context.HeaderTitle) ? "" : " " + Quote (context.HeaderTitle)).AppendLine (string.Concat (context.Items.Select (i => " [" + i.Title + "]")));
+				sb.Append ("context menu:").AppendLine (string.Concat (context.Items.Select (i => " [" + i.Title + "]")));
 			var mode = top == null || SherlockHost.ActionBarOf (top) == null ? null : SherlockHost.ActionBarOf (top).ActionMode;
 			if (mode != null)
 				sb.Append ("action mode: ").Append (Quote (mode.Title)).AppendLine (Items (mode.Menu.Items));

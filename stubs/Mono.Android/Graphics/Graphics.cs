@@ -14,20 +14,11 @@ namespace Android.Graphics
 		public static Color LightGray { get { return new Color (unchecked ((int) 0xffd3d3d3)); } }
 		public static Color Transparent { get { return new Color (0); } }
 		public static Color White { get { return new Color (unchecked ((int) 0xffffffff)); } }
-
-		public int ToArgb ()
-		{
-			return argb;
-		}
 	}
 
 	public class Matrix : Java.Lang.Object
 	{
-		public const int MscaleX = 0;
-		public const int MskewX = 1;
 		public const int MtransX = 2;
-		public const int MskewY = 3;
-		public const int MscaleY = 4;
 		public const int MtransY = 5;
 
 		readonly float[] v = { 1, 0, 0, 0, 1, 0, 0, 0, 1 };

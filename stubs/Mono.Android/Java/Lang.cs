@@ -75,10 +75,6 @@ namespace Java.Lang
 			return new Integer (value);
 		}
 
-		public static implicit operator Object (string value)
-		{
-			return value == null ? null : new String (value);
-		}
 
 		public static explicit operator int (Object value)
 		{
@@ -130,10 +126,6 @@ namespace Java.Lang
 			this.value = value;
 		}
 
-		public long LongValue ()
-		{
-			return value;
-		}
 
 		public override string ToString ()
 		{

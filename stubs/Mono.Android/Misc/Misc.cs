@@ -97,8 +97,6 @@ namespace Android.Util
 	public enum DisplayMetricsDensity
 	{
 		Medium = 160,
-		High = 240,
-		Xhigh = 320,
 	}
 
 	public class DisplayMetrics : Java.Lang.Object

@@ -55,9 +55,6 @@ namespace Android.OS
 
 	public enum BuildVersionCodes
 	{
-		GingerbreadMr1 = 10,
-		Honeycomb = 11,
-		IceCreamSandwich = 14,
 		JellyBean = 16,
 	}
 

@@ -52,11 +52,8 @@ namespace Com.Actionbarsherlock.App
 		}
 
 		public void Hide () { IsShowing = false; }
-		public void Show () { IsShowing = true; }
 		public void SetIcon (int resId) { Icon = resId; }
 		public void SetCustomView (Android.Views.View view, LayoutParams layoutParams) { CustomView = view; }
-		public void SetCustomView (Android.Views.View view) { CustomView = view; }
-		public void SetCustomView (int resId) { CustomView = owner.LayoutInflater.Inflate (resId, null); }
 		public void SetDisplayHomeAsUpEnabled (bool value) { DisplayHomeAsUpEnabled = value; }
 		public void SetDisplayShowCustomEnabled (bool value) { DisplayShowCustomEnabled = value; }
 		public void SetDisplayShowHomeEnabled (bool value) { DisplayShowHomeEnabled = value; }
@@ -77,10 +74,6 @@ namespace Com.Actionbarsherlock.App
 			return new Tab ();
 		}
 
-		public virtual void AddTab (Tab tab)
-		{
-			AddTab (tab, Tabs.Count == 0);
-		}
 
 		public virtual void AddTab (Tab tab, bool setSelected)
 		{
@@ -231,16 +224,6 @@ namespace Com.Actionbarsherlock.App
 
 		public virtual bool OnCreateOptionsMenu (IMenu menu) { return true; }
 		public virtual bool OnOptionsItemSelected (Com.Actionbarsherlock.View.IMenuItem item) { return false; }
-		public virtual ActionMode StartActionMode (ActionMode.ICallback callback) { return SupportActionBar.StartActionMode (callback); }
-		public virtual void SupportInvalidateOptionsMenu () { SupportActionBar.InvalidateOptionsMenu (); }
-
-		public override void OnBackPressed ()
-		{
-			if (SupportActionBar.ActionMode != null)
-				SupportActionBar.ActionMode.Finish ();
-			else
-				base.OnBackPressed ();
-		}
 
 		internal override void HostResumed ()
 		{
@@ -288,9 +271,6 @@ namespace Com.Actionbarsherlock.App
 
 	public class SherlockFragment : Fragment
 	{
-		public SherlockFragmentActivity SherlockActivity {
-			get { return Activity as SherlockFragmentActivity; }
-		}
 	}
 
 	public class SherlockListFragment : ListFragment

@@ -23,7 +23,6 @@ namespace Android.Views
 			get { return last != null && last.Items.Count > 0 ? last : null; }
 		}
 
-		internal string HeaderTitle { get; private set; }
 
 		[ModuleInitializer]
 		internal static void Install ()
@@ -41,11 +40,6 @@ namespace Android.Views
 			return item;
 		}
 
-		public IContextMenu SetHeaderTitle (string title)
-		{
-			HeaderTitle = title;
-			return this;
-		}
 
 		internal void Close ()
 		{

@@ -70,7 +70,6 @@ namespace Android.Support.V4.App
 
 		public FragmentActivity Activity { get; internal set; }
 		public FragmentManager FragmentManager { get; internal set; }
-		public Bundle Arguments { get; set; }
 		public int Id { get; internal set; }
 		public string Tag { get; internal set; }
 		public bool HasOptionsMenu { get; private set; }
@@ -246,9 +245,6 @@ namespace Android.Support.V4.App
 			this.activity = activity;
 		}
 
-		internal int BackStackCount {
-			get { return backStack.Count; }
-		}
 
 		public virtual FragmentTransaction BeginTransaction () { return new FragmentTransaction (this); }
 
@@ -268,21 +264,6 @@ namespace Android.Support.V4.App
 			return true;
 		}
 
-		public Fragment FindFragmentById (int id)
-		{
-			for (int i = Added.Count - 1; i >= 0; i--)
-				if (Added [i].Id == id)
-					return Added [i];
-			return null;
-		}
-
-		public Fragment FindFragmentByTag (string tag)
-		{
-			for (int i = Added.Count - 1; i >= 0; i--)
-				if (Added [i].Tag == tag)
-					return Added [i];
-			return null;
-		}
 
 		public virtual bool ExecutePendingTransactions ()
 		{
@@ -513,7 +494,6 @@ namespace Android.Support.V4.App
 		}
 
 		public virtual FragmentTransaction Add (int containerViewId, Fragment fragment) { return Do (Cmd.Add, containerViewId, fragment, null); }
-		public virtual FragmentTransaction Add (int containerViewId, Fragment fragment, string tag) { return Do (Cmd.Add, containerViewId, fragment, tag); }
 		public virtual FragmentTransaction Add (Fragment fragment, string tag) { return Do (Cmd.Add, 0, fragment, tag); }
 		public virtual FragmentTransaction Replace (int containerViewId, Fragment fragment) { return Replace (containerViewId, fragment, null); }
 		public virtual FragmentTransaction Replace (int containerViewId, Fragment fragment, string tag) { return Do (Cmd.Replace, containerViewId, fragment, tag); }

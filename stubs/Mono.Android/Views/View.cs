@@ -65,7 +65,6 @@ namespace Android.Views
 			add { click += value; Clickable = true; }
 			remove { click -= value; }
 		}
-		public event EventHandler<LongClickEventArgs> LongClick;
 
 		public View FindViewById (int id)
 		{
@@ -101,9 +100,6 @@ namespace Android.Views
 		{
 		}
 
-		internal virtual bool HasClickHandler {
-			get { return OnClickListener != null || click != null; }
-		}
 
 		public virtual bool PerformClick ()
 		{
@@ -122,19 +118,6 @@ namespace Android.Views
 			return true;
 		}
 
-		public virtual bool PerformLongClick ()
-		{
-			if (LongClick != null) {
-				var e = new LongClickEventArgs (true);
-				LongClick (this, e);
-				if (e.Handled)
-					return true;
-			}
-			var list = Parent as Android.Widget.AbsListView;
-			if (list != null && list.PositionOf (this) >= 0)
-				return list.PerformItemLongClick (list.PositionOf (this));
-			return ShowContextMenu (null);
-		}
 
 		public void SetOnCreateContextMenuListener (IOnCreateContextMenuListener l)
 		{
@@ -229,15 +212,6 @@ namespace Android.Views
 			void OnCreateContextMenu (IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo);
 		}
 
-		public class LongClickEventArgs : EventArgs
-		{
-			public LongClickEventArgs (bool handled)
-			{
-				Handled = handled;
-			}
-
-			public bool Handled { get; set; }
-		}
 
 		// android:onClick="Name": calls the public method Name(View) of the view's Context.
 		internal sealed class DeclaredClickListener : Java.Lang.Object, IOnClickListener
@@ -284,10 +258,6 @@ namespace Android.Views
 		}
 
 		protected ViewGroup (Context context) : base (context)
-		{
-		}
-
-		protected ViewGroup (Context context, IAttributeSet attrs) : base (context, attrs)
 		{
 		}
 

@@ -153,12 +153,6 @@ namespace Android.Views.InputMethods
 {
 	public enum ImeAction
 	{
-		ImeNull = 0,
-		None = 1,
-		Go = 2,
-		Search = 3,
-		Send = 4,
-		Next = 5,
 		Done = 6,
 	}
 }

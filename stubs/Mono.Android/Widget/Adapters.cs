@@ -6,7 +6,6 @@ using System.Text;
 using Android.Content;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using Android.Util;
 using Android.Views;
 
 namespace Android.Widget
@@ -14,8 +13,6 @@ namespace Android.Widget
 	public interface IListAdapter : IJavaObject
 	{
 		int Count { get; }
-		bool HasStableIds { get; }
-		int ViewTypeCount { get; }
 		long GetItemId (int position);
 		int GetItemViewType (int position);
 		View GetView (int position, View convertView, ViewGroup parent);
@@ -100,15 +97,11 @@ namespace Android.Widget
 
 	public enum ScrollState
 	{
-		Idle = 0,
-		TouchScroll = 1,
-		Fling = 2,
 	}
 
 	public abstract class AdapterView : ViewGroup
 	{
 		protected AdapterView (Context context) : base (context) { }
-		protected AdapterView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 
@@ -189,7 +182,6 @@ namespace Android.Widget
 		internal readonly List<View> Footers = new List<View> ();
 
 		protected AbsListView (Context context) : base (context) { }
-		protected AbsListView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public virtual IListAdapter Adapter {
 			get { return adapter; }
@@ -384,7 +376,6 @@ namespace Android.Widget
 	public class ListView : AbsListView
 	{
 		public ListView (Context context) : base (context) { }
-		public ListView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public Drawable Divider { get; set; }
 		public int DividerHeight { get; set; }
@@ -409,7 +400,6 @@ namespace Android.Widget
 	public class GridView : AbsListView
 	{
 		public GridView (Context context) : base (context) { VisibleRowCount = 20; }
-		public GridView (Context context, IAttributeSet attrs) : base (context, attrs) { VisibleRowCount = 20; }
 	}
 
 	public class Spinner : AdapterView
@@ -417,7 +407,6 @@ namespace Android.Widget
 		ISpinnerAdapter adapter;
 
 		public Spinner (Context context) : base (context) { }
-		public Spinner (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public ISpinnerAdapter Adapter {
 			get { return adapter; }

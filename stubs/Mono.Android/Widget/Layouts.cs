@@ -19,7 +19,6 @@ namespace Android.Widget
 	public class LinearLayout : ViewGroup
 	{
 		public LinearLayout (Context context) : base (context) { }
-		public LinearLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public Orientation Orientation { get; set; }
 
@@ -33,7 +32,6 @@ namespace Android.Widget
 	public class RadioGroup : LinearLayout
 	{
 		public RadioGroup (Context context) : base (context) { }
-		public RadioGroup (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public int CheckedRadioButtonId {
 			get {
@@ -50,39 +48,32 @@ namespace Android.Widget
 	public class RelativeLayout : ViewGroup
 	{
 		public RelativeLayout () { }
-		public RelativeLayout (Context context) : base (context) { }
-		public RelativeLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
 		protected RelativeLayout (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) { }
 	}
 
 	public class FrameLayout : ViewGroup
 	{
 		public FrameLayout (Context context) : base (context) { }
-		public FrameLayout (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class ScrollView : FrameLayout
 	{
 		public ScrollView (Context context) : base (context) { }
-		public ScrollView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class HorizontalScrollView : FrameLayout
 	{
 		public HorizontalScrollView (Context context) : base (context) { }
-		public HorizontalScrollView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class ProgressBar : View
 	{
 		public ProgressBar (Context context) : base (context) { }
-		public ProgressBar (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class ViewStub : View
 	{
 		public ViewStub (Context context) : base (context) { Visibility = ViewStates.Gone; }
-		public ViewStub (Context context, IAttributeSet attrs) : base (context, attrs) { Visibility = ViewStates.Gone; }
 
 		public int LayoutResource { get; set; }
 
@@ -158,6 +149,5 @@ namespace Android.Widget
 	public class ImageButton : ImageView
 	{
 		public ImageButton (Context context) : base (context) { }
-		public ImageButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 }

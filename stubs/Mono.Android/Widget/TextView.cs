@@ -97,19 +97,16 @@ namespace Android.Widget
 	public class EditText : TextView
 	{
 		public EditText (Context context) : base (context) { }
-		public EditText (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class Button : TextView
 	{
 		public Button (Context context) : base (context) { }
-		public Button (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class CompoundButton : Button
 	{
 		public CompoundButton (Context context) : base (context) { }
-		public CompoundButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		bool isChecked;
 
@@ -120,9 +117,6 @@ namespace Android.Widget
 			Checked = !Checked;
 		}
 
-		internal override bool HasClickHandler {
-			get { return true; }
-		}
 
 		public override bool PerformClick ()
 		{
@@ -161,13 +155,11 @@ namespace Android.Widget
 	public class CheckBox : CompoundButton
 	{
 		public CheckBox (Context context) : base (context) { }
-		public CheckBox (Context context, IAttributeSet attrs) : base (context, attrs) { }
 	}
 
 	public class RadioButton : CompoundButton
 	{
 		public RadioButton (Context context) : base (context) { }
-		public RadioButton (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		// A tap checks a radio button (it never unchecks it), and its RadioGroup unchecks the others.
 		public override bool PerformClick ()
@@ -185,7 +177,6 @@ namespace Android.Widget
 	public class CheckedTextView : TextView
 	{
 		public CheckedTextView (Context context) : base (context) { }
-		public CheckedTextView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public bool Checked { get; set; }
 		public int CheckMarkDrawable { get; private set; }

@@ -1,13 +1,11 @@
 // Stand-in for Android.Webkit.WebView: keeps the URL it was asked to load.
 using Android.Content;
-using Android.Util;
 
 namespace Android.Webkit
 {
 	public class WebView : Android.Widget.FrameLayout
 	{
 		public WebView (Context context) : base (context) { }
-		public WebView (Context context, IAttributeSet attrs) : base (context, attrs) { }
 
 		public string Url { get; private set; }
 
