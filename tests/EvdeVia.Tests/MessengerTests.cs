@@ -60,7 +60,7 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void CreateFolderAddsItAndDeleteRemovesUserFolderOrPutsItBackWhenTheCallFails()
+        public void CreateFolderAddsItBeforeTheCreateEntryAndDeleteRemovesItOrPutsItBackWhenTheCallFails()
         {
             using (var device = OpenMessenger())
             {
@@ -69,25 +69,26 @@ namespace EvdeVia.Tests
                 device.Type("etFolderName", "Family");
                 device.Dialog("Create");
                 var screen = device.WaitFor("toast: Folder has been created");
-                Assert.Contains("#nameField \"Family\"", screen);
+                Assert.Contains("#nameField \"Family\"\n      TextView #folder_total_count\n    [5] LinearLayout\n      TextView #nameField \"Create folder...\"", screen);
                 Assert.Contains("Family", Service().GetFolders().Select(f => f.Name));
 
-                device.Navigate(3);
-                device.WaitFor("\"Server move\"");
+                // Deleting the new folder selects the folder before it, not the create entry.
+                device.Navigate(4);
+                device.WaitFor(s => s.Contains("list: selected 4 of 6") && s.Contains("[Delete]"));
                 device.Menu("Delete");
                 device.Dialog("Yes");
                 screen = device.WaitFor("toast: The folder has been deleted...");
-                Assert.DoesNotContain("#nameField \"Work\"", screen);
-                Assert.DoesNotContain("Work", Service().GetFolders().Select(f => f.Name));
+                Assert.Contains("list: selected 3 of 5", screen);
+                Assert.DoesNotContain("dialog:", screen);
+                Assert.DoesNotContain("#nameField \"Family\"", screen);
+                Assert.DoesNotContain("Family", Service().GetFolders().Select(f => f.Name));
 
                 // The folder goes away on the service first: the app's delete fails and puts it back.
-                device.Navigate(4);
-                device.WaitFor(s => s.Contains("list: selected 4 of 5") && s.Contains("[Delete]"));
-                Service().DeleteFolder(Service().GetFolders().Single(f => f.Name == "Family").Key);
+                Service().DeleteFolder(Service().GetFolders().Single(f => f.Name == "Work").Key);
                 device.Menu("Delete");
                 device.Dialog("Yes");
                 screen = device.WaitFor("toast: Failed to delete the folder!");
-                Assert.Contains("#nameField \"Family\"", screen);
+                Assert.Contains("#nameField \"Work\"", screen);
                 Assert.DoesNotContain("CRASH", screen);
             }
         }

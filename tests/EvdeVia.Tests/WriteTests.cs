@@ -92,7 +92,7 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void ReplyWithFollowOnShowsAtEndAndFollowsTopic()
+        public void ReplyWithFollowOnShowsAtEndFollowsTopicAndEditsAtOnce()
         {
             using (var device = OpenTopic("Board games night"))
             {
@@ -108,6 +108,14 @@ namespace EvdeVia.Tests
                 Assert.True(RowOf(screen, "Count me in.") > RowOf(screen, "Board games on Thursday, bring snacks."));
                 Assert.Equal("Count me in.", Store.PostsOf(7).Last().Text);
                 Assert.Contains(7, Store.Member("alice").FollowTopics);
+
+                // The new post is read back from the database, where it has no attachment rows.
+                LongPress(device, "Count me in.", "Edit");
+                device.WaitFor(s => s.StartsWith("activity: PostEditActivity") && s.Contains("#TopicPostEdit \"Count me in.\""));
+                device.Type("TopicPostEdit", "Count me and Carol in.");
+                device.Tap("PostButton");
+                screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("\"Count me and Carol in.\""));
+                Assert.Equal("Count me and Carol in.", Store.PostsOf(7).Last().Text);
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
@@ -149,7 +157,7 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void DeletePostAfterConfirmRemovesRow()
+        public void DeletePostAfterConfirmRemovesRowAndUpdatesItsTopicRow()
         {
             using (var device = OpenTopic(DeskTopic))
             {
@@ -161,6 +169,12 @@ namespace EvdeVia.Tests
                 Assert.DoesNotContain("I should try one of those.", screen);
                 Assert.DoesNotContain(Store.Posts, p => p.Id == 5);
                 Assert.Equal(6, Store.PostsOf(1).Count);
+
+                // Back in the topic list the topic's row is updated, not the announcement that shares its id.
+                device.Back();
+                screen = device.WaitFor("#replies_count \"5\"");
+                Assert.Contains("\"Board rules\"", screen);
+                Assert.Single(Regex.Matches(screen, "\"" + DeskTopic + "\""));
             }
         }
 

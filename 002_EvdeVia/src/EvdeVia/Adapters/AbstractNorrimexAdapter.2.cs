@@ -52,11 +52,19 @@ namespace EvdeVia.Adapters
             });
         }
 
+        /// <summary>
+        /// Where Add puts an item: at the end, unless an adapter keeps a last entry of its own.
+        /// </summary>
+        protected virtual int AddPosition
+        {
+            get { return this.Data.Count; }
+        }
+
         public void Add(TT item)
         {
             this.Context.RunOnUiThread(() =>
             {
-                this.Data.Add(item);
+                this.Data.Insert(this.AddPosition, item);
                 this.NotifyDataSetChanged();
             });
         }

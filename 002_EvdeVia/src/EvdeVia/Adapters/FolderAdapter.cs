@@ -94,6 +94,14 @@ namespace EvdeVia.Adapters
             }
         }
 
+        /// <summary>
+        /// A created folder goes before the create entry, which stays last.
+        /// </summary>
+        protected override int AddPosition
+        {
+            get { return Data.Contains(folderCreateNew) ? Data.Count - 1 : Data.Count; }
+        }
+
         public Folder GetFolder(string folderKey)
         {
             // Returns null when the key is missing, and throws if two folders share the key.

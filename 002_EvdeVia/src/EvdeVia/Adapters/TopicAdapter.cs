@@ -106,8 +106,9 @@ namespace EvdeVia.Adapters
         public void LoadNewTopic(int topicId)
         {
             var topic = JalleNiaServiceClient.Factory.Create().GetTopic(topicId);
-            // A topic already listed is updated in place; otherwise it is treated as new.
-            var oldTopicAnnouncement = this.Data.Find( t => t.Id == topicId );
+            // A topic already listed is updated in place; otherwise it is treated as new. Only topic
+            // rows are matched, since an announcement row may share its id with a topic.
+            var oldTopicAnnouncement = this.Data.Find( t => t.HasTopic && t.Id == topicId );
             var isNewTopic = oldTopicAnnouncement == null;
             
             SetTopic(topic, isNewTopic);
@@ -133,7 +134,7 @@ namespace EvdeVia.Adapters
                 }
                 else
                 {
-                    var topicInDataIndex = Data.FindIndex(t => t.Id == topic.Id);
+                    var topicInDataIndex = Data.FindIndex(t => t.HasTopic && t.Id == topic.Id);
 
                     if (topicInDataIndex >= 0)
                     {

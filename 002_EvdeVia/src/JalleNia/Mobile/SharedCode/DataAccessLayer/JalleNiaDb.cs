@@ -532,6 +532,8 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                     {
                         idx++;
                         query.Append(entity.Id);
+                        // Parents without bag rows get an empty list, not null.
+                        propertyRelation.PropertyInfo.SetValue(entity, CreateNewPropertyValue(propertyRelation.PropertyInfo), null);
                         if (idx < length)
                             query.Append(',');
                     }
