@@ -4,11 +4,7 @@ namespace Android.Support.V4.Widget { internal sealed class Placeholder { } }
 namespace Android.Text.Method { internal sealed class Placeholder { } }
 namespace Android.Text.Format { internal sealed class Placeholder { } }
 namespace Java.Security.Interfaces { internal sealed class Placeholder { } }
-namespace Com.Viewpagerindicator { internal sealed class Placeholder { } }
-namespace Com.Nhaarman.Listviewanimations.Itemmanipulation { internal sealed class Placeholder { } }
 namespace Com.Haarman.Listviewanimations.Itemmanipulation.Dragdrop { internal sealed class Placeholder { } }
 namespace Com.Haarman.Listviewanimations.Swinginadapters { internal sealed class Placeholder { } }
 namespace Com.Haarman.Listviewanimations.Swinginadapters.Prepared { internal sealed class Placeholder { } }
 namespace Com.Emilsjolander.Components.Stickylistheaders { internal sealed class Placeholder { } }
-namespace SlidingMenuSharp { internal sealed class Placeholder { } }
-namespace SlidingMenuSharp.App { internal sealed class Placeholder { } }

@@ -88,8 +88,6 @@ namespace EvdeVia.Tests
 
                 device.Type("PasswordConfirmationEdit", "abc");
                 device.WaitFor(RegisterEnabled);
-                device.Type("PasswordEdit", "abcd");
-                device.WaitFor("#RegisterNewAccountButton [disabled]");
             }
         }
 
@@ -167,6 +165,9 @@ namespace EvdeVia.Tests
                     device.Home();
                     device.WaitFor("side menu: open");
                     device.Tap("Community");
+                    // On the board already, Community leaves the menu open.
+                    if (device.WaitFor(s => s.StartsWith("activity: MainActivity")).Contains("side menu: open"))
+                        device.Home();
                     device.Tap("Chit-chat");
                     device.Tap("Post your desk setup");
                     return device.WaitFor("#post_text_container");

@@ -75,7 +75,7 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void HomeTogglesSideMenuWithSectionsAndVersionAndCommunityClosesIt()
+        public void HomeTogglesSideMenuWithSectionsAndVersionAndOnlyAnotherSectionClosesIt()
         {
             using (var device = AppFixture.SignedIn())
             {
@@ -92,7 +92,13 @@ namespace EvdeVia.Tests
                 device.SideMenu();
                 device.WaitFor("side menu: open");
                 device.Tap("Community");
-                device.WaitFor("side menu: closed");
+                screen = device.WaitFor("side menu: open");
+                Assert.StartsWith("activity: MainActivity\n", screen);
+
+                device.Tap("Settings");
+                device.WaitFor("activity: SettingsActivity");
+                device.Back();
+                device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("side menu: closed"));
             }
         }
     }

@@ -18,7 +18,6 @@ namespace EvdeVia
     /// signed-in member.
     /// </summary>
     [Application]
-    [MetaData("android.app.default_searchable", Value = "evdevia.activities.SearchActivity")]
     public class NorrimexApplication : Application
     {
         private readonly object currentUserSync = new object();

@@ -2184,9 +2184,6 @@ namespace EvdeVia {
             // aapt resource value: 0x7f050121
             public const int TotalPostsView = 2131034401;
             
-            // aapt resource value: 0x7f050122
-            public const int user_id = 2131034402;
-            
             // aapt resource value: 0x7f050123
             public const int UserNameEdit = 2131034403;
             
@@ -2552,14 +2549,8 @@ namespace EvdeVia {
             // aapt resource value: 0x7f030065
             public const int listitem_conversation = 2130903141;
             
-            // aapt resource value: 0x7f030066
-            public const int listitem_conversation_dropdown_folder = 2130903142;
-            
             // aapt resource value: 0x7f030067
             public const int listitem_conversationmessage = 2130903143;
-            
-            // aapt resource value: 0x7f030068
-            public const int listitem_folder = 2130903144;
             
             // aapt resource value: 0x7f030069
             public const int login = 2130903145;

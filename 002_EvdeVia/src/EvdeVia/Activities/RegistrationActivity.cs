@@ -417,13 +417,12 @@ namespace EvdeVia.Activities
         }
         
         /// <summary>
-        /// Sets the Tag and turns the register button off; a non-null Tag keeps
+        /// Sets the Tag but leaves the register button as it is; a non-null Tag keeps
         /// IsReadyToRegister false the next time a success checks it.
         /// </summary>
-        private void SetValidationError(ImageView validationImageView, string errorString)
+        private static void SetValidationError(ImageView validationImageView, string errorString)
         {
             validationImageView.SetImageResource(Android.Resource.Drawable.PresenceBusy);
-            registerButton.Enabled = false;
             using (var errorText = new Java.Lang.String(errorString))
             {
                 validationImageView.Tag = errorText;

@@ -25,11 +25,6 @@ namespace EvdeVia.Adapters
         {
             this.Context.RunOnUiThread(() =>
             {
-                if (position < 0 || position >= this.Data.Count)
-                {
-                    return;
-                }
-
                 this.lastRemovedItem = System.Tuple.Create(position, this.Data[position]);
                 this.Data.RemoveAt(position);
                 this.NotifyDataSetChanged();

@@ -80,14 +80,14 @@ namespace EvdeVia.Fragments
                 switch (currentMenuItem.MenuId)
                 {
                     case MenuId.NewContent:
-                        // Each case breaks early when the current activity already shows that
-                        // section, so no duplicate screen is started; the menu closes either way.
-                        if (Activity is NewContentActivity) break;
+                        // Each case returns early when the current activity already shows that
+                        // section, so no duplicate screen is started and the menu stays open.
+                        if (Activity is NewContentActivity) return;
                         var newContentIntent = new Intent(Activity, typeof(NewContentActivity));
                         StartActivity(newContentIntent);
                         break;
                     case MenuId.ContentIFollow:
-                        if (Activity is ContentIFollowActivity) break;
+                        if (Activity is ContentIFollowActivity) return;
                         var contentIFollowIntent = new Intent (Activity, typeof (ContentIFollowActivity));
                         StartActivity (contentIFollowIntent);
                         break;
@@ -96,14 +96,14 @@ namespace EvdeVia.Fragments
                         var currentUserId = app.CurrentUser.Id;
                         // Another user's profile still counts as a different screen, so only the
                         // current user's own profile is skipped.
-                        if (Activity is UserProfileActivity && ((UserProfileActivity)Activity).UserId == currentUserId) break;
+                        if (Activity is UserProfileActivity && ((UserProfileActivity)Activity).UserId == currentUserId) return;
 
                         var userProfileIntent = new Intent (Activity, typeof (UserProfileActivity));
                         userProfileIntent.PutExtra ("UserId", currentUserId);
                         StartActivity (userProfileIntent);
                         break;
                     case MenuId.Messenger:
-                        if (Activity is MessengerActivity) break;
+                        if (Activity is MessengerActivity) return;
                         var intent = new Intent(Activity, typeof(MessengerActivity));
                         // ReorderToFront brings an existing instance forward instead of stacking a
                         // new one.
@@ -111,13 +111,13 @@ namespace EvdeVia.Fragments
                         StartActivity(intent);
                         break;
                     case MenuId.Community:
-                        if (Activity is MainActivity) break;
+                        if (Activity is MainActivity) return;
                         var boardIndexIntent = new Intent(Activity, typeof(MainActivity));
                         boardIndexIntent.SetFlags(ActivityFlags.ReorderToFront);
                         StartActivity(boardIndexIntent);
                         break;
                     case MenuId.Settings:
-                        if (Activity is SettingsActivity) break;
+                        if (Activity is SettingsActivity) return;
                         var settingsIntent = new Intent (Activity, typeof (SettingsActivity));
                         StartActivity (settingsIntent);
                         break;

@@ -50,7 +50,7 @@ namespace EvdeVia.Fragments
         public bool LoadMoreWithAdapter { get; set; }
 
         /// <summary>
-        /// On restore, saved values override the constructor's values. Any other key of its own is
+        /// On restore, saved values override the constructor's values. Any other bundle key is
         /// treated as a search parameter.
         /// </summary>
         public override void OnCreate(Bundle p0)
@@ -66,9 +66,7 @@ namespace EvdeVia.Fragments
             application = p0.GetString(BundleApplicationKey) ?? application;
             content = p0.GetString(BundleContentKey) ?? content;
 
-            // The fragment manager keeps its own "android:" keys in the same bundle; they are no
-            // search parameters.
-            var extraKeys = p0.KeySet().Where( k => k != BundleApplicationKey && k != BundleContentKey && k !=BundleSearchQueryKey && !k.StartsWith("android:")).ToList();
+            var extraKeys = p0.KeySet().Where( k => k != BundleApplicationKey && k != BundleContentKey && k !=BundleSearchQueryKey).ToList();
             if (searchParameters == null)
             {
                 searchParameters = new Dictionary<string, string>();
@@ -76,7 +74,9 @@ namespace EvdeVia.Fragments
 
             foreach (var key in extraKeys )
             {
-                searchParameters[key] = p0.GetString(key);
+                // Add throws on a duplicate key, for example if the retained dictionary already
+                // holds a restored key.
+                searchParameters.Add(key, p0.GetString(key));
             }
 
         }

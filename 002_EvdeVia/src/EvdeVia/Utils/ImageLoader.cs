@@ -16,8 +16,6 @@ namespace EvdeVia.Utils
     /// </summary>
     public static class ImageLoader
     {
-        private const int MaxCachedImages = 200;
-
         private static readonly HttpClient httpClient = new HttpClient();
 
         private static readonly Dictionary<Uri, Drawable> cache = new Dictionary<Uri, Drawable>();
@@ -84,11 +82,6 @@ namespace EvdeVia.Utils
             {
                 if (image != null)
                 {
-                    if (cache.Count >= MaxCachedImages)
-                    {
-                        cache.Clear();
-                    }
-
                     cache[uri] = image;
                 }
 

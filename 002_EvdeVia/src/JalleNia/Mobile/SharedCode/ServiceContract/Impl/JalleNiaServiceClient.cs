@@ -90,7 +90,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             {
                 // Dev-session client: every request carries the fixed dev session id, and there is
                 // no authorization callback.
-                return new JalleNiaServiceClient(Environment.GetEnvironmentVariable("EVDEVIA_SERVICE_URL") ?? "http://www.forum.example/", null, null) { IsUseDevSession = true };
+                return new JalleNiaServiceClient("http://www.forum.example/", null, null) { IsUseDevSession = true };
             }
 
 
