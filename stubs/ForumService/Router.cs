@@ -17,47 +17,47 @@ namespace ForumService
 	}
 
 	/// <summary>One request: query and form parameters, raw body, headers, and what the answer pages.</summary>
-	public class Req
+	public class Request
 	{
-		public Dictionary<string, string> P = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-		public Func<string, string> Header = h => null;
+		public Dictionary<string, string> Parameters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+		public Func<string, string> Header = header => null;
 		public byte[] Body = new byte[0];
 		public string Section;
 		public PagingParams Pages;
 
-		public string S(string k) { string v; return P.TryGetValue(k, out v) ? v : null; }
-		public int I(string k) { int v; return int.TryParse(S(k), out v) ? v : 0; }
-		public bool B(string k) { return S(k) == "1" || string.Equals(S(k), "true", StringComparison.OrdinalIgnoreCase); }
-		public string[] List(string k) { return (S(k) ?? "").Trim('[', ']').Split(',').Select(x => x.Trim()).Where(x => x != "").ToArray(); }
-		public int[] Ids(string k) { return List(k).Select(int.Parse).ToArray(); }
-		public string Text(string k, string what)
+		public string String(string name) { string value; return Parameters.TryGetValue(name, out value) ? value : null; }
+		public int Number(string name) { int value; return int.TryParse(String(name), out value) ? value : 0; }
+		public bool Flag(string name) { return String(name) == "1" || string.Equals(String(name), "true", StringComparison.OrdinalIgnoreCase); }
+		public string[] List(string name) { return (String(name) ?? "").Trim('[', ']').Split(',').Select(item => item.Trim()).Where(item => item != "").ToArray(); }
+		public int[] Ids(string name) { return List(name).Select(int.Parse).ToArray(); }
+		public string Text(string name, string what)
 		{
-			var v = S(k);
-			if (string.IsNullOrWhiteSpace(v)) throw new Fault("EMPTY_" + k.ToUpperInvariant(), "Please enter " + what + ".");
-			return v;
+			var value = String(name);
+			if (string.IsNullOrWhiteSpace(value)) throw new Fault("EMPTY_" + name.ToUpperInvariant(), "Please enter " + what + ".");
+			return value;
 		}
 
 		/// <summary>Reads name=value pairs (query or form body); a value that starts with '[' is a raw list up to ']'.</summary>
-		public void Parse(string s)
+		public void Parse(string pairs)
 		{
-			for (int i = 0; i < s.Length; )
+			for (int index = 0; index < pairs.Length; )
 			{
-				int eq = s.IndexOf('=', i), amp = s.IndexOf('&', i), end;
-				if (eq < 0 || (amp >= 0 && amp < eq)) { i = amp < 0 ? s.Length : amp + 1; continue; }
-				string key = WebUtility.UrlDecode(s.Substring(i, eq - i));
-				if (eq + 1 < s.Length && s[eq + 1] == '[')
+				int equals = pairs.IndexOf('=', index), ampersand = pairs.IndexOf('&', index), end;
+				if (equals < 0 || (ampersand >= 0 && ampersand < equals)) { index = ampersand < 0 ? pairs.Length : ampersand + 1; continue; }
+				string key = WebUtility.UrlDecode(pairs.Substring(index, equals - index));
+				if (equals + 1 < pairs.Length && pairs[equals + 1] == '[')
 				{
-					end = s.IndexOf(']', eq);
-					end = end < 0 ? s.Length : end + 1;
-					P[key] = s.Substring(eq + 1, end - eq - 1);
+					end = pairs.IndexOf(']', equals);
+					end = end < 0 ? pairs.Length : end + 1;
+					Parameters[key] = pairs.Substring(equals + 1, end - equals - 1);
 				}
 				else
 				{
-					end = s.IndexOf('&', eq);
-					if (end < 0) end = s.Length;
-					P[key] = WebUtility.UrlDecode(s.Substring(eq + 1, end - eq - 1));
+					end = pairs.IndexOf('&', equals);
+					if (end < 0) end = pairs.Length;
+					Parameters[key] = WebUtility.UrlDecode(pairs.Substring(equals + 1, end - equals - 1));
 				}
-				i = end + 1;
+				index = end + 1;
 			}
 		}
 	}
@@ -65,182 +65,182 @@ namespace ForumService
 	public class Router
 	{
 		const int PageSize = 5;
-		readonly Store db;
+		readonly Store store;
 		readonly string baseUrl;
-		readonly Dictionary<string, Func<Req, object>> open = new Dictionary<string, Func<Req, object>>(StringComparer.OrdinalIgnoreCase);
-		readonly Dictionary<string, Func<Req, object>> wrapped = new Dictionary<string, Func<Req, object>>(StringComparer.OrdinalIgnoreCase);
-		M me;
+		readonly Dictionary<string, Func<Request, object>> open = new Dictionary<string, Func<Request, object>>(StringComparer.OrdinalIgnoreCase);
+		readonly Dictionary<string, Func<Request, object>> wrapped = new Dictionary<string, Func<Request, object>>(StringComparer.OrdinalIgnoreCase);
+		StoredMember currentMember;
 
-		public Router(Store db, string baseUrl)
+		public Router(Store store, string baseUrl)
 		{
-			this.db = db;
+			this.store = store;
 			this.baseUrl = baseUrl;
 
 			// Sessions, registration, settings
 			open["core/authenticate"] = Authenticate;
-			open["core/registration/fields"] = r => db.Fields.ToArray();
-			open["core/registration/checkEmail"] = r => { CheckEmail(r.S("email")); return null; };
-			open["core/registration/checkUsername"] = r => { CheckName(r.S("username")); return null; };
+			open["core/registration/fields"] = request => store.Fields.ToArray();
+			open["core/registration/checkEmail"] = request => { CheckEmail(request.String("email")); return null; };
+			open["core/registration/checkUsername"] = request => { CheckName(request.String("username")); return null; };
 			open["core/registration"] = Register;
-			open["core/registration/tos"] = r => db.Tos;
-			open["core/password"] = r =>
+			open["core/registration/tos"] = request => store.TermsOfService;
+			open["core/password"] = request =>
 			{
-				if (!db.Members.Any(m => string.Equals(m.Email, r.S("email"), StringComparison.OrdinalIgnoreCase)))
+				if (!store.Members.Any(member => string.Equals(member.Email, request.String("email"), StringComparison.OrdinalIgnoreCase)))
 					throw new Fault("UNKNOWN_EMAIL", "No member has this e-mail address.");
-				return new RegistrationResult { Success = true, Status = "Success", Message = "A new password is on its way to " + r.S("email") + "." };
+				return new RegistrationResult { Success = true, Status = "Success", Message = "A new password is on its way to " + request.String("email") + "." };
 			};
-			wrapped["core/cache/settings"] = r => db.Settings.ToArray();
+			wrapped["core/cache/settings"] = request => store.Settings.ToArray();
 
 			// Board, forums, topics, posts
-			wrapped["Forums/all"] = r => Page(r, db.Categories.Where(c => r.I("categoryId") == 0 || c.Id == r.I("categoryId")).Select(ToCategory));
-			wrapped["Forums/forum"] = r => ToForum(ForumById(r.I("forumId")));
-			wrapped["Forums/forum/getSubForums"] = r => { var f = ForumById(r.I("forumId")); return Page(r, db.Forums.Where(s => s.Parent == f.Id).Select(ToForum)); };
-			wrapped["Forums/forum/getTopics"] = r =>
+			wrapped["Forums/all"] = request => Page(request, store.Categories.Where(category => request.Number("categoryId") == 0 || category.Id == request.Number("categoryId")).Select(ToCategory));
+			wrapped["Forums/forum"] = request => ToForum(ForumById(request.Number("forumId")));
+			wrapped["Forums/forum/getSubForums"] = request => { var forum = ForumById(request.Number("forumId")); return Page(request, store.Forums.Where(subForum => subForum.Parent == forum.Id).Select(ToForum)); };
+			wrapped["Forums/forum/getTopics"] = request =>
 			{
-				var f = ForumById(r.I("forumId"));
-				return Page(r, db.Topics.Where(t => t.Forum == f.Id).OrderByDescending(t => t.Pinned).ThenByDescending(t => db.PostsOf(t.Id).Max(p => p.Date)).Select(ToTopic));
+				var forum = ForumById(request.Number("forumId"));
+				return Page(request, store.Topics.Where(topic => topic.Forum == forum.Id).OrderByDescending(topic => topic.Pinned).ThenByDescending(topic => store.PostsOf(topic.Id).Max(post => post.Date)).Select(ToTopic));
 			};
-			wrapped["Forums/forum/followForum"] = r => Toggle(me.FollowForums, ForumById(r.I("forumId")).Id, true);
-			wrapped["Forums/forum/unfollowForum"] = r => Toggle(me.FollowForums, ForumById(r.I("forumId")).Id, false);
-			wrapped["Forums/forum/getAnnouncements"] = r =>
+			wrapped["Forums/forum/followForum"] = request => Toggle(currentMember.FollowForums, ForumById(request.Number("forumId")).Id, true);
+			wrapped["Forums/forum/unfollowForum"] = request => Toggle(currentMember.FollowForums, ForumById(request.Number("forumId")).Id, false);
+			wrapped["Forums/forum/getAnnouncements"] = request =>
 			{
-				var f = ForumById(r.I("forumId"));
-				return db.Announcements.Where(a => a.Forum == 0 || a.Forum == f.Id).Select(a => new Announcement { Id = a.Id, Title = a.Title, Content = a.Text, PostedBy = ToHeader(a.By) }).ToArray();
+				var forum = ForumById(request.Number("forumId"));
+				return store.Announcements.Where(announcement => announcement.Forum == 0 || announcement.Forum == forum.Id).Select(announcement => new Announcement { Id = announcement.Id, Title = announcement.Title, Content = announcement.Text, PostedBy = ToHeader(announcement.By) }).ToArray();
 			};
-			wrapped["Forums/topic"] = r =>
+			wrapped["Forums/topic"] = request =>
 			{
-				if (r.S("startFromPostId") == null)
+				if (request.String("startFromPostId") == null)
 				{
-					var t = TopicById(r.I("topicId"));
-					t.Views++;
-					return ToTopic(t);
+					var topic = TopicById(request.Number("topicId"));
+					topic.Views++;
+					return ToTopic(topic);
 				}
-				var p = PostById(r.I("startFromPostId"));
-				var posts = db.PostsOf(p.Topic);
-				var topic = ToTopic(TopicById(p.Topic));
-				topic.Posts = PostsPage(r, posts, posts.IndexOf(p) / PageSize);
-				return topic;
+				var post = PostById(request.Number("startFromPostId"));
+				var posts = store.PostsOf(post.Topic);
+				var answer = ToTopic(TopicById(post.Topic));
+				answer.Posts = PostsPage(request, posts, posts.IndexOf(post) / PageSize);
+				return answer;
 			};
-			wrapped["Forums/topic/getPosts"] = r => PostsPage(r, db.PostsOf(TopicById(r.I("topicId")).Id), null).ToArray();
-			wrapped["Forums/topic/newTopic"] = r =>
+			wrapped["Forums/topic/getPosts"] = request => PostsPage(request, store.PostsOf(TopicById(request.Number("topicId")).Id), null).ToArray();
+			wrapped["Forums/topic/newTopic"] = request =>
 			{
-				var f = ForumById(r.I("forumId"));
-				var t = new Tp { Id = db.NextId(), Forum = f.Id, Title = r.Text("title", "a title") };
-				var p = new Po { Id = db.NextId(), Topic = t.Id, Author = me.Id, Date = Store.Now, Text = r.Text("postContent", "some text") };
-				db.Topics.Add(t);
-				db.Posts.Add(p);
-				db.MarkSeen(me, t.Id, p.Id);
-				Toggle(me.FollowTopics, t.Id, r.B("follow"));
-				foreach (var m in db.Members.Where(m => m.FollowForums.Contains(f.Id)))
-					db.Notify(m.Id, me.Id, Notification.TypeTopic, t.Id, "New topic", me.Name + " started " + t.Title);
-				var topic = ToTopic(t);
-				topic.Posts = new List<Post> { ToPost(p) };
-				return topic;
+				var forum = ForumById(request.Number("forumId"));
+				var topic = new StoredTopic { Id = store.NextId(), Forum = forum.Id, Title = request.Text("title", "a title") };
+				var post = new StoredPost { Id = store.NextId(), Topic = topic.Id, Author = currentMember.Id, Date = Store.Now, Text = request.Text("postContent", "some text") };
+				store.Topics.Add(topic);
+				store.Posts.Add(post);
+				store.MarkSeen(currentMember, topic.Id, post.Id);
+				Toggle(currentMember.FollowTopics, topic.Id, request.Flag("follow"));
+				foreach (var member in store.Members.Where(member => member.FollowForums.Contains(forum.Id)))
+					store.Notify(member.Id, currentMember.Id, Notification.TypeTopic, topic.Id, "New topic", currentMember.Name + " started " + topic.Title);
+				var answer = ToTopic(topic);
+				answer.Posts = new List<Post> { ToPost(post) };
+				return answer;
 			};
-			wrapped["Forums/topic/editTopic"] = r =>
+			wrapped["Forums/topic/editTopic"] = request =>
 			{
-				var t = TopicById(r.I("topicId"));
-				var first = db.PostsOf(t.Id)[0];
+				var topic = TopicById(request.Number("topicId"));
+				var first = store.PostsOf(topic.Id)[0];
 				Mine(first.Author);
-				string title = r.Text("title", "a title"), text = r.Text("postContent", "some text");
-				t.Title = title;
+				string title = request.Text("title", "a title"), text = request.Text("postContent", "some text");
+				topic.Title = title;
 				first.Text = text;
 				first.EditDate = Store.Now;
-				Toggle(me.FollowTopics, t.Id, r.B("follow"));
-				return ToTopic(t);
+				Toggle(currentMember.FollowTopics, topic.Id, request.Flag("follow"));
+				return ToTopic(topic);
 			};
-			wrapped["Forums/topic/followTopic"] = r => Toggle(me.FollowTopics, TopicById(r.I("topicId")).Id, true);
-			wrapped["Forums/topic/unfollowTopic"] = r => Toggle(me.FollowTopics, TopicById(r.I("topicId")).Id, false);
-			wrapped["Forums/post"] = r => ToPost(PostById(r.I("postId")));
-			wrapped["Forums/post/addReply"] = r =>
+			wrapped["Forums/topic/followTopic"] = request => Toggle(currentMember.FollowTopics, TopicById(request.Number("topicId")).Id, true);
+			wrapped["Forums/topic/unfollowTopic"] = request => Toggle(currentMember.FollowTopics, TopicById(request.Number("topicId")).Id, false);
+			wrapped["Forums/post"] = request => ToPost(PostById(request.Number("postId")));
+			wrapped["Forums/post/addReply"] = request =>
 			{
-				var t = TopicById(r.I("topicId"));
-				var p = new Po { Id = db.NextId(), Topic = t.Id, Author = me.Id, Date = Store.Now, Text = r.Text("postContent", "some text") };
-				db.Posts.Add(p);
-				db.MarkSeen(me, t.Id, p.Id);
-				if (r.B("follow"))
-					Toggle(me.FollowTopics, t.Id, true);
-				foreach (var m in db.Members.Where(m => m.FollowTopics.Contains(t.Id)))
-					db.Notify(m.Id, me.Id, Notification.TypePost, p.Id, "New reply", me.Name + " replied to " + t.Title);
-				var topic = ToTopic(t);
-				topic.Posts = new List<Post> { ToPost(p) };
-				return topic;
+				var topic = TopicById(request.Number("topicId"));
+				var post = new StoredPost { Id = store.NextId(), Topic = topic.Id, Author = currentMember.Id, Date = Store.Now, Text = request.Text("postContent", "some text") };
+				store.Posts.Add(post);
+				store.MarkSeen(currentMember, topic.Id, post.Id);
+				if (request.Flag("follow"))
+					Toggle(currentMember.FollowTopics, topic.Id, true);
+				foreach (var member in store.Members.Where(member => member.FollowTopics.Contains(topic.Id)))
+					store.Notify(member.Id, currentMember.Id, Notification.TypePost, post.Id, "New reply", currentMember.Name + " replied to " + topic.Title);
+				var answer = ToTopic(topic);
+				answer.Posts = new List<Post> { ToPost(post) };
+				return answer;
 			};
-			wrapped["Forums/post/editPost"] = r =>
+			wrapped["Forums/post/editPost"] = request =>
 			{
-				var p = PostById(r.I("postId"));
-				Mine(p.Author);
-				p.Text = r.Text("postContent", "some text");
-				p.EditDate = Store.Now;
-				return ToPost(p);
+				var post = PostById(request.Number("postId"));
+				Mine(post.Author);
+				post.Text = request.Text("postContent", "some text");
+				post.EditDate = Store.Now;
+				return ToPost(post);
 			};
-			wrapped["Forums/post/deletePost"] = r =>
+			wrapped["Forums/post/deletePost"] = request =>
 			{
-				var p = PostById(r.I("postId"));
-				Mine(p.Author);
-				var t = TopicById(p.Topic);
-				db.Attachments.RemoveAll(a => a.Type == Attachment.Post && a.Owner == p.Id);
-				if (db.PostsOf(t.Id)[0] != p)
+				var post = PostById(request.Number("postId"));
+				Mine(post.Author);
+				var topic = TopicById(post.Topic);
+				store.Attachments.RemoveAll(attachment => attachment.Type == Attachment.Post && attachment.Owner == post.Id);
+				if (store.PostsOf(topic.Id)[0] != post)
 				{
-					db.Posts.Remove(p);
-					return ToTopic(t);
+					store.Posts.Remove(post);
+					return ToTopic(topic);
 				}
 				// The first post takes its topic with it.
-				var topic = ToTopic(t);
-				topic.IsDeleted = true;
-				db.Posts.RemoveAll(x => x.Topic == t.Id);
-				db.Topics.Remove(t);
-				return topic;
+				var answer = ToTopic(topic);
+				answer.IsDeleted = true;
+				store.Posts.RemoveAll(other => other.Topic == topic.Id);
+				store.Topics.Remove(topic);
+				return answer;
 			};
-			wrapped["Forums/post/ratePost"] = r =>
+			wrapped["Forums/post/ratePost"] = request =>
 			{
-				var p = PostById(r.I("postId"));
-				if (p.Author == me.Id)
+				var post = PostById(request.Number("postId"));
+				if (post.Author == currentMember.Id)
 					throw new Fault("OWN_POST", "You cannot rate your own post.");
-				return Toggle(p.Likes, me.Id, (r.S("type") ?? "").ToLowerInvariant() is "up" or "0");
+				return Toggle(post.Likes, currentMember.Id, (request.String("type") ?? "").ToLowerInvariant() is "up" or "0");
 			};
-			wrapped["Forums/post/reportPost"] = r =>
+			wrapped["Forums/post/reportPost"] = request =>
 			{
-				var p = PostById(r.I("postId"));
-				db.Reports.Add("post " + p.Id + " by " + me.Name + ": " + r.Text("message", "a reason"));
+				var post = PostById(request.Number("postId"));
+				store.Reports.Add("post " + post.Id + " by " + currentMember.Name + ": " + request.Text("message", "a reason"));
 				return null;
 			};
-			wrapped["core/attach"] = r =>
+			wrapped["core/attach"] = request =>
 			{
-				string type = r.S("type");
-				Mine(AuthorOf(type, r.I("id")));
-				if (r.Body.Length == 0)
+				string type = request.String("type");
+				Mine(AuthorOf(type, request.Number("id")));
+				if (request.Body.Length == 0)
 					throw new Fault("EMPTY_FILE", "The file is empty.");
-				var a = new Att { Id = db.NextId(), Type = type, Owner = r.I("id"), Name = r.Text("fileName", "a file name"), Data = r.Body };
-				db.Attachments.Add(a);
-				return ToAttachment(a);
+				var attachment = new StoredAttachment { Id = store.NextId(), Type = type, Owner = request.Number("id"), Name = request.Text("fileName", "a file name"), Data = request.Body };
+				store.Attachments.Add(attachment);
+				return ToAttachment(attachment);
 			};
-			wrapped["core/attach/delete"] = r =>
+			wrapped["core/attach/delete"] = request =>
 			{
-				var ids = r.Ids("attachmentId");
-				foreach (var a in db.Attachments.Where(a => a.Type == r.S("type") && ids.Contains(a.Id)).ToList())
+				var ids = request.Ids("attachmentId");
+				foreach (var attachment in store.Attachments.Where(attachment => attachment.Type == request.String("type") && ids.Contains(attachment.Id)).ToList())
 				{
-					Mine(AuthorOf(a.Type, a.Owner));
-					db.Attachments.Remove(a);
+					Mine(AuthorOf(attachment.Type, attachment.Owner));
+					store.Attachments.Remove(attachment);
 				}
 				return null;
 			};
 
 			// Members
-			wrapped["Users/user"] = r => ToMember(r.S("userId") == null ? me : MemberById(r.I("userId")));
-			wrapped["users/user/lookup"] = r =>
+			wrapped["Users/user"] = request => ToMember(request.String("userId") == null ? currentMember : MemberById(request.Number("userId")));
+			wrapped["users/user/lookup"] = request =>
 			{
-				var name = (r.S("name") ?? "").Trim();
-				return db.Members.Where(m => name != "" && m.Name.StartsWith(name, StringComparison.OrdinalIgnoreCase)).Select(m => ToHeader(m.Id)).ToArray();
+				var name = (request.String("name") ?? "").Trim();
+				return store.Members.Where(member => name != "" && member.Name.StartsWith(name, StringComparison.OrdinalIgnoreCase)).Select(member => ToHeader(member.Id)).ToArray();
 			};
-			wrapped["users/profile"] = r =>
+			wrapped["users/profile"] = request =>
 			{
-				var m = MemberById(r.I("userId"));
+				var member = MemberById(request.Number("userId"));
 				return new MemberProfile
 				{
-					Member = ToInfo<MemberInfo>(m),
-					IsOnline = db.IsOnline(m.Id),
-					LastStatus = StatusesOf(m).Select(ToStatus).FirstOrDefault(),
+					Member = ToInfo<MemberInfo>(member),
+					IsOnline = store.IsOnline(member.Id),
+					LastStatus = StatusesOf(member).Select(ToStatus).FirstOrDefault(),
 					ProfileTabs = new List<TabInfo>
 					{
 						new TabInfo { Key = "overview", Label = "Overview", Position = 0 },
@@ -250,144 +250,144 @@ namespace ForumService
 					DefaultTabKey = "overview"
 				};
 			};
-			wrapped["users/profile/overview"] = r =>
+			wrapped["users/profile/overview"] = request =>
 			{
-				var m = MemberById(r.I("userId"));
+				var member = MemberById(request.Number("userId"));
 				Func<string, string, MemberProfileOverviewField> field = (label, value) => new MemberProfileOverviewField { Label = label, Value = value, Type = "text" };
 				return new[]
 				{
 					new MemberProfileOverview
 					{
-						Title = "About " + m.Name,
+						Title = "About " + member.Name,
 						Fields = new List<MemberProfileOverviewField>
 						{
-							field("Group", m.Group), field("Title", m.Title),
-							field("Joined", DateTimeOffset.FromUnixTimeSeconds(m.Joined).ToString("d MMM yyyy", CultureInfo.InvariantCulture)),
-							field("Posts", db.Posts.Count(p => p.Author == m.Id).ToString(CultureInfo.InvariantCulture)),
-							field("Friends", m.Friends.Count.ToString(CultureInfo.InvariantCulture))
+							field("Group", member.Group), field("Title", member.Title),
+							field("Joined", DateTimeOffset.FromUnixTimeSeconds(member.Joined).ToString("d MMM yyyy", CultureInfo.InvariantCulture)),
+							field("Posts", store.Posts.Count(post => post.Author == member.Id).ToString(CultureInfo.InvariantCulture)),
+							field("Friends", member.Friends.Count.ToString(CultureInfo.InvariantCulture))
 						}
 					}
 				};
 			};
-			wrapped["users/profile/friends"] = r => Page(r, MemberById(r.I("userId")).Friends.Select(id => ToInfo<MemberInfo>(db.Member(id))));
-			wrapped["users/profile/status"] = r => Page(r, StatusesOf(MemberById(r.I("userId"))).Select(ToStatus));
+			wrapped["users/profile/friends"] = request => Page(request, MemberById(request.Number("userId")).Friends.Select(id => ToInfo<MemberInfo>(store.Member(id))));
+			wrapped["users/profile/status"] = request => Page(request, StatusesOf(MemberById(request.Number("userId"))).Select(ToStatus));
 
 			// Notifications
-			wrapped["users/notifications"] = r => Page(r, MyNotes.OrderByDescending(n => n.Date).ThenByDescending(n => n.Id).Select(ToNotification));
-			wrapped["Users/notifications/markRead"] = r => { NoteById(r.I("notificationId")).Read = true; return null; };
-			wrapped["Users/notifications/markAllRead"] = r => { foreach (var n in MyNotes) n.Read = true; return null; };
-			wrapped["Users/notifications/deleteNotification"] = r => { db.Notes.Remove(NoteById(r.I("notificationId"))); return null; };
+			wrapped["users/notifications"] = request => Page(request, MyNotifications.OrderByDescending(notification => notification.Date).ThenByDescending(notification => notification.Id).Select(ToNotification));
+			wrapped["Users/notifications/markRead"] = request => { NotificationById(request.Number("notificationId")).Read = true; return null; };
+			wrapped["Users/notifications/markAllRead"] = request => { foreach (var notification in MyNotifications) notification.Read = true; return null; };
+			wrapped["Users/notifications/deleteNotification"] = request => { store.Notifications.Remove(NotificationById(request.Number("notificationId"))); return null; };
 
 			// Messenger
-			wrapped["users/messenger"] = r =>
+			wrapped["users/messenger"] = request =>
 			{
-				var key = r.S("folder") ?? Folder.New;
-				return Page(r, MyConvs.Where(c => InFolder(c, key)).OrderByDescending(c => db.MessagesOf(c.Id).Select(m => m.Date).DefaultIfEmpty().Max()).Select(ToConv<ConversationHeader>));
+				var key = request.String("folder") ?? Folder.New;
+				return Page(request, MyConversations.Where(conversation => InFolder(conversation, key)).OrderByDescending(conversation => store.MessagesOf(conversation.Id).Select(message => message.Date).DefaultIfEmpty().Max()).Select(ToConversationHeader<ConversationHeader>));
 			};
-			wrapped["users/messenger/getConversation"] = r =>
+			wrapped["users/messenger/getConversation"] = request =>
 			{
-				var c = ConvById(r.I("conversationId"));
-				var result = ToConversation(c);
-				PartOf(c).Read = true;
+				var conversation = ConversationById(request.Number("conversationId"));
+				var result = ToConversation(conversation);
+				ParticipantOf(conversation).Read = true;
 				return result;
 			};
-			wrapped["users/messenger/getMessages"] = r =>
+			wrapped["users/messenger/getMessages"] = request =>
 			{
-				var c = ConvById(r.I("conversationId"));
-				PartOf(c).Read = true;
-				return Page(r, db.MessagesOf(c.Id).Select(ToMessage));
+				var conversation = ConversationById(request.Number("conversationId"));
+				ParticipantOf(conversation).Read = true;
+				return Page(request, store.MessagesOf(conversation.Id).Select(ToMessage));
 			};
-			wrapped["users/messenger/getParticipants"] = r => { var c = ConvById(r.I("conversationId")); return Page(r, c.Parts.Select(p => p.M).Concat(c.Draft ? c.To : new List<int>()).Select(ToHeader)); };
+			wrapped["users/messenger/getParticipants"] = request => { var conversation = ConversationById(request.Number("conversationId")); return Page(request, conversation.Participants.Select(participant => participant.Member).Concat(conversation.Draft ? conversation.To : new List<int>()).Select(ToHeader)); };
 			wrapped["users/messenger/sendConversation"] = SendConversation;
-			wrapped["users/messenger/addReply"] = r =>
+			wrapped["users/messenger/addReply"] = request =>
 			{
-				var c = ConvById(r.I("conversationId"));
-				if (c.Draft)
+				var conversation = ConversationById(request.Number("conversationId"));
+				if (conversation.Draft)
 					throw new Fault("DRAFT", "Send the draft before replying to it.");
-				var m = new Msg { Id = db.NextId(), Conv = c.Id, Author = me.Id, Date = Store.Now, Text = r.Text("messageContent", "a message") };
-				db.Messages.Add(m);
-				foreach (var p in c.Parts.Where(p => p.M != me.Id))
+				var message = new StoredMessage { Id = store.NextId(), Conversation = conversation.Id, Author = currentMember.Id, Date = Store.Now, Text = request.Text("messageContent", "a message") };
+				store.Messages.Add(message);
+				foreach (var participant in conversation.Participants.Where(participant => participant.Member != currentMember.Id))
 				{
-					p.Read = false;
-					if (p.Notify)
-						db.Notify(p.M, me.Id, Notification.TypeConversation, c.Id, "New reply", me.Name + " replied to " + c.Subject);
+					participant.Read = false;
+					if (participant.Notify)
+						store.Notify(participant.Member, currentMember.Id, Notification.TypeConversation, conversation.Id, "New reply", currentMember.Name + " replied to " + conversation.Subject);
 				}
-				return ToMessage(m);
+				return ToMessage(message);
 			};
-			wrapped["users/messenger/deleteMessage"] = r =>
+			wrapped["users/messenger/deleteMessage"] = request =>
 			{
-				var m = MessageById(r.I("messageId"));
-				Mine(m.Author);
-				db.Messages.Remove(m);
-				db.Attachments.RemoveAll(a => a.Type == Attachment.Message && a.Owner == m.Id);
-				if (db.MessagesOf(m.Conv).Count == 0)
-					db.Convs.RemoveAll(c => c.Id == m.Conv);
+				var message = MessageById(request.Number("messageId"));
+				Mine(message.Author);
+				store.Messages.Remove(message);
+				store.Attachments.RemoveAll(attachment => attachment.Type == Attachment.Message && attachment.Owner == message.Id);
+				if (store.MessagesOf(message.Conversation).Count == 0)
+					store.Conversations.RemoveAll(conversation => conversation.Id == message.Conversation);
 				return null;
 			};
-			wrapped["users/messenger/reportMessage"] = r =>
+			wrapped["users/messenger/reportMessage"] = request =>
 			{
-				var m = MessageById(r.I("messageId"));
-				db.Reports.Add("message " + m.Id + " by " + me.Name + ": " + r.Text("reportContent", "a reason"));
+				var message = MessageById(request.Number("messageId"));
+				store.Reports.Add("message " + message.Id + " by " + currentMember.Name + ": " + request.Text("reportContent", "a reason"));
 				return null;
 			};
-			wrapped["users/messenger/deleteConversation"] = r =>
+			wrapped["users/messenger/deleteConversation"] = request =>
 			{
-				foreach (var c in r.Ids("conversationId").Select(ConvById).ToList())
+				foreach (var conversation in request.Ids("conversationId").Select(ConversationById).ToList())
 				{
-					c.Parts.Remove(PartOf(c));
-					if (c.Parts.Count > 0)
+					conversation.Participants.Remove(ParticipantOf(conversation));
+					if (conversation.Participants.Count > 0)
 						continue;
-					db.Convs.Remove(c);
-					db.Messages.RemoveAll(m => m.Conv == c.Id);
+					store.Conversations.Remove(conversation);
+					store.Messages.RemoveAll(message => message.Conversation == conversation.Id);
 				}
 				return null;
 			};
-			wrapped["users/messenger/moveConversation"] = r =>
+			wrapped["users/messenger/moveConversation"] = request =>
 			{
-				var key = r.S("folderKey");
-				if (key != Folder.MyConversations && !db.Folders.Any(f => f.Member == me.Id && f.Key == key))
+				var key = request.String("folderKey");
+				if (key != Folder.MyConversations && !store.Folders.Any(folder => folder.Member == currentMember.Id && folder.Key == key))
 					throw new Fault("UNKNOWN_FOLDER", "There is no folder " + key + " to move to.");
-				foreach (var c in r.Ids("conversationId").Select(ConvById).ToList())
+				foreach (var conversation in request.Ids("conversationId").Select(ConversationById).ToList())
 				{
-					if (c.Draft)
+					if (conversation.Draft)
 						throw new Fault("DRAFT", "Drafts stay in the drafts folder.");
-					PartOf(c).Folder = key;
+					ParticipantOf(conversation).Folder = key;
 				}
 				return null;
 			};
-			wrapped["users/messenger/markRead"] = r => { foreach (var c in r.Ids("conversationId").Select(ConvById)) PartOf(c).Read = r.B("read"); return null; };
-			wrapped["users/messenger/notifications"] = r => { foreach (var c in r.Ids("conversationId").Select(ConvById)) PartOf(c).Notify = r.B("notify"); return null; };
-			wrapped["users/messenger/getFolders"] = r => new[] { ToFolder(Folder.New, "New"), ToFolder(Folder.MyConversations, "My conversations"), ToFolder(Folder.Drafts, "Drafts") }
-				.Concat(db.Folders.Where(f => f.Member == me.Id).Select(f => ToFolder(f.Key, f.Name))).ToArray();
-			wrapped["users/messenger/addFolder"] = r =>
+			wrapped["users/messenger/markRead"] = request => { foreach (var conversation in request.Ids("conversationId").Select(ConversationById)) ParticipantOf(conversation).Read = request.Flag("read"); return null; };
+			wrapped["users/messenger/notifications"] = request => { foreach (var conversation in request.Ids("conversationId").Select(ConversationById)) ParticipantOf(conversation).Notify = request.Flag("notify"); return null; };
+			wrapped["users/messenger/getFolders"] = request => new[] { ToFolder(Folder.New, "New"), ToFolder(Folder.MyConversations, "My conversations"), ToFolder(Folder.Drafts, "Drafts") }
+				.Concat(store.Folders.Where(folder => folder.Member == currentMember.Id).Select(folder => ToFolder(folder.Key, folder.Name))).ToArray();
+			wrapped["users/messenger/addFolder"] = request =>
 			{
-				var name = r.Text("name", "a folder name").Trim();
-				if (db.Folders.Any(f => f.Member == me.Id && string.Equals(f.Name, name, StringComparison.OrdinalIgnoreCase)))
+				var name = request.Text("name", "a folder name").Trim();
+				if (store.Folders.Any(folder => folder.Member == currentMember.Id && string.Equals(folder.Name, name, StringComparison.OrdinalIgnoreCase)))
 					throw new Fault("FOLDER_EXISTS", "You already have a folder named " + name + ".");
-				var folder = new Fold { Member = me.Id, Key = "f" + db.NextId(), Name = name };
-				db.Folders.Add(folder);
-				return ToFolder(folder.Key, folder.Name);
+				var added = new StoredFolder { Member = currentMember.Id, Key = "f" + store.NextId(), Name = name };
+				store.Folders.Add(added);
+				return ToFolder(added.Key, added.Name);
 			};
-			wrapped["users/messenger/deleteFolder"] = r =>
+			wrapped["users/messenger/deleteFolder"] = request =>
 			{
-				var folder = db.Folders.FirstOrDefault(f => f.Member == me.Id && f.Key == r.S("folder"));
-				if (folder == null)
+				var deleted = store.Folders.FirstOrDefault(folder => folder.Member == currentMember.Id && folder.Key == request.String("folder"));
+				if (deleted == null)
 					throw new Fault("UNKNOWN_FOLDER", "Only your own folders can be deleted.");
-				foreach (var c in MyConvs.Where(c => PartOf(c).Folder == folder.Key))
-					PartOf(c).Folder = Folder.MyConversations;
-				db.Folders.Remove(folder);
+				foreach (var conversation in MyConversations.Where(conversation => ParticipantOf(conversation).Folder == deleted.Key))
+					ParticipantOf(conversation).Folder = Folder.MyConversations;
+				store.Folders.Remove(deleted);
 				return null;
 			};
 		}
 
 		/// <summary>Answers one REST call; wrapped calls need a live session and carry the push counts.</summary>
-		public ServiceResponse Handle(string route, Req r)
+		public ServiceResponse Handle(string route, Request request)
 		{
-			lock (db)
+			lock (store)
 			{
 				try
 				{
-					Func<Req, object> handler;
+					Func<Request, object> handler;
 					bool isWrapped = wrapped.TryGetValue(route, out handler);
 					if (!isWrapped && !open.TryGetValue(route, out handler))
 					{
@@ -395,28 +395,28 @@ namespace ForumService
 							throw new Fault("UNKNOWN_SERVICE", "There is no service " + route + ".");
 						handler = Search;
 						isWrapped = true;
-						r.Section = route.Length > 7 ? route.Substring(7) : "";
+						request.Section = route.Length > 7 ? route.Substring(7) : "";
 					}
-					me = isWrapped ? SignedIn(r) : null;
-					var data = handler(r);
+					currentMember = isWrapped ? SignedIn(request) : null;
+					var data = handler(request);
 					var response = data as ServiceResponse ?? Envelope(data);
-					response.Pages = r.Pages;
+					response.Pages = request.Pages;
 					if (isWrapped)
 						response.PushNotifications = new List<DataItem>
 						{
-							new DataItem { Key = DataItem.NotificationsKey, Type = "int", Value = MyNotes.Count(n => !n.Read).ToString(CultureInfo.InvariantCulture) },
-							new DataItem { Key = DataItem.MessagesKey, Type = "int", Value = MyConvs.Count(c => !c.Draft && !PartOf(c).Read).ToString(CultureInfo.InvariantCulture) }
+							new DataItem { Key = DataItem.NotificationsKey, Type = "int", Value = MyNotifications.Count(notification => !notification.Read).ToString(CultureInfo.InvariantCulture) },
+							new DataItem { Key = DataItem.MessagesKey, Type = "int", Value = MyConversations.Count(conversation => !conversation.Draft && !ParticipantOf(conversation).Read).ToString(CultureInfo.InvariantCulture) }
 						};
 					return response;
 				}
-				catch (Fault f)
+				catch (Fault fault)
 				{
-					return new ServiceResponse { Error = Error(f) };
+					return new ServiceResponse { Error = Error(fault) };
 				}
-				catch (Exception e)
+				catch (Exception exception)
 				{
-					var code = e is FormatException || e is OverflowException ? "BAD_REQUEST" : "SERVER_ERROR";
-					return new ServiceResponse { Error = Error(new Fault(code, e.Message.Replace('{', '(').Replace('}', ')'))) };
+					var code = exception is FormatException || exception is OverflowException ? "BAD_REQUEST" : "SERVER_ERROR";
+					return new ServiceResponse { Error = Error(new Fault(code, exception.Message.Replace('{', '(').Replace('}', ')'))) };
 				}
 			}
 		}
@@ -424,69 +424,69 @@ namespace ForumService
 		/// <summary>Attachment files, member photos and the terms of service page; null when there is none.</summary>
 		public byte[] Resource(string path, out string contentType)
 		{
-			lock (db)
+			lock (store)
 			{
 				var parts = path.Split('/');
 				int id;
 				if (parts.Length < 2 || !int.TryParse(parts[1].Split('.')[0], out id))
 					id = 0;
-				var a = parts[0] == "files" ? db.Attachments.FirstOrDefault(x => x.Id == id) : null;
-				var ext = a == null ? "" : System.IO.Path.GetExtension(a.Name).ToLowerInvariant();
-				contentType = ext == ".png" ? "image/png" : ext == ".jpg" || ext == ".jpeg" ? "image/jpeg" : ext == ".gif" ? "image/gif" : "application/octet-stream";
-				if (a != null)
-					return a.Data;
+				var attachment = parts[0] == "files" ? store.Attachments.FirstOrDefault(stored => stored.Id == id) : null;
+				var extension = attachment == null ? "" : System.IO.Path.GetExtension(attachment.Name).ToLowerInvariant();
+				contentType = extension == ".png" ? "image/png" : extension == ".jpg" || extension == ".jpeg" ? "image/jpeg" : extension == ".gif" ? "image/gif" : "application/octet-stream";
+				if (attachment != null)
+					return attachment.Data;
 				contentType = "image/png";
-				if (parts[0] == "photos" && db.Member(id) != null)
-					return Convert.FromBase64String(db.Photo);
+				if (parts[0] == "photos" && store.Member(id) != null)
+					return Convert.FromBase64String(store.Photo);
 				contentType = "text/html; charset=utf-8";
 				if (path == "tos" || path == "index.php")
-					return Encoding.UTF8.GetBytes("<html><body><h1>Terms of service</h1><p>" + WebUtility.HtmlEncode(db.Tos) + "</p></body></html>");
+					return Encoding.UTF8.GetBytes("<html><body><h1>Terms of service</h1><p>" + WebUtility.HtmlEncode(store.TermsOfService) + "</p></body></html>");
 				return null;
 			}
 		}
 
 		public void ExpireSessions(bool renewalKeysToo)
 		{
-			lock (db)
-				db.ExpireSessions(renewalKeysToo);
+			lock (store)
+				store.ExpireSessions(renewalKeysToo);
 		}
 
 		#region Sessions and registration
 
-		M SignedIn(Req r)
+		StoredMember SignedIn(Request request)
 		{
 			string code = null;
-			var m = r.S("SessionId") == "IAMWORKINGHERE" ? db.Members[0] : db.SessionMember(r.S("SessionId"), out code);
-			if (m == null)
+			var member = request.String("SessionId") == "IAMWORKINGHERE" ? store.Members[0] : store.SessionMember(request.String("SessionId"), out code);
+			if (member == null)
 				throw new Fault(code, "Your session has expired.");
-			return Unbanned(m);
+			return Unbanned(member);
 		}
 
-		M Unbanned(M m)
+		StoredMember Unbanned(StoredMember member)
 		{
-			if (m.Banned)
-				throw new Fault("BANNED_MEMBER", "The member " + m.Name + " is banned from this board.", db.BanContact);
-			return m;
+			if (member.Banned)
+				throw new Fault("BANNED_MEMBER", "The member " + member.Name + " is banned from this board.", store.BanContact);
+			return member;
 		}
 
-		object Authenticate(Req r)
+		object Authenticate(Request request)
 		{
-			M m;
-			if (r.S("RenewalKey") != null)
+			StoredMember member;
+			if (request.String("RenewalKey") != null)
 			{
-				if ((m = db.RenewalMember(r.S("RenewalKey"))) == null)
+				if ((member = store.RenewalMember(request.String("RenewalKey"))) == null)
 					throw new Fault("RENEWAL_KEY_EXPIRED", "Please sign in again.");
-				return db.OpenSession(Unbanned(m), r.S("RenewalKey"));
+				return store.OpenSession(Unbanned(member), request.String("RenewalKey"));
 			}
-			m = db.Member(Base64(r.Header("USER")));
-			if (m == null || m.Password != Base64(r.Header("PASSWORD")))
+			member = store.Member(Base64(request.Header("USER")));
+			if (member == null || member.Password != Base64(request.Header("PASSWORD")))
 				throw new Fault("WRONG_CREDENTIALS", "Wrong user name or password.");
-			return db.OpenSession(Unbanned(m));
+			return store.OpenSession(Unbanned(member));
 		}
 
-		static string Base64(string s)
+		static string Base64(string encoded)
 		{
-			try { return Encoding.ASCII.GetString(Convert.FromBase64String(s ?? "")); }
+			try { return Encoding.ASCII.GetString(Convert.FromBase64String(encoded ?? "")); }
 			catch (FormatException) { return null; }
 		}
 
@@ -495,7 +495,7 @@ namespace ForumService
 			int at = (email ?? "").IndexOf('@');
 			if (at < 1 || email.IndexOf('.', at) < at + 2 || email.EndsWith(".") || email.Contains(' '))
 				throw new Fault("INVALID_EMAIL", "Please enter a valid e-mail address.");
-			if (db.Members.Any(m => string.Equals(m.Email, email, StringComparison.OrdinalIgnoreCase)))
+			if (store.Members.Any(member => string.Equals(member.Email, email, StringComparison.OrdinalIgnoreCase)))
 				throw new Fault("EMAIL_TAKEN", "This e-mail address is already registered.");
 		}
 
@@ -503,33 +503,33 @@ namespace ForumService
 		{
 			if ((name ?? "").Trim().Length < 3)
 				throw new Fault("INVALID_USERNAME", "A user name needs at least 3 characters.");
-			if (db.Member(name.Trim()) != null)
+			if (store.Member(name.Trim()) != null)
 				throw new Fault("USERNAME_TAKEN", "The user name " + name.Trim() + " is taken.");
 		}
 
-		object Register(Req r)
+		object Register(Request request)
 		{
 			try
 			{
-				string name = Base64(r.S("username")), password = Base64(r.S("password"));
+				string name = Base64(request.String("username")), password = Base64(request.String("password"));
 				CheckName(name);
-				CheckEmail(r.S("email"));
+				CheckEmail(request.String("email"));
 				if ((password ?? "").Length < 3)
 					throw new Fault("INVALID_PASSWORD", "A password needs at least 3 characters.");
-				foreach (var f in db.Fields)
+				foreach (var field in store.Fields)
 				{
-					var v = r.S(f.Key);
-					if (f.IsRequired && string.IsNullOrWhiteSpace(v))
-						throw new Fault("MISSING_FIELD", "Please fill in " + f.Label + ".");
-					if (f.Options != null && !string.IsNullOrEmpty(v) && f.Options.All(o => o.Value != v))
-						throw new Fault("INVALID_FIELD", "Please choose one of the offered values for " + f.Label + ".");
+					var value = request.String(field.Key);
+					if (field.IsRequired && string.IsNullOrWhiteSpace(value))
+						throw new Fault("MISSING_FIELD", "Please fill in " + field.Label + ".");
+					if (field.Options != null && !string.IsNullOrEmpty(value) && field.Options.All(option => option.Value != value))
+						throw new Fault("INVALID_FIELD", "Please choose one of the offered values for " + field.Label + ".");
 				}
-				db.Members.Add(new M { Id = db.NextId(), Name = name.Trim(), Password = password, Email = r.S("email"), Group = "Members", Title = "Newcomer", Joined = Store.Now });
+				store.Members.Add(new StoredMember { Id = store.NextId(), Name = name.Trim(), Password = password, Email = request.String("email"), Group = "Members", Title = "Newcomer", Joined = Store.Now });
 				return new RegistrationResult { Success = true, Status = "Success", Message = "Welcome, " + name.Trim() + "." };
 			}
-			catch (Fault f)
+			catch (Fault fault)
 			{
-				return new ServiceResponse<RegistrationResult> { Error = Error(f), Data = new RegistrationResult { Status = "Failed", Message = f.Message } };
+				return new ServiceResponse<RegistrationResult> { Error = Error(fault), Data = new RegistrationResult { Status = "Failed", Message = fault.Message } };
 			}
 		}
 
@@ -537,20 +537,20 @@ namespace ForumService
 
 		#region Lookups
 
-		Fo ForumById(int id) { return db.Forums.FirstOrDefault(f => f.Id == id) ?? throw NotFound("Forum", id); }
-		Tp TopicById(int id) { return db.Topics.FirstOrDefault(t => t.Id == id) ?? throw NotFound("Topic", id); }
-		Po PostById(int id) { return db.Posts.FirstOrDefault(p => p.Id == id) ?? throw NotFound("Post", id); }
-		M MemberById(int id) { return db.Member(id) ?? throw NotFound("Member", id); }
-		Conv ConvById(int id) { return MyConvs.FirstOrDefault(c => c.Id == id) ?? throw NotFound("Conversation", id); }
-		Msg MessageById(int id) { var m = db.Messages.FirstOrDefault(x => x.Id == id) ?? throw NotFound("Message", id); ConvById(m.Conv); return m; }
-		Note NoteById(int id) { return MyNotes.FirstOrDefault(n => n.Id == id) ?? throw NotFound("Notification", id); }
+		StoredForum ForumById(int id) { return store.Forums.FirstOrDefault(forum => forum.Id == id) ?? throw NotFound("Forum", id); }
+		StoredTopic TopicById(int id) { return store.Topics.FirstOrDefault(topic => topic.Id == id) ?? throw NotFound("Topic", id); }
+		StoredPost PostById(int id) { return store.Posts.FirstOrDefault(post => post.Id == id) ?? throw NotFound("Post", id); }
+		StoredMember MemberById(int id) { return store.Member(id) ?? throw NotFound("Member", id); }
+		StoredConversation ConversationById(int id) { return MyConversations.FirstOrDefault(conversation => conversation.Id == id) ?? throw NotFound("Conversation", id); }
+		StoredMessage MessageById(int id) { var message = store.Messages.FirstOrDefault(stored => stored.Id == id) ?? throw NotFound("Message", id); ConversationById(message.Conversation); return message; }
+		StoredNotification NotificationById(int id) { return MyNotifications.FirstOrDefault(notification => notification.Id == id) ?? throw NotFound("Notification", id); }
 		static Fault NotFound(string what, int id) { return new Fault("NOT_FOUND", what + " " + id + " does not exist."); }
 
-		IEnumerable<Note> MyNotes { get { return db.Notes.Where(n => n.To == me.Id); } }
-		IEnumerable<Conv> MyConvs { get { return db.Convs.Where(c => PartOf(c) != null); } }
-		Part PartOf(Conv c) { return c.Parts.FirstOrDefault(p => p.M == me.Id); }
-		bool InFolder(Conv c, string key) { return key == Folder.New ? !c.Draft && !PartOf(c).Read : PartOf(c).Folder == key; }
-		IEnumerable<St> StatusesOf(M m) { return db.Statuses.Where(s => s.Author == m.Id).OrderByDescending(s => s.Date); }
+		IEnumerable<StoredNotification> MyNotifications { get { return store.Notifications.Where(notification => notification.To == currentMember.Id); } }
+		IEnumerable<StoredConversation> MyConversations { get { return store.Conversations.Where(conversation => ParticipantOf(conversation) != null); } }
+		StoredParticipant ParticipantOf(StoredConversation conversation) { return conversation.Participants.FirstOrDefault(participant => participant.Member == currentMember.Id); }
+		bool InFolder(StoredConversation conversation, string key) { return key == Folder.New ? !conversation.Draft && !ParticipantOf(conversation).Read : ParticipantOf(conversation).Folder == key; }
+		IEnumerable<StoredStatus> StatusesOf(StoredMember member) { return store.Statuses.Where(status => status.Author == member.Id).OrderByDescending(status => status.Date); }
 
 		int AuthorOf(string type, int id)
 		{
@@ -563,7 +563,7 @@ namespace ForumService
 
 		void Mine(int authorId)
 		{
-			if (authorId != me.Id)
+			if (authorId != currentMember.Id)
 				throw new Fault("NOT_ALLOWED", "Only the author may do this.");
 		}
 
@@ -575,9 +575,9 @@ namespace ForumService
 			return null;
 		}
 
-		static ServiceResponse.ErrorResponse Error(Fault f)
+		static ServiceResponse.ErrorResponse Error(Fault fault)
 		{
-			return new ServiceResponse.ErrorResponse { ErrorCode = f.Code, ErrorMessage = f.Message, ErrorData = f.ErrorData };
+			return new ServiceResponse.ErrorResponse { ErrorCode = fault.Code, ErrorMessage = fault.Message, ErrorData = fault.ErrorData };
 		}
 
 		static ServiceResponse Envelope(object data)
@@ -591,19 +591,19 @@ namespace ForumService
 		}
 
 		/// <summary>Pages are 0-based; no next page is 0, no previous page is -1.</summary>
-		static T[] Page<T>(Req r, IEnumerable<T> items, int? at = null)
+		static T[] Page<T>(Request request, IEnumerable<T> items, int? at = null)
 		{
 			var all = items.ToList();
-			int pages = (all.Count + PageSize - 1) / PageSize, page = Math.Clamp(at ?? r.I("start"), 0, Math.Max(pages - 1, 0));
-			r.Pages = new PagingParams { TotalItems = all.Count, TotalPages = pages, CurrentPage = page, NextPage = page + 1 < pages ? page + 1 : 0, PreviousPage = page - 1, LastPage = Math.Max(pages - 1, 0) };
+			int pages = (all.Count + PageSize - 1) / PageSize, page = Math.Clamp(at ?? request.Number("start"), 0, Math.Max(pages - 1, 0));
+			request.Pages = new PagingParams { TotalItems = all.Count, TotalPages = pages, CurrentPage = page, NextPage = page + 1 < pages ? page + 1 : 0, PreviousPage = page - 1, LastPage = Math.Max(pages - 1, 0) };
 			return all.Skip(page * PageSize).Take(PageSize).ToArray();
 		}
 
-		List<Post> PostsPage(Req r, List<Po> posts, int? at)
+		List<Post> PostsPage(Request request, List<StoredPost> posts, int? at)
 		{
-			var page = Page(r, posts, at);
+			var page = Page(request, posts, at);
 			if (page.Length > 0)
-				db.MarkSeen(me, page[0].Topic, page.Max(p => p.Id));
+				store.MarkSeen(currentMember, page[0].Topic, page.Max(post => post.Id));
 			return page.Select(ToPost).ToList();
 		}
 
@@ -611,75 +611,75 @@ namespace ForumService
 
 		#region Messenger and search
 
-		object SendConversation(Req r)
+		object SendConversation(Request request)
 		{
-			bool save = r.B("save");
-			var to = r.List("users").Select(n => db.Member(n) ?? throw new Fault("UNKNOWN_MEMBER", "There is no member named " + n + "."))
-				.Where(m => m.Id != me.Id).Select(m => m.Id).Distinct().ToList();
+			bool save = request.Flag("save");
+			var to = request.List("users").Select(name => store.Member(name) ?? throw new Fault("UNKNOWN_MEMBER", "There is no member named " + name + "."))
+				.Where(member => member.Id != currentMember.Id).Select(member => member.Id).Distinct().ToList();
 			if (to.Count == 0 && !save)
 				throw new Fault("NO_RECIPIENTS", "Please name at least one recipient.");
-			string subject = r.Text("subject", "a subject"), text = r.Text("messageContent", "a message");
-			Conv c;
-			if (r.S("conversationId") != null)
+			string subject = request.Text("subject", "a subject"), text = request.Text("messageContent", "a message");
+			StoredConversation conversation;
+			if (request.String("conversationId") != null)
 			{
-				c = ConvById(r.I("conversationId"));
-				if (!c.Draft)
+				conversation = ConversationById(request.Number("conversationId"));
+				if (!conversation.Draft)
 					throw new Fault("NOT_A_DRAFT", "Only a draft can be sent again.");
-				db.MessagesOf(c.Id)[0].Text = text;
+				store.MessagesOf(conversation.Id)[0].Text = text;
 			}
 			else
 			{
-				c = new Conv { Id = db.NextId(), Starter = me.Id, Draft = true, Parts = { new Part { M = me.Id, Folder = Folder.Drafts, Read = true } } };
-				db.Convs.Add(c);
-				db.Messages.Add(new Msg { Id = db.NextId(), Conv = c.Id, Author = me.Id, Text = text });
+				conversation = new StoredConversation { Id = store.NextId(), Starter = currentMember.Id, Draft = true, Participants = { new StoredParticipant { Member = currentMember.Id, Folder = Folder.Drafts, Read = true } } };
+				store.Conversations.Add(conversation);
+				store.Messages.Add(new StoredMessage { Id = store.NextId(), Conversation = conversation.Id, Author = currentMember.Id, Text = text });
 			}
-			c.Subject = subject;
-			c.To = to;
-			db.MessagesOf(c.Id)[0].Date = Store.Now;
+			conversation.Subject = subject;
+			conversation.To = to;
+			store.MessagesOf(conversation.Id)[0].Date = Store.Now;
 			if (!save)
 			{
-				c.Draft = false;
-				PartOf(c).Folder = Folder.MyConversations;
+				conversation.Draft = false;
+				ParticipantOf(conversation).Folder = Folder.MyConversations;
 				foreach (var id in to)
 				{
-					c.Parts.Add(new Part { M = id, Folder = Folder.MyConversations });
-					db.Notify(id, me.Id, Notification.TypeConversation, c.Id, "New message", me.Name + " sent you " + subject);
+					conversation.Participants.Add(new StoredParticipant { Member = id, Folder = Folder.MyConversations });
+					store.Notify(id, currentMember.Id, Notification.TypeConversation, conversation.Id, "New message", currentMember.Name + " sent you " + subject);
 				}
 			}
-			return ToConversation(c);
+			return ToConversation(conversation);
 		}
 
 		/// <summary>search/&lt;application&gt;[/&lt;content&gt;]: topics (forums) and members (users), one group each.</summary>
-		object Search(Req r)
+		object Search(Request request)
 		{
-			string app = r.Section.Split('/')[0].ToLowerInvariant(), kw = (r.S("keywords") ?? "").Trim(), type = r.S("searchType");
-			int user = r.I("userId");
-			Func<string, bool> has = s => kw == "" || (s ?? "").IndexOf(kw, StringComparison.OrdinalIgnoreCase) >= 0;
+			string application = request.Section.Split('/')[0].ToLowerInvariant(), keywords = (request.String("keywords") ?? "").Trim(), type = request.String("searchType");
+			int userId = request.Number("userId");
+			Func<string, bool> matches = text => keywords == "" || (text ?? "").IndexOf(keywords, StringComparison.OrdinalIgnoreCase) >= 0;
 			var groups = new List<SearchResult>();
-			if (app != SearchResult.ApplicationUsers && (kw != "" || type == SearchResult.SearchTypeFollow || type == SearchResult.SearchTypeNew || user > 0))
-				groups.Add(Group(r, SearchResult.ApplicationForums, "topics", db.Topics
-					.Where(t => (has(t.Title) || db.PostsOf(t.Id).Any(p => has(p.Text)))
-						&& (type != SearchResult.SearchTypeFollow || me.FollowTopics.Contains(t.Id))
-						&& (type != SearchResult.SearchTypeNew || db.Unread(me, t))
-						&& (user == 0 || db.PostsOf(t.Id).Any(p => p.Author == user)))
-					.OrderByDescending(t => db.PostsOf(t.Id).Max(p => p.Date)).Select(t => Item(ToTopic(t)))));
-			if (app != SearchResult.ApplicationForums && kw != "")
-				groups.Add(Group(r, SearchResult.ApplicationUsers, "members", db.Members.Where(m => has(m.Name)).Select(m => Item(ToMember(m)))));
+			if (application != SearchResult.ApplicationUsers && (keywords != "" || type == SearchResult.SearchTypeFollow || type == SearchResult.SearchTypeNew || userId > 0))
+				groups.Add(Group(request, SearchResult.ApplicationForums, "topics", store.Topics
+					.Where(topic => (matches(topic.Title) || store.PostsOf(topic.Id).Any(post => matches(post.Text)))
+						&& (type != SearchResult.SearchTypeFollow || currentMember.FollowTopics.Contains(topic.Id))
+						&& (type != SearchResult.SearchTypeNew || store.Unread(currentMember, topic))
+						&& (userId == 0 || store.PostsOf(topic.Id).Any(post => post.Author == userId)))
+					.OrderByDescending(topic => store.PostsOf(topic.Id).Max(post => post.Date)).Select(topic => Item(ToTopic(topic)))));
+			if (application != SearchResult.ApplicationForums && keywords != "")
+				groups.Add(Group(request, SearchResult.ApplicationUsers, "members", store.Members.Where(member => matches(member.Name)).Select(member => Item(ToMember(member)))));
 			if (groups.Count == 0)
-				Page(r, groups);
+				Page(request, groups);
 			return groups.ToArray();
 		}
 
-		static SearchResult Group(Req r, string app, string content, IEnumerable<SearchResultItem> items)
+		static SearchResult Group(Request request, string application, string content, IEnumerable<SearchResultItem> items)
 		{
 			var all = items.ToList();
-			var before = r.Pages;
-			var page = Page(r, all);
-			if (r.Pages.CurrentPage != r.I("start"))
+			var before = request.Pages;
+			var page = Page(request, all);
+			if (request.Pages.CurrentPage != request.Number("start"))
 				page = new SearchResultItem[0]; // a page past this group's end holds none of it
-			if (before != null && before.TotalItems > r.Pages.TotalItems)
-				r.Pages = before;
-			return new SearchResult { Application = app, ContentType = content, TotalResults = all.Count, Results = page.ToList() };
+			if (before != null && before.TotalItems > request.Pages.TotalItems)
+				request.Pages = before;
+			return new SearchResult { Application = application, ContentType = content, TotalResults = all.Count, Results = page.ToList() };
 		}
 
 		/// <summary>Search items are one flat shape; copy the same-named members over.</summary>
@@ -699,136 +699,136 @@ namespace ForumService
 
 		#region Data contracts from the store
 
-		MemberHeader ToHeader(int id) { return Fill(new MemberHeader(), db.Member(id)); }
+		MemberHeader ToHeader(int id) { return Fill(new MemberHeader(), store.Member(id)); }
 
-		T Fill<T>(T h, M m) where T : MemberHeader
+		T Fill<T>(T header, StoredMember member) where T : MemberHeader
 		{
-			h.Id = m.Id;
-			h.Name = m.Name;
-			h.Photo = new Photo { Id = m.Id, HasPhoto = true, PhotoUrl = baseUrl + "photos/" + m.Id + ".png", PhotoWidth = 8, PhotoHeight = 8, PhotoType = "custom" };
-			return h;
+			header.Id = member.Id;
+			header.Name = member.Name;
+			header.Photo = new Photo { Id = member.Id, HasPhoto = true, PhotoUrl = baseUrl + "photos/" + member.Id + ".png", PhotoWidth = 8, PhotoHeight = 8, PhotoType = "custom" };
+			return header;
 		}
 
-		T ToInfo<T>(M m) where T : MemberInfo, new()
+		T ToInfo<T>(StoredMember member) where T : MemberInfo, new()
 		{
-			var i = Fill(new T(), m);
-			i.Email = m.Email;
-			i.GroupName = m.Group;
-			i.GroupId = m.Banned ? 5 : m.Id == 1 ? 4 : 3;
-			i.JoinDate = m.Joined;
-			i.FormattedName = m.Name;
-			i.Signature = m.Name + " on the example board";
-			i.IpAddress = "127.0.0.1";
-			return i;
+			var info = Fill(new T(), member);
+			info.Email = member.Email;
+			info.GroupName = member.Group;
+			info.GroupId = member.Banned ? 5 : member.Id == 1 ? 4 : 3;
+			info.JoinDate = member.Joined;
+			info.FormattedName = member.Name;
+			info.Signature = member.Name + " on the example board";
+			info.IpAddress = "127.0.0.1";
+			return info;
 		}
 
-		Member ToMember(M m)
+		Member ToMember(StoredMember member)
 		{
-			var x = ToInfo<Member>(m);
-			var posts = db.Posts.Where(p => p.Author == m.Id).ToList();
-			var notes = db.Notes.Where(n => n.To == m.Id).ToList();
-			var convs = db.Convs.Where(c => !c.Draft && c.Parts.Any(p => p.M == m.Id)).ToList();
-			x.Title = m.Title;
-			x.TotalPosts = posts.Count;
-			x.LastPostDate = posts.Select(p => p.Date).DefaultIfEmpty().Max();
-			x.LastVisitDate = x.LastActivityDate = Store.Now;
-			x.IsBanned = m.Banned;
-			x.ShowSignatures = x.ShowImages = true;
-			x.Notifications = new NotificationInfo { New = notes.Count(n => !n.Read), Total = notes.Count, ShowNotifications = true };
-			x.NewMessages = convs.Count(c => !c.Parts.First(p => p.M == m.Id).Read);
-			x.TotalMessages = convs.Count;
-			return x;
+			var result = ToInfo<Member>(member);
+			var posts = store.Posts.Where(post => post.Author == member.Id).ToList();
+			var notifications = store.Notifications.Where(notification => notification.To == member.Id).ToList();
+			var conversations = store.Conversations.Where(conversation => !conversation.Draft && conversation.Participants.Any(participant => participant.Member == member.Id)).ToList();
+			result.Title = member.Title;
+			result.TotalPosts = posts.Count;
+			result.LastPostDate = posts.Select(post => post.Date).DefaultIfEmpty().Max();
+			result.LastVisitDate = result.LastActivityDate = Store.Now;
+			result.IsBanned = member.Banned;
+			result.ShowSignatures = result.ShowImages = true;
+			result.Notifications = new NotificationInfo { New = notifications.Count(notification => !notification.Read), Total = notifications.Count, ShowNotifications = true };
+			result.NewMessages = conversations.Count(conversation => !conversation.Participants.First(participant => participant.Member == member.Id).Read);
+			result.TotalMessages = conversations.Count;
+			return result;
 		}
 
-		Category ToCategory(Cat c)
+		Category ToCategory(StoredCategory category)
 		{
-			var category = new Category { Id = c.Id, Name = c.Name, Forums = db.Forums.Where(f => f.Cat == c.Id && f.Parent == 0).Select(ToForum).ToList() };
+			var result = new Category { Id = category.Id, Name = category.Name, Forums = store.Forums.Where(forum => forum.Category == category.Id && forum.Parent == 0).Select(ToForum).ToList() };
 			// The setter links each forum back to its category; the answer must not carry that loop.
-			category.Forums.ForEach(f => f.ParentCategory = null);
-			return category;
+			result.Forums.ForEach(forum => forum.ParentCategory = null);
+			return result;
 		}
 
-		Forum ToForum(Fo f)
+		Forum ToForum(StoredForum forum)
 		{
-			var subs = db.Forums.Where(s => s.Parent == f.Id).ToList();
-			var topics = db.Topics.Where(t => t.Forum == f.Id).ToList();
-			var posts = db.Posts.Where(p => topics.Any(t => t.Id == p.Topic)).OrderBy(p => p.Date).ToList();
+			var subForums = store.Forums.Where(subForum => subForum.Parent == forum.Id).ToList();
+			var topics = store.Topics.Where(topic => topic.Forum == forum.Id).ToList();
+			var posts = store.Posts.Where(post => topics.Any(topic => topic.Id == post.Topic)).OrderBy(post => post.Date).ToList();
 			var last = posts.LastOrDefault();
 			return new Forum
 			{
-				Id = f.Id, Name = f.Name, Description = f.Desc, CanFollow = true, IsFollowing = me.FollowForums.Contains(f.Id), IsCategory = f.IsCategory,
-				TotalTopics = topics.Count, TotalPosts = posts.Count, TotalSubForums = subs.Count, FirstSubForumId = subs.Select(s => (int?)s.Id).FirstOrDefault(),
-				LastTopicId = last?.Topic, LastPosterId = last?.Author, ParentForumId = f.Parent, ParentCategoryId = f.Cat, HasUnread = topics.Any(t => db.Unread(me, t))
+				Id = forum.Id, Name = forum.Name, Description = forum.Description, CanFollow = true, IsFollowing = currentMember.FollowForums.Contains(forum.Id), IsCategory = forum.IsCategory,
+				TotalTopics = topics.Count, TotalPosts = posts.Count, TotalSubForums = subForums.Count, FirstSubForumId = subForums.Select(subForum => (int?)subForum.Id).FirstOrDefault(),
+				LastTopicId = last?.Topic, LastPosterId = last?.Author, ParentForumId = forum.Parent, ParentCategoryId = forum.Category, HasUnread = topics.Any(topic => store.Unread(currentMember, topic))
 			};
 		}
 
-		Topic ToTopic(Tp t)
+		Topic ToTopic(StoredTopic topic)
 		{
-			var posts = db.PostsOf(t.Id);
-			Po first = posts[0], last = posts[posts.Count - 1];
+			var posts = store.PostsOf(topic.Id);
+			StoredPost first = posts[0], last = posts[posts.Count - 1];
 			return new Topic
 			{
-				Id = t.Id, Title = t.Title, ForumId = t.Forum, State = "open", IsApproved = true, IsPinned = t.Pinned, IsFollowing = me.FollowTopics.Contains(t.Id),
-				CanEdit = first.Author == me.Id, CanReply = true, CanFollow = true, TotalPosts = posts.Count, Views = t.Views, FirstPostId = first.Id,
-				Starter = ToHeader(first.Author), StartDate = first.Date, LastPoster = ToHeader(last.Author), HasUnreadPosts = db.Unread(me, t),
-				HasAttachments = posts.Any(p => db.AttachmentsOf(Attachment.Post, p.Id).Any()),
+				Id = topic.Id, Title = topic.Title, ForumId = topic.Forum, State = "open", IsApproved = true, IsPinned = topic.Pinned, IsFollowing = currentMember.FollowTopics.Contains(topic.Id),
+				CanEdit = first.Author == currentMember.Id, CanReply = true, CanFollow = true, TotalPosts = posts.Count, Views = topic.Views, FirstPostId = first.Id,
+				Starter = ToHeader(first.Author), StartDate = first.Date, LastPoster = ToHeader(last.Author), HasUnreadPosts = store.Unread(currentMember, topic),
+				HasAttachments = posts.Any(post => store.AttachmentsOf(Attachment.Post, post.Id).Any()),
 				Preview = new PostHeader { Id = last.Id, PostContent = last.Text, PostDate = last.Date, Author = ToHeader(last.Author) }
 			};
 		}
 
-		Post ToPost(Po p)
+		Post ToPost(StoredPost post)
 		{
-			bool mine = p.Author == me.Id;
+			bool mine = post.Author == currentMember.Id;
 			return new Post
 			{
-				Id = p.Id, TopicId = p.Topic, Title = TopicById(p.Topic).Title, PostContent = p.Text, RawContent = p.Text, PostDate = p.Date,
-				Author = ToInfo<MemberInfo>(db.Member(p.Author)), IsFirstPost = db.PostsOf(p.Topic)[0] == p, IsVisible = true, ShowSignature = true, ShowEmoticons = true,
-				EditDate = p.EditDate, EditedBy = p.EditDate > 0 ? db.Member(p.Author).Name : null, TotalLikes = p.Likes.Count, IsLiked = p.Likes.Contains(me.Id),
-				CanLike = !mine, CanEdit = mine, CanDelete = mine, Attachments = db.AttachmentsOf(Attachment.Post, p.Id).Select(ToAttachment).ToList()
+				Id = post.Id, TopicId = post.Topic, Title = TopicById(post.Topic).Title, PostContent = post.Text, RawContent = post.Text, PostDate = post.Date,
+				Author = ToInfo<MemberInfo>(store.Member(post.Author)), IsFirstPost = store.PostsOf(post.Topic)[0] == post, IsVisible = true, ShowSignature = true, ShowEmoticons = true,
+				EditDate = post.EditDate, EditedBy = post.EditDate > 0 ? store.Member(post.Author).Name : null, TotalLikes = post.Likes.Count, IsLiked = post.Likes.Contains(currentMember.Id),
+				CanLike = !mine, CanEdit = mine, CanDelete = mine, Attachments = store.AttachmentsOf(Attachment.Post, post.Id).Select(ToAttachment).ToList()
 			};
 		}
 
-		Attachment ToAttachment(Att a)
+		Attachment ToAttachment(StoredAttachment attachment)
 		{
-			var url = baseUrl + "files/" + a.Id + "/" + Uri.EscapeDataString(a.Name);
-			return new Attachment { Id = a.Id, PostId = a.Owner, Name = a.Name, Url = url, ScaledUrl = url + "?scaled=1" };
+			var url = baseUrl + "files/" + attachment.Id + "/" + Uri.EscapeDataString(attachment.Name);
+			return new Attachment { Id = attachment.Id, PostId = attachment.Owner, Name = attachment.Name, Url = url, ScaledUrl = url + "?scaled=1" };
 		}
 
-		Status ToStatus(St s) { return new Status { Id = s.Id, Content = s.Text, Date = s.Date, TotalComments = s.Comments, Author = ToHeader(s.Author) }; }
+		Status ToStatus(StoredStatus status) { return new Status { Id = status.Id, Content = status.Text, Date = status.Date, TotalComments = status.Comments, Author = ToHeader(status.Author) }; }
 
-		Notification ToNotification(Note n)
+		Notification ToNotification(StoredNotification notification)
 		{
-			return new Notification { Id = n.Id, Title = n.Title, Message = n.Text, Sender = ToHeader(n.From), NotificationDate = n.Date, IsRead = n.Read, RelatedItemType = n.Type, RelatedItemId = n.Item };
+			return new Notification { Id = notification.Id, Title = notification.Title, Message = notification.Text, Sender = ToHeader(notification.From), NotificationDate = notification.Date, IsRead = notification.Read, RelatedItemType = notification.Type, RelatedItemId = notification.Item };
 		}
 
 		Folder ToFolder(string key, string name)
 		{
-			var convs = MyConvs.Where(c => InFolder(c, key)).ToList();
-			return new Folder { Key = key, Name = name, TotalConversations = convs.Count, TotalUnread = convs.Count(c => !PartOf(c).Read) };
+			var conversations = MyConversations.Where(conversation => InFolder(conversation, key)).ToList();
+			return new Folder { Key = key, Name = name, TotalConversations = conversations.Count, TotalUnread = conversations.Count(conversation => !ParticipantOf(conversation).Read) };
 		}
 
-		ConversationMessage ToMessage(Msg m)
+		ConversationMessage ToMessage(StoredMessage message)
 		{
-			return new ConversationMessage { Id = m.Id, Author = ToHeader(m.Author), Date = m.Date, Content = m.Text, CanDelete = m.Author == me.Id, Attachments = db.AttachmentsOf(Attachment.Message, m.Id).Select(ToAttachment).ToList() };
+			return new ConversationMessage { Id = message.Id, Author = ToHeader(message.Author), Date = message.Date, Content = message.Text, CanDelete = message.Author == currentMember.Id, Attachments = store.AttachmentsOf(Attachment.Message, message.Id).Select(ToAttachment).ToList() };
 		}
 
-		T ToConv<T>(Conv c) where T : ConversationHeader, new()
+		T ToConversationHeader<T>(StoredConversation conversation) where T : ConversationHeader, new()
 		{
-			var messages = db.MessagesOf(c.Id);
-			var to = c.Draft ? c.To.FirstOrDefault() : c.Parts.Select(p => p.M).FirstOrDefault(id => id != c.Starter);
+			var messages = store.MessagesOf(conversation.Id);
+			var to = conversation.Draft ? conversation.To.FirstOrDefault() : conversation.Participants.Select(participant => participant.Member).FirstOrDefault(id => id != conversation.Starter);
 			return new T
 			{
-				Id = c.Id, Subject = c.Subject, StartDate = messages.Select(m => m.Date).FirstOrDefault(), Starter = ToHeader(c.Starter), To = to == 0 ? null : ToHeader(to),
-				Preview = messages.Select(ToMessage).LastOrDefault(), IsRead = PartOf(c).Read, TotalReplies = Math.Max(messages.Count - 1, 0), CanReply = !c.Draft, Notifications = PartOf(c).Notify
+				Id = conversation.Id, Subject = conversation.Subject, StartDate = messages.Select(message => message.Date).FirstOrDefault(), Starter = ToHeader(conversation.Starter), To = to == 0 ? null : ToHeader(to),
+				Preview = messages.Select(ToMessage).LastOrDefault(), IsRead = ParticipantOf(conversation).Read, TotalReplies = Math.Max(messages.Count - 1, 0), CanReply = !conversation.Draft, Notifications = ParticipantOf(conversation).Notify
 			};
 		}
 
-		Conversation ToConversation(Conv c)
+		Conversation ToConversation(StoredConversation conversation)
 		{
-			var x = ToConv<Conversation>(c);
-			x.OtherParticipants = (c.Draft ? c.To : c.Parts.Select(p => p.M)).Where(id => id != me.Id).Select(ToHeader).ToList();
-			x.Messages = db.MessagesOf(c.Id).Select(ToMessage).ToList();
-			return x;
+			var result = ToConversationHeader<Conversation>(conversation);
+			result.OtherParticipants = (conversation.Draft ? conversation.To : conversation.Participants.Select(participant => participant.Member)).Where(id => id != currentMember.Id).Select(ToHeader).ToList();
+			result.Messages = store.MessagesOf(conversation.Id).Select(ToMessage).ToList();
+			return result;
 		}
 
 		#endregion

@@ -28,9 +28,9 @@ namespace ForumService
 		{
 			for (int attempt = 0; ; attempt++)
 			{
-				int p = port != 0 ? port : FreePort();
+				int listenPort = port != 0 ? port : FreePort();
 				listener = new HttpListener();
-				listener.Prefixes.Add("http://127.0.0.1:" + p + "/");
+				listener.Prefixes.Add("http://127.0.0.1:" + listenPort + "/");
 				try
 				{
 					listener.Start();
@@ -39,18 +39,18 @@ namespace ForumService
 				{
 					continue;
 				}
-				BaseUrl = "http://127.0.0.1:" + p + "/";
+				BaseUrl = "http://127.0.0.1:" + listenPort + "/";
 				break;
 			}
 			Store = Store.Load(Path.Combine(Path.GetDirectoryName(typeof(Server).Assembly.Location), "seed.json"));
 			router = new Router(Store, BaseUrl);
-			var l = listener;
+			var running = listener;
 			Task.Run(async () =>
 			{
-				while (l.IsListening)
+				while (running.IsListening)
 				{
 					HttpListenerContext context;
-					try { context = await l.GetContextAsync(); }
+					try { context = await running.GetContextAsync(); }
 					catch (Exception) { return; }
 					_ = Task.Run(() => Serve(context));
 				}
@@ -71,10 +71,10 @@ namespace ForumService
 
 		static int FreePort()
 		{
-			var l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
 			return port;
 		}
 
@@ -83,25 +83,25 @@ namespace ForumService
 			var response = context.Response;
 			try
 			{
-				var request = context.Request;
+				var httpRequest = context.Request;
 				var body = new MemoryStream();
-				request.InputStream.CopyTo(body);
-				string path = request.Url.AbsolutePath.TrimStart('/'), contentType = "application/json; charset=utf-8";
+				httpRequest.InputStream.CopyTo(body);
+				string path = httpRequest.Url.AbsolutePath.TrimStart('/'), contentType = "application/json; charset=utf-8";
 				byte[] output;
 				if (path.StartsWith("REST/", StringComparison.OrdinalIgnoreCase))
 				{
 					// Answers always go out as 200; errors travel in the envelope.
-					var r = new Req { Body = body.ToArray(), Header = h => request.Headers[h] };
-					int query = request.RawUrl.IndexOf('?');
+					var request = new Request { Body = body.ToArray(), Header = header => httpRequest.Headers[header] };
+					int query = httpRequest.RawUrl.IndexOf('?');
 					if (query >= 0)
-						r.Parse(request.RawUrl.Substring(query + 1));
+						request.Parse(httpRequest.RawUrl.Substring(query + 1));
 					var route = Uri.UnescapeDataString(path.Substring(5)).TrimEnd('/');
 					// Form bodies come without a Content-Type; an upload's body is the file itself.
 					if (!route.Equals("core/attach", StringComparison.OrdinalIgnoreCase))
-						r.Parse(Encoding.UTF8.GetString(r.Body));
-					var answer = router.Handle(route, r);
+						request.Parse(Encoding.UTF8.GetString(request.Body));
+					var answer = router.Handle(route, request);
 					var json = new MemoryStream();
-					serializers.GetOrAdd(answer.GetType(), t => new DataContractJsonSerializer(t)).WriteObject(json, answer);
+					serializers.GetOrAdd(answer.GetType(), type => new DataContractJsonSerializer(type)).WriteObject(json, answer);
 					output = json.ToArray();
 				}
 				else
@@ -115,9 +115,9 @@ namespace ForumService
 					response.OutputStream.Write(output, 0, output.Length);
 				}
 			}
-			catch (Exception e)
+			catch (Exception exception)
 			{
-				Console.Error.WriteLine("Forum service: " + e);
+				Console.Error.WriteLine("Forum service: " + exception);
 				response.StatusCode = 500;
 			}
 			finally

@@ -120,9 +120,9 @@ namespace EvdeVia.Tests
                     // Eight older topics: Chit-chat then has three pages of topics.
                     for (int i = 1; i <= 8; i++)
                     {
-                        var topic = new ForumService.Tp { Id = Store.NextId(), Forum = 2, Title = "Old topic " + i };
+                        var topic = new ForumService.StoredTopic { Id = Store.NextId(), Forum = 2, Title = "Old topic " + i };
                         Store.Topics.Add(topic);
-                        Store.Posts.Add(new ForumService.Po { Id = Store.NextId(), Topic = topic.Id, Author = 2, Date = 1600000000 - i, Text = "Old " + i });
+                        Store.Posts.Add(new ForumService.StoredPost { Id = Store.NextId(), Topic = topic.Id, Author = 2, Date = 1600000000 - i, Text = "Old " + i });
                     }
                 }
                 device.Row(2);
@@ -178,7 +178,7 @@ namespace EvdeVia.Tests
             using (var device = OnBoard())
             {
                 lock (Store)
-                    Store.Attachments.Add(new ForumService.Att { Id = Store.NextId(), Type = Attachment.Post, Owner = 7, Name = "cables.png", Data = new byte[] { 1, 2, 3 } });
+                    Store.Attachments.Add(new ForumService.StoredAttachment { Id = Store.NextId(), Type = Attachment.Post, Owner = 7, Name = "cables.png", Data = new byte[] { 1, 2, 3 } });
                 device.Home();
                 device.WaitFor("side menu: open");
                 device.Tap("Settings");

@@ -241,7 +241,7 @@ namespace EvdeVia.Tests
         {
             using (var device = AppFixture.SignedIn())
             {
-                var attachment = new ForumService.Att { Id = Store.NextId(), Type = "post", Owner = 7, Name = "cables.png", Data = File.ReadAllBytes(Png()) };
+                var attachment = new ForumService.StoredAttachment { Id = Store.NextId(), Type = "post", Owner = 7, Name = "cables.png", Data = File.ReadAllBytes(Png()) };
                 Store.Attachments.Add(attachment);
                 device.WaitFor("\"Chit-chat\"");
                 device.Tap("Chit-chat");
