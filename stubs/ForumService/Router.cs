@@ -22,7 +22,7 @@ namespace ForumService
 		public Dictionary<string, string> Parameters = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public Func<string, string> Header = header => null;
 		public byte[] Body = new byte[0];
-		public string Section;
+		public string Section, RemoteAddress;
 		public PagingParams Pages;
 
 		public string String(string name) { string value; return Parameters.TryGetValue(name, out value) ? value : null; }
@@ -197,7 +197,7 @@ namespace ForumService
 				var post = PostById(request.Number("postId"));
 				if (post.Author == currentMember.Id)
 					throw new Fault("OWN_POST", "You cannot rate your own post.");
-				return Toggle(post.Likes, currentMember.Id, (request.String("type") ?? "").ToLowerInvariant() is "up" or "0");
+				return Toggle(post.Likes, currentMember.Id, (request.String("type") ?? "").ToLowerInvariant() == "up");
 			};
 			wrapped["Forums/post/reportPost"] = request =>
 			{
@@ -261,7 +261,7 @@ namespace ForumService
 						Title = "About " + member.Name,
 						Fields = new List<MemberProfileOverviewField>
 						{
-							field("Group", member.Group), field("Title", member.Title),
+							field("Group", store.Group(member.GroupId).Name), field("Title", member.Title),
 							field("Joined", DateTimeOffset.FromUnixTimeSeconds(member.Joined).ToString("d MMM yyyy", CultureInfo.InvariantCulture)),
 							field("Posts", store.Posts.Count(post => post.Author == member.Id).ToString(CultureInfo.InvariantCulture)),
 							field("Friends", member.Friends.Count.ToString(CultureInfo.InvariantCulture))
@@ -421,7 +421,7 @@ namespace ForumService
 			}
 		}
 
-		/// <summary>Attachment files, member photos and the terms of service page; null when there is none.</summary>
+		/// <summary>Attachment files and member photos; null when there is none.</summary>
 		public byte[] Resource(string path, out string contentType)
 		{
 			lock (store)
@@ -436,12 +436,8 @@ namespace ForumService
 				if (attachment != null)
 					return attachment.Data;
 				contentType = "image/png";
-				if (parts[0] == "photos" && store.Member(id) != null)
-					return Convert.FromBase64String(store.Photo);
-				contentType = "text/html; charset=utf-8";
-				if (path == "tos" || path == "index.php")
-					return Encoding.UTF8.GetBytes("<html><body><h1>Terms of service</h1><p>" + WebUtility.HtmlEncode(store.TermsOfService) + "</p></body></html>");
-				return null;
+				var member = parts[0] == "photos" ? store.Member(id) : null;
+				return member != null && member.PhotoWidth > 0 ? Convert.FromBase64String(store.Photo) : null;
 			}
 		}
 
@@ -455,11 +451,13 @@ namespace ForumService
 
 		StoredMember SignedIn(Request request)
 		{
-			string code = null;
-			var member = request.String("SessionId") == "IAMWORKINGHERE" ? store.Members[0] : store.SessionMember(request.String("SessionId"), out code);
+			string code;
+			var member = store.SessionMember(request.String("SessionId"), out code);
 			if (member == null)
 				throw new Fault(code, "Your session has expired.");
-			return Unbanned(member);
+			member = Unbanned(member);
+			member.LastActivity = Store.Now;
+			return member;
 		}
 
 		StoredMember Unbanned(StoredMember member)
@@ -524,7 +522,13 @@ namespace ForumService
 					if (field.Options != null && !string.IsNullOrEmpty(value) && field.Options.All(option => option.Value != value))
 						throw new Fault("INVALID_FIELD", "Please choose one of the offered values for " + field.Label + ".");
 				}
-				store.Members.Add(new StoredMember { Id = store.NextId(), Name = name.Trim(), Password = password, Email = request.String("email"), Group = "Members", Title = "Newcomer", Joined = Store.Now });
+				// A new member has no signature and no photo yet; the address is the one it registered from.
+				int joined = Store.Now;
+				store.Members.Add(new StoredMember
+				{
+					Id = store.NextId(), Name = name.Trim(), Password = password, Email = request.String("email"), GroupId = store.Groups.First(group => group.ForNewMembers).Id, Title = "Newcomer",
+					Joined = joined, LastVisit = joined, LastActivity = joined, IpAddress = request.RemoteAddress
+				});
 				return new RegistrationResult { Success = true, Status = "Success", Message = "Welcome, " + name.Trim() + "." };
 			}
 			catch (Fault fault)
@@ -705,7 +709,8 @@ namespace ForumService
 		{
 			header.Id = member.Id;
 			header.Name = member.Name;
-			header.Photo = new Photo { Id = member.Id, HasPhoto = true, PhotoUrl = baseUrl + "photos/" + member.Id + ".png", PhotoWidth = 8, PhotoHeight = 8, PhotoType = "custom" };
+			bool hasPhoto = member.PhotoWidth > 0;
+			header.Photo = new Photo { Id = member.Id, HasPhoto = hasPhoto, PhotoUrl = hasPhoto ? baseUrl + "photos/" + member.Id + ".png" : null, PhotoWidth = member.PhotoWidth, PhotoHeight = member.PhotoHeight, PhotoType = hasPhoto ? "custom" : null };
 			return header;
 		}
 
@@ -713,12 +718,12 @@ namespace ForumService
 		{
 			var info = Fill(new T(), member);
 			info.Email = member.Email;
-			info.GroupName = member.Group;
-			info.GroupId = member.Banned ? 5 : member.Id == 1 ? 4 : 3;
+			info.GroupName = store.Group(member.GroupId).Name;
+			info.GroupId = member.GroupId;
 			info.JoinDate = member.Joined;
 			info.FormattedName = member.Name;
-			info.Signature = member.Name + " on the example board";
-			info.IpAddress = "127.0.0.1";
+			info.Signature = member.Signature;
+			info.IpAddress = member.IpAddress;
 			return info;
 		}
 
@@ -731,7 +736,8 @@ namespace ForumService
 			result.Title = member.Title;
 			result.TotalPosts = posts.Count;
 			result.LastPostDate = posts.Select(post => post.Date).DefaultIfEmpty().Max();
-			result.LastVisitDate = result.LastActivityDate = Store.Now;
+			result.LastVisitDate = member.LastVisit;
+			result.LastActivityDate = member.LastActivity;
 			result.IsBanned = member.Banned;
 			result.ShowSignatures = result.ShowImages = true;
 			result.Notifications = new NotificationInfo { New = notifications.Count(notification => !notification.Read), Total = notifications.Count, ShowNotifications = true };

@@ -91,7 +91,7 @@ namespace ForumService
 				if (path.StartsWith("REST/", StringComparison.OrdinalIgnoreCase))
 				{
 					// Answers always go out as 200; errors travel in the envelope.
-					var request = new Request { Body = body.ToArray(), Header = header => httpRequest.Headers[header] };
+					var request = new Request { Body = body.ToArray(), Header = header => httpRequest.Headers[header], RemoteAddress = httpRequest.RemoteEndPoint.Address.ToString() };
 					int query = httpRequest.RawUrl.IndexOf('?');
 					if (query >= 0)
 						request.Parse(httpRequest.RawUrl.Substring(query + 1));

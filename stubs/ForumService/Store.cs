@@ -8,7 +8,8 @@ using JalleNia.Mobile.SharedCode.DataContract;
 
 namespace ForumService
 {
-	public class StoredMember { public int Id, Joined; public string Name, Password, Email, Group, Title; public bool Banned; public List<int> Friends = new List<int>(), FollowTopics = new List<int>(), FollowForums = new List<int>(); }
+	public class StoredMember { public int Id, GroupId, Joined, LastVisit, LastActivity, PhotoWidth, PhotoHeight; public string Name, Password, Email, Title, Signature, IpAddress; public bool Banned; public List<int> Friends = new List<int>(), FollowTopics = new List<int>(), FollowForums = new List<int>(); }
+	public class StoredGroup { public int Id; public string Name; public bool ForNewMembers; }
 	public class StoredCategory { public int Id; public string Name; }
 	public class StoredForum { public int Id, Category, Parent; public string Name, Description; public bool IsCategory; }
 	public class StoredTopic { public int Id, Forum, Views; public string Title; public bool Pinned; }
@@ -29,6 +30,7 @@ namespace ForumService
 		public string BanContact, TermsOfService, Photo;
 		public List<DataItem> Settings;
 		public List<CustomField> Fields;
+		public List<StoredGroup> Groups;
 		public List<StoredMember> Members;
 		public List<StoredCategory> Categories;
 		public List<StoredForum> Forums;
@@ -60,6 +62,7 @@ namespace ForumService
 
 		public StoredMember Member(int id) { return Members.FirstOrDefault(member => member.Id == id); }
 		public StoredMember Member(string name) { return Members.FirstOrDefault(member => string.Equals(member.Name, name, StringComparison.OrdinalIgnoreCase)); }
+		public StoredGroup Group(int id) { return Groups.First(group => group.Id == id); }
 		public List<StoredPost> PostsOf(int topicId) { return Posts.Where(post => post.Topic == topicId).OrderBy(post => post.Id).ToList(); }
 		public List<StoredMessage> MessagesOf(int conversationId) { return Messages.Where(message => message.Conversation == conversationId).OrderBy(message => message.Id).ToList(); }
 		public IEnumerable<StoredAttachment> AttachmentsOf(string type, int owner) { return Attachments.Where(attachment => attachment.Type == type && attachment.Owner == owner); }
@@ -74,8 +77,10 @@ namespace ForumService
 		public bool Unread(StoredMember member, StoredTopic topic) { int seenPostId; return PostsOf(topic.Id).Max(post => post.Id) > (seen.TryGetValue((member.Id, topic.Id), out seenPostId) ? seenPostId : 0); }
 		public void MarkSeen(StoredMember member, int topicId, int postId) { int seenPostId; if (!seen.TryGetValue((member.Id, topicId), out seenPostId) || seenPostId < postId) seen[(member.Id, topicId)] = postId; }
 
+		/// <summary>A new session, from a login or a renewal key, starts a visit.</summary>
 		public SessionKeys OpenSession(StoredMember member, string renewalKey = null)
 		{
+			member.LastVisit = member.LastActivity = Now;
 			var keys = new SessionKeys { SessionId = Guid.NewGuid().ToString("N"), RenewalKey = renewalKey ?? Guid.NewGuid().ToString("N") };
 			sessions[keys.SessionId] = new StoredSession { Member = member.Id, RenewalKey = keys.RenewalKey };
 			return keys;

@@ -162,6 +162,9 @@ namespace EvdeVia.Tests
         {
             using (var device = AppFixture.SignedIn())
             {
+                string signature;
+                lock (AppFixture.Service.Store)
+                    signature = AppFixture.Service.Store.Member("bob").Signature;
                 Func<string> openTopic = () =>
                 {
                     device.Home();
@@ -180,15 +183,15 @@ namespace EvdeVia.Tests
                     device.Tap("toggleButtonSignatures");
                 };
 
-                Assert.DoesNotContain("on the example board", openTopic());
+                Assert.DoesNotContain(signature, openTopic());
 
                 toggleSignatures();
                 device.WaitFor("#toggleButtonSignatures \"Show signatures\" [x]");
-                Assert.Contains("#signature_container", openTopic());
+                Assert.Contains("\"" + signature + "\"", openTopic());
 
                 toggleSignatures();
                 device.WaitFor("#toggleButtonSignatures \"Show signatures\" [ ]");
-                Assert.DoesNotContain("on the example board", openTopic());
+                Assert.DoesNotContain(signature, openTopic());
             }
         }
 

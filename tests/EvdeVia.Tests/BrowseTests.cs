@@ -195,7 +195,8 @@ namespace EvdeVia.Tests
                 var cables = screen.Substring(screen.IndexOf("\"Here is a photo of the cable mess under it.\""));
                 Assert.Matches(new Regex("#LinearLayoutAttachmentsContainer\\s+ImageView image=http://127\\.0\\.0\\.1:\\d+/files/\\d+/cables\\.png"), cables);
                 Assert.Contains("#signature_container", cables);
-                Assert.Contains("\"bob on the example board\"", cables);
+                lock (Store)
+                    Assert.Contains("\"" + Store.Member("bob").Signature + "\"", cables);
             }
         }
 
