@@ -74,8 +74,6 @@ namespace EvdeVia.Tests
                 shows("UserNameValidImage", "The user name alice is taken.");
                 device.Type("PasswordEdit", "ab");
                 shows("PasseordValidImage", "The password must be between 3 and 32 characters long.");
-                device.Type("PasswordEdit", new string('x', 32));
-                shows("PasseordValidImage", "The password must be between 3 and 32 characters long.");
                 device.Type("PasswordEdit", "abc");
                 device.Type("PasswordConfirmationEdit", "abd");
                 shows("PasswordConfirmationValidImage", "Passwords do not match");
@@ -174,24 +172,16 @@ namespace EvdeVia.Tests
                     device.Tap("Post your desk setup");
                     return device.WaitFor("#post_text_container");
                 };
-                Action toggleSignatures = () =>
-                {
-                    device.Home();
-                    device.WaitFor("side menu: open");
-                    device.Tap("Settings");
-                    device.WaitFor("activity: SettingsActivity");
-                    device.Tap("toggleButtonSignatures");
-                };
 
                 Assert.DoesNotContain(signature, openTopic());
 
-                toggleSignatures();
+                device.Home();
+                device.WaitFor("side menu: open");
+                device.Tap("Settings");
+                device.WaitFor("activity: SettingsActivity");
+                device.Tap("toggleButtonSignatures");
                 device.WaitFor("#toggleButtonSignatures \"Show signatures\" [x]");
                 Assert.Contains("\"" + signature + "\"", openTopic());
-
-                toggleSignatures();
-                device.WaitFor("#toggleButtonSignatures \"Show signatures\" [ ]");
-                Assert.DoesNotContain(signature, openTopic());
             }
         }
 

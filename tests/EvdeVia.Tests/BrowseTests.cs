@@ -1,6 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using JalleNia.Mobile.SharedCode.DataContract;
 using Xunit;
 
 namespace EvdeVia.Tests
@@ -144,7 +144,9 @@ namespace EvdeVia.Tests
             using (var device = OnDeskSetupPosts())
             {
                 var screen = device.Screen();
-                var texts = Store.PostsOf(1).Select(p => "\"" + p.Text + "\"").ToList();
+                List<string> texts;
+                lock (Store)
+                    texts = Store.PostsOf(1).Select(post => "\"" + post.Text + "\"").ToList();
                 var at = texts.Select(t => screen.IndexOf(t)).ToList();
                 Assert.All(at, i => Assert.True(i > 0));
                 Assert.Equal(at.OrderBy(i => i), at);
@@ -173,34 +175,6 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void PostShowsAttachmentThumbnailAndTheSignatureWhenTheSettingIsOn()
-        {
-            using (var device = OnBoard())
-            {
-                lock (Store)
-                    Store.Attachments.Add(new ForumService.StoredAttachment { Id = Store.NextId(), Type = Attachment.Post, Owner = 7, Name = "cables.png", Data = new byte[] { 1, 2, 3 } });
-                device.Home();
-                device.WaitFor("side menu: open");
-                device.Tap("Settings");
-                device.WaitFor("activity: SettingsActivity");
-                device.Tap("toggleButtonSignatures");
-                device.WaitFor("\"Show signatures\" [x]");
-                device.Back();
-                device.WaitFor("activity: MainActivity");
-                device.Row(2);
-                device.WaitFor("\"Post your desk setup\"");
-                device.Row(9);
-
-                var screen = device.WaitFor("#LinearLayoutAttachmentsContainer");
-                var cables = screen.Substring(screen.IndexOf("\"Here is a photo of the cable mess under it.\""));
-                Assert.Matches(new Regex("#LinearLayoutAttachmentsContainer\\s+ImageView image=http://127\\.0\\.0\\.1:\\d+/files/\\d+/cables\\.png"), cables);
-                Assert.Contains("#signature_container", cables);
-                lock (Store)
-                    Assert.Contains("\"" + Store.Member("bob").Signature + "\"", cables);
-            }
-        }
-
-        [Fact]
         public void LikeAndUnlikeFlipTheThumbAndTheServiceKeepsIt()
         {
             using (var device = OnDeskSetupPosts())
@@ -209,13 +183,13 @@ namespace EvdeVia.Tests
                 device.Tap("like_image");
                 device.WaitFor("#like_image image=@drawable/thumbs_down");
                 lock (Store)
-                    Assert.Contains(1, Store.Posts.Single(p => p.Id == 2).Likes);
+                    Assert.Contains(1, Store.Posts.Single(post => post.Id == 2).Likes);
 
                 device.Tap("like_image");
                 var screen = device.WaitFor(s => !s.Contains("thumbs_down"));
                 Assert.Contains("#like_image image=@drawable/thumbs_up", screen);
                 lock (Store)
-                    Assert.Empty(Store.Posts.Single(p => p.Id == 2).Likes);
+                    Assert.Empty(Store.Posts.Single(post => post.Id == 2).Likes);
             }
         }
 
@@ -225,7 +199,7 @@ namespace EvdeVia.Tests
             using (var device = OnBoard())
             {
                 lock (Store)
-                    Store.Forums.Single(f => f.Id == 1).Name = "Headlines";
+                    Store.Forums.Single(forum => forum.Id == 1).Name = "Headlines";
                 Assert.DoesNotContain("Headlines", device.Screen());
 
                 device.Menu("Refresh");

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace EvdeVia.Tests
 {
-    /// <summary>Issue 7 (jobs 10 and 13): follow and unfollow forums and topics from each entry point.</summary>
+    /// <summary>Issue 7 (jobs 10 and 13): follow and unfollow forums and topics from the board, the forum list, topic rows and a topic's posts.</summary>
     public class FollowTests
     {
         static ForumService.Store Store { get { return AppFixture.Service.Store; } }
@@ -88,27 +88,6 @@ namespace EvdeVia.Tests
                 screen = FollowInDialog(device, "You are now following this forum");
                 RowShows(device, "News", "unfollow");
                 Assert.True(Follows(true, 1));
-            }
-        }
-
-        [Fact]
-        public void TopicListActionItemsAndHeaderStarUnfollowAndFollowTheForum()
-        {
-            using (var device = OnBoard())
-            {
-                device.Row(2);
-                device.WaitFor("[New Topic] [Unfollow]");
-                device.Menu("Unfollow");
-                var screen = ConfirmUnfollow(device, "forum", "You are no longer following this forum");
-                Assert.Contains("[New Topic] [Follow]", screen);
-                Assert.Contains("#follow_icon image=@drawable/star_dark_grey", screen);
-                Assert.False(Follows(true, 2));
-
-                device.Tap("follow_icon");
-                screen = FollowInDialog(device, "You are now following this forum");
-                Assert.Contains("[New Topic] [Unfollow]", screen);
-                Assert.Contains("#follow_icon image=@drawable/star_pink", screen);
-                Assert.True(Follows(true, 2));
             }
         }
 

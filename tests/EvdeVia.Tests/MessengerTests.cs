@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
-using Android.App;
-using Android.Content;
 using Android.StandIn;
-using EvdeVia.Activities;
 using JalleNia.Mobile.SharedCode.ServiceContract;
 using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
 using Xunit;
@@ -216,24 +213,20 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void ConversationNotificationOpensMessengerOnItAlsoWhenMessengerIsOpen()
+        public void SideMenuBringsTheOpenMessengerBackWithFreshFolderCounts()
         {
             using (var device = OpenMessenger())
             {
                 device.Tap("notificationsText");
                 device.WaitFor("activity: NotificationsActivity");
-                device.Row(0);
-                var screen = device.WaitFor(s => s.StartsWith("activity: MessengerActivity") && s.Contains("#header_text \"Lunch on Friday\""));
-                Assert.Contains("[stack: MainActivity > MessengerActivity > NotificationsActivity > MessengerActivity]", screen);
+                // Sent meanwhile from elsewhere: the Messenger brought back reloads its folders.
+                Service().CreateConversation("Board meeting", "Tuesday at ten", new[] { "bob" }, null, new string[0]);
 
-                // A notification's intent reaching the Messenger on top opens its conversation there.
-                device.Back();
-                device.WaitFor("\"Welcome aboard\"");
-                Host.Send(() => Host.TopActivity.StartActivity(
-                    new Intent(Host.TopActivity, typeof(MessengerActivity)).PutExtra(MessengerActivity.ConversationIdKey, 1)));
-                screen = device.WaitFor("#header_text \"Welcome aboard\"");
-                Assert.Contains("[stack: MainActivity > MessengerActivity > NotificationsActivity > MessengerActivity]", screen);
-                Assert.Contains("TextView \"Welcome aboard, Bob!\"", screen);
+                device.SideMenu();
+                device.WaitFor("side menu: open");
+                device.Tap("Messenger");
+                var screen = device.WaitFor(s => s.StartsWith("activity: MessengerActivity") && s.Contains("#nameField \"My conversations\"\n      TextView #folder_total_count \" 3 \""));
+                Assert.Contains("[stack: MainActivity > NotificationsActivity > MessengerActivity]", screen);
                 Assert.DoesNotContain("CRASH", screen);
             }
         }

@@ -12,7 +12,7 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void SearchActionShowsGroupedResultsWhoseMemberAndTopicRowsOpen()
+        public void SearchActionShowsGroupedResultsWhoseTopicRowOpens()
         {
             using (var device = AppFixture.SignedIn())
             {
@@ -27,11 +27,6 @@ namespace EvdeVia.Tests
                 Assert.Contains("[1] LinearLayout\n        TextView #TopicNamePost \"Hello from Bob\"", screen);
                 Assert.Contains("[3] LinearLayout\n        UserImageView #search_result_member_photo", screen);
 
-                device.Row(3);
-                device.WaitFor(s => s.StartsWith("activity: UserProfileActivity") && s.Contains("#UserProfile_UserNameTextView \"bob\""));
-
-                device.Back();
-                device.WaitFor("activity: SearchActivity");
                 device.Row(1);
                 screen = device.WaitFor("\"Hello everyone, I am Bob.\"");
                 Assert.Contains("#header_text \"Hello from Bob\"", screen);

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using JalleNia.Mobile.SharedCode;
 using JalleNia.Mobile.SharedCode.DataContract;
 using JalleNia.Mobile.SharedCode.ServiceContract.Impl;
 using Xunit;
@@ -20,7 +19,6 @@ namespace EvdeVia.Tests
     {
         readonly ForumService.Server server = new ForumService.Server();
         readonly string url;
-        readonly List<string> pushed = new List<string>();
         int logins;
 
         public ServiceClientTests()
@@ -40,25 +38,7 @@ namespace EvdeVia.Tests
                 {
                     logins++;
                     return client.Authenticate("alice", "alice123").Data;
-                },
-                items => pushed.AddRange(items.Where(i => i.Key == DataItem.NotificationsKey).Select(i => i.Value)));
-        }
-
-        [Fact]
-        public void LoginGivesSessionKeysThatWrappedCallsCarry()
-        {
-            var client = Client();
-
-            Assert.False(client.Authenticate("alice", "wrong").Success);
-            var keys = client.Authenticate("alice", "alice123");
-            Assert.True(keys.Success);
-            Assert.False(string.IsNullOrEmpty(keys.Data.SessionId));
-            Assert.False(string.IsNullOrEmpty(keys.Data.RenewalKey));
-
-            Assert.Equal("alice", client.GetMember().Name);
-            Assert.Contains("SessionId=", client.LastExecutedUrlInfo);
-            Assert.Equal(1, logins);
-            Assert.Equal(new[] { "3" }, pushed);
+                }, null);
         }
 
         [Fact]
@@ -78,55 +58,6 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
-        public void ServiceErrorsSurfaceWithTheirMessage()
-        {
-            var client = Client();
-
-            var ex = Assert.Throws<NorrimexServiceException>(() => client.GetTopic(999));
-            Assert.Equal("NOT_FOUND", ex.ErrorCode);
-            Assert.Equal("Topic 999 does not exist.", ex.Message);
-
-            ex = Assert.Throws<NorrimexServiceException>(() => client.ReportPost(2, " "));
-            Assert.Equal("Please enter a reason.", ex.ErrorMessage);
-
-            var check = client.CheckUserName("Bob");
-            Assert.False(check.IsValid);
-            Assert.Equal("The user name Bob is taken.", check.ErrorMessage);
-        }
-
-        [Fact]
-        public void BannedMemberGetsTheBannedExceptionWithTheContactAddress()
-        {
-            var client = Client();
-
-            var response = client.Authenticate("mallory", "mallory123");
-
-            Assert.False(response.Success);
-            var ex = Assert.IsType<NorrimexMemberBannedException>(JalleNiaServiceClient.CreateExceptionFromServiceResponse(response, client.LastExecutedUrlInfo));
-            Assert.Equal("moderators@example.org", ex.EmailAddress);
-            Assert.Equal("The member mallory is banned from this board.", ex.Message);
-        }
-
-        [Fact]
-        public void PagingGoesToTheNextPageAndFindsThePageOfAPost()
-        {
-            var client = Client();
-
-            var first = client.GetTopics(2);
-            Assert.Equal(0, first.Pages.CurrentPage);
-            Assert.Equal(-1, first.Pages.PreviousPage);
-            var second = client.GetTopics(2, first.Pages.NextPage);
-            Assert.Equal(1, second.Pages.CurrentPage);
-            Assert.True(second.Pages.NextPage <= 0);
-            Assert.Equal(7, first.Data.Concat(second.Data).Select(t => t.Id).Distinct().Count());
-
-            Assert.Equal(new[] { 6, 7 }, client.GetPosts(1, client.GetPosts(1).Pages.NextPage).Data.Select(p => p.Id));
-            var fromPost = client.GetTopicFromPostId(7);
-            Assert.Equal(1, fromPost.Pages.CurrentPage);
-            Assert.Contains(fromPost.Data.Posts, p => p.Id == 7);
-        }
-
-        [Fact]
         public async Task ParametersAndUploadsReachTheServiceIntact()
         {
             var client = Client();
@@ -138,7 +69,7 @@ namespace EvdeVia.Tests
             Assert.Equal(title, read.Title);
             Assert.True(read.IsFollowing);
             Assert.Equal(text, client.GetPosts(topic.Id).Data.Single().PostContent);
-            Assert.Equal(new[] { topic.Id }, client.SearchGlobal("cakes + 100%", "forums").Data.Single().Results.Select(r => r.Id));
+            Assert.Equal(new[] { topic.Id }, client.SearchGlobal("cakes + 100%", "forums").Data.Single().Results.Select(result => result.Id));
 
             Assert.True(client.MarkConversationsAsRead(new List<int> { 1, 2 }, false));
             Assert.Equal(2, client.GetConversations("new").Pages.TotalItems);

@@ -74,9 +74,13 @@ namespace EvdeVia.Tests
                 device.Tap("PostButton");
                 device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("#TopicNamePost \"Standing or sitting\""));
 
-                var topic = Store.Topics.Single(t => t.Title == "Standing or sitting");
-                Assert.Equal(2, topic.Forum);
-                Assert.Equal("Which do you prefer?", Store.PostsOf(topic.Id).Single().Text);
+                ForumService.StoredTopic topic;
+                lock (Store)
+                {
+                    topic = Store.Topics.Single(stored => stored.Title == "Standing or sitting");
+                    Assert.Equal(2, topic.Forum);
+                    Assert.Equal("Which do you prefer?", Store.PostsOf(topic.Id).Single().Text);
+                }
 
                 LongPress(device, "Standing or sitting", "Edit");
                 device.WaitFor("#TopicPostEdit \"Which do you prefer?\"");
@@ -86,7 +90,8 @@ namespace EvdeVia.Tests
 
                 var screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("#TopicNamePost \"Standing desks\""));
                 Assert.DoesNotContain("\"Standing or sitting\"", screen);
-                Assert.Equal("Standing desks", topic.Title);
+                lock (Store)
+                    Assert.Equal("Standing desks", topic.Title);
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
@@ -96,7 +101,8 @@ namespace EvdeVia.Tests
         {
             using (var device = OpenTopic("Board games night"))
             {
-                Assert.DoesNotContain(7, Store.Member("alice").FollowTopics);
+                lock (Store)
+                    Assert.DoesNotContain(7, Store.Member("alice").FollowTopics);
                 device.Menu("Compose");
                 device.WaitFor("#FollowTopicButton image=@drawable/ic_action_star_dark");
                 device.Tap("FollowTopicButton");
@@ -106,8 +112,11 @@ namespace EvdeVia.Tests
 
                 var screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("\"Count me in.\""));
                 Assert.True(RowOf(screen, "Count me in.") > RowOf(screen, "Board games on Thursday, bring snacks."));
-                Assert.Equal("Count me in.", Store.PostsOf(7).Last().Text);
-                Assert.Contains(7, Store.Member("alice").FollowTopics);
+                lock (Store)
+                {
+                    Assert.Equal("Count me in.", Store.PostsOf(7).Last().Text);
+                    Assert.Contains(7, Store.Member("alice").FollowTopics);
+                }
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
@@ -125,7 +134,8 @@ namespace EvdeVia.Tests
                 device.Dialog("Yes");
 
                 var screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("#header_text \"" + DeskTopic + "\""));
-                Assert.Equal(7, Store.PostsOf(1).Count);
+                lock (Store)
+                    Assert.Equal(7, Store.PostsOf(1).Count);
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
@@ -142,9 +152,12 @@ namespace EvdeVia.Tests
 
                 var screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("\"Two screens, nice. Which mouse?\""));
                 Assert.DoesNotContain("Which keyboard?", screen);
-                var post = Store.Posts.Single(p => p.Id == 3);
-                Assert.Equal("Two screens, nice. Which mouse?", post.Text);
-                Assert.True(post.EditDate > 0);
+                lock (Store)
+                {
+                    var post = Store.Posts.Single(stored => stored.Id == 3);
+                    Assert.Equal("Two screens, nice. Which mouse?", post.Text);
+                    Assert.True(post.EditDate > 0);
+                }
             }
         }
 
@@ -159,8 +172,11 @@ namespace EvdeVia.Tests
 
                 var screen = device.WaitFor("toast: Deleted");
                 Assert.DoesNotContain("I should try one of those.", screen);
-                Assert.DoesNotContain(Store.Posts, p => p.Id == 5);
-                Assert.Equal(6, Store.PostsOf(1).Count);
+                lock (Store)
+                {
+                    Assert.DoesNotContain(Store.Posts, post => post.Id == 5);
+                    Assert.Equal(6, Store.PostsOf(1).Count);
+                }
             }
         }
 
@@ -173,7 +189,8 @@ namespace EvdeVia.Tests
                 device.WaitFor("activity: PostReportActivity");
                 device.Tap("PostReportCancelButton");
                 device.WaitFor(s => s.StartsWith("activity: MainActivity\n"));
-                Assert.Empty(Store.Reports);
+                lock (Store)
+                    Assert.Empty(Store.Reports);
 
                 LongPress(device, "A standing desk and two screens here.", "Report");
                 device.WaitFor("activity: PostReportActivity");
@@ -181,7 +198,8 @@ namespace EvdeVia.Tests
                 device.Tap("PostReportSendButton");
 
                 var screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n"));
-                Assert.Equal(new[] { "post 2 by alice: Advertising" }, Store.Reports);
+                lock (Store)
+                    Assert.Equal(new[] { "post 2 by alice: Advertising" }, Store.Reports);
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
@@ -216,8 +234,13 @@ namespace EvdeVia.Tests
                 device.Tap("PostButton");
 
                 var screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("/files/") && s.Contains("\"Our table.\""));
-                var post = Store.PostsOf(7).Last();
-                var attachment = Store.AttachmentsOf("post", post.Id).Single();
+                ForumService.StoredPost post;
+                ForumService.StoredAttachment attachment;
+                lock (Store)
+                {
+                    post = Store.PostsOf(7).Last();
+                    attachment = Store.AttachmentsOf("post", post.Id).Single();
+                }
                 Assert.Matches(@"^IMG_\d{8}_\d{6}\.jpg$", attachment.Name);
                 Assert.Equal(File.ReadAllBytes(png), attachment.Data);
                 var thumbnail = Regex.Match(screen, @"image=(\S+/files/" + attachment.Id + @"/\S+)").Groups[1].Value;
@@ -231,7 +254,8 @@ namespace EvdeVia.Tests
                 device.Tap("PostButton");
 
                 screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && !s.Contains("/files/"));
-                Assert.Empty(Store.AttachmentsOf("post", post.Id));
+                lock (Store)
+                    Assert.Empty(Store.AttachmentsOf("post", post.Id));
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
@@ -241,8 +265,12 @@ namespace EvdeVia.Tests
         {
             using (var device = AppFixture.SignedIn())
             {
-                var attachment = new ForumService.StoredAttachment { Id = Store.NextId(), Type = "post", Owner = 7, Name = "cables.png", Data = File.ReadAllBytes(Png()) };
-                Store.Attachments.Add(attachment);
+                ForumService.StoredAttachment attachment;
+                lock (Store)
+                {
+                    attachment = new ForumService.StoredAttachment { Id = Store.NextId(), Type = "post", Owner = 7, Name = "cables.png", Data = File.ReadAllBytes(Png()) };
+                    Store.Attachments.Add(attachment);
+                }
                 device.WaitFor("\"Chit-chat\"");
                 device.Tap("Chit-chat");
                 device.WaitFor("#TopicNamePost \"" + DeskTopic + "\"");
