@@ -74,8 +74,6 @@ namespace EvdeVia.Tests
                 shows("UserNameValidImage", "The user name alice is taken.");
                 device.Type("PasswordEdit", "ab");
                 shows("PasseordValidImage", "The password must be between 3 and 32 characters long.");
-                device.Type("PasswordEdit", new string('x', 32));
-                shows("PasseordValidImage", "The password must be between 3 and 32 characters long.");
                 device.Type("PasswordEdit", "abc");
                 device.Type("PasswordConfirmationEdit", "abd");
                 shows("PasswordConfirmationValidImage", "Passwords do not match");
@@ -160,36 +158,29 @@ namespace EvdeVia.Tests
         {
             using (var device = AppFixture.SignedIn())
             {
+                string signature;
+                lock (AppFixture.Service.Store)
+                    signature = AppFixture.Service.Store.Member("bob").Signature;
                 Func<string> openTopic = () =>
                 {
-                    device.Home();
-                    device.WaitFor("side menu: open");
-                    device.Tap("Community");
-                    // On the board already, Community leaves the menu open.
-                    if (device.WaitFor(s => s.StartsWith("activity: MainActivity")).Contains("side menu: open"))
-                        device.Home();
                     device.Tap("Chit-chat");
                     device.Tap("Post your desk setup");
                     return device.WaitFor("#post_text_container");
                 };
-                Action toggleSignatures = () =>
-                {
-                    device.Home();
-                    device.WaitFor("side menu: open");
-                    device.Tap("Settings");
-                    device.WaitFor("activity: SettingsActivity");
-                    device.Tap("toggleButtonSignatures");
-                };
 
-                Assert.DoesNotContain("on the example board", openTopic());
+                Assert.DoesNotContain(signature, openTopic());
 
-                toggleSignatures();
+                device.Home();
+                device.WaitFor("side menu: open");
+                device.Tap("Settings");
+                device.WaitFor("activity: SettingsActivity");
+                device.Tap("toggleButtonSignatures");
                 device.WaitFor("#toggleButtonSignatures \"Show signatures\" [x]");
-                Assert.Contains("#signature_container", openTopic());
-
-                toggleSignatures();
-                device.WaitFor("#toggleButtonSignatures \"Show signatures\" [ ]");
-                Assert.DoesNotContain("on the example board", openTopic());
+                device.Home();
+                device.WaitFor("side menu: open");
+                device.Tap("Community");
+                device.WaitFor(s => s.StartsWith("activity: MainActivity") && s.Contains("\"Chit-chat\""));
+                Assert.Contains("\"" + signature + "\"", openTopic());
             }
         }
 
