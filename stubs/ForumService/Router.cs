@@ -28,7 +28,7 @@ namespace ForumService
 		public string String(string name) { string value; return Parameters.TryGetValue(name, out value) ? value : null; }
 		public int Number(string name) { int value; return int.TryParse(String(name), out value) ? value : 0; }
 		public bool Flag(string name) { return String(name) == "1" || string.Equals(String(name), "true", StringComparison.OrdinalIgnoreCase); }
-		public string[] List(string name) { return (String(name) ?? "").Trim('[', ']').Split(',').Select(item => item.Trim()).Where(item => item != "").ToArray(); }
+		public string[] List(string name) { return (String(name) ?? "").Trim('[', ']').Split(',').Select(item => WebUtility.UrlDecode(item.Trim())).Where(item => item != "").ToArray(); }
 		public int[] Ids(string name) { return List(name).Select(int.Parse).ToArray(); }
 		public string Text(string name, string what)
 		{
@@ -484,7 +484,7 @@ namespace ForumService
 
 		static string Base64(string encoded)
 		{
-			try { return Encoding.ASCII.GetString(Convert.FromBase64String(encoded ?? "")); }
+			try { return Encoding.UTF8.GetString(Convert.FromBase64String(encoded ?? "")); }
 			catch (FormatException) { return null; }
 		}
 

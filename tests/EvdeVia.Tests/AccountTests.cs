@@ -43,14 +43,15 @@ namespace EvdeVia.Tests
                 Assert.Contains("EditText hint=\"Location\"", screen);
                 Assert.Contains("TextView \"How did you find us: \"", screen);
 
-                FillIn(device, "carol@example.org", "carol", "carol1");
+                FillIn(device, "zoe@example.org", "zoë", "zoë123");
                 device.WaitFor(RegisterEnabled);
                 device.Tap("RegisterNewAccountButton");
 
                 screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("toast: Successfully registered!"));
                 Assert.DoesNotContain("CRASH", screen);
-                Assert.Equal("carol", ((NorrimexApplication)Android.App.Application.Context).CurrentUser.Name);
-                Assert.True(Service().Authenticate("carol", "carol1").Success);
+                Assert.Equal("zoë", ((NorrimexApplication)Android.App.Application.Context).CurrentUser.Name);
+                Assert.True(Service().Authenticate("zoë", "zoë123").Success);
+                Assert.False(Service().Authenticate("zoë", "zoé123").Success);
             }
         }
 

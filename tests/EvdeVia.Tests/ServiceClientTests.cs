@@ -58,6 +58,23 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void FailedRenewalReleasesTheCallsAfterIt()
+        {
+            var client = Client();
+            client.GetMember();
+            server.ExpireSessions();
+            // The service is gone when the session is renewed: that call fails.
+            client.Logger = message => { if (message.Contains("RenewalKey=")) server.Stop(); };
+            Assert.ThrowsAny<Exception>(() => client.GetForum(2));
+            client.Logger = null;
+
+            server.Start(new Uri(url).Port);
+            var call = Task.Run(() => client.GetForum(2).Name);
+            Assert.True(call.Wait(TimeSpan.FromSeconds(30)), "The next call waits for the renewal that failed.");
+            Assert.Equal("Chit-chat", call.Result);
+        }
+
+        [Fact]
         public async Task ParametersAndUploadsReachTheServiceIntact()
         {
             var client = Client();
@@ -74,6 +91,8 @@ namespace EvdeVia.Tests
             Assert.True(client.MarkConversationsAsRead(new List<int> { 1, 2 }, false));
             Assert.Equal(2, client.GetConversations("new").Pages.TotalItems);
 
+            // The session lapses: the upload is sent again after the renewal, whole.
+            server.ExpireSessions();
             var bytes = new byte[] { 0, 1, 2, 250, 255, 13, 10 };
             var attachment = client.AddAttachment(Attachment.Post, topic.FirstPostId, "notes & more.bin", new MemoryStream(bytes));
             Assert.Equal("notes & more.bin", attachment.Name);

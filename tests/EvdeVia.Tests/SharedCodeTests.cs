@@ -16,6 +16,8 @@ namespace EvdeVia.Tests
             var home = Path.Combine(Path.GetTempPath(), "evdevia-shared-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(home);
             Environment.SetEnvironmentVariable("HOME", home);
+            // As on the device, the Personal folder exists; else the database lands in the working folder.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
         }
 
         [Fact]
@@ -51,6 +53,33 @@ namespace EvdeVia.Tests
             var read = db.Get<Post>(7002);
 
             Assert.Equal(new[] { "new" }, read.Attachments.Select(a => a.Name));
+
+            // A post without a bag keeps none.
+            post.Attachments = null;
+            db.Save(post);
+            Assert.Empty(db.Get<Post>(7002).Attachments);
+        }
+
+        [Fact]
+        public void ForumsAreStoredWithTheirLastTopicAndAnnouncementsAndReadBack()
+        {
+            var db = new JalleNiaDb();
+            var rules = new Announcement { Id = 8101, Title = "Rules", PostedBy = new MemberHeader { Id = 81, Name = "moderator" } };
+            var hours = new Announcement { Id = 8102, Title = "Hours", PostedBy = new MemberHeader { Id = 82, Name = "admin" } };
+            db.Save(rules);
+            db.Save(hours);
+            db.InsertAll(new[]
+                {
+                    new Forum { Id = 8001, Name = "Pets", LastTopic = new TopicHeader { Id = 8201, Title = "Cats" }, Announcements = new List<Announcement> { rules } },
+                    new Forum { Id = 8002, Name = "Cars", Announcements = new List<Announcement> { rules, hours } }
+                });
+
+            var pets = db.Get<Forum>(8001);
+            var cars = db.Get<Forum>(8002);
+
+            Assert.Equal("Cats", pets.LastTopic.Title);
+            Assert.Equal("moderator", pets.Announcements.Single().PostedBy.Name);
+            Assert.Equal(new[] { "Hours", "Rules" }, cars.Announcements.Select(a => a.Title).OrderBy(t => t));
         }
     }
 }

@@ -277,16 +277,15 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
             {
                 SaveRelations(entity);
 
-                int result = Insert(entity);
+                Insert(entity);
 
-                return result;
+                return entity.Id;
             }
         }
 
         public int InsertAll<T>(IEnumerable<T> entities) where T : IEntity, new()
         {
             T[] array = (entities as T[]) ?? entities.ToArray();
-            var result = InsertAll(array,true);
             RelationMapping relationMapping = GetRelationMapping(typeof(T));
             if (relationMapping.HasRelations)
             {
@@ -296,6 +295,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                     StoreRelations(entity, relationMapping);
                 }
             }
+            var result = InsertAll(array,true);
             return result;
         }
 
@@ -381,11 +381,11 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                 if (propertyRelation.ForeignKey != null)
                 {
                     object value = propertyRelation.PropertyInfo.GetValue(entity, null);
+                    Save(value);
                     if (value != null)
                     {
                         propertyRelation.RelationPropertyInfo.SetValue(entity, ((IEntity)value).Id, null);
                     }
-                    Save(value);
                 }
                 else if (propertyRelation.PropertyBag != null)
                 {
@@ -394,6 +394,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                     int deletedRows = Execute("delete from " + propertyBagTableMapping.TableName + " where " + propertyRelation.PropertyBag.PropertyName + "=" + entity.Id);
                     Console.Out.WriteLine("Bag rows deleted from {0} before storing property bag: {1}",
                                           propertyBagTableMapping.TableName, deletedRows);
+                    if (propertyBag == null) continue;
 
                     foreach (object value in propertyBag)
                     {
@@ -417,6 +418,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                         throw new NorrimexMappingException("Non of the columns in the m2m mapping have a reference to the " + selfType.Name + " type");
 
                     Execute(String.Format("delete from {0} where {1}={2}", many2manyTableMapping.TableName, propertyToSearchMatchInM2Many.Name, currentEntityId));
+                    if (morelations == null) continue;
 
                     foreach (object otherSideObject in morelations)
                     {
@@ -428,12 +430,12 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                         object many2manyObject = constructorInfo.Invoke(null);
                         if (many2manyRelation.FirstKey.ReferenceType == selfType)
                             many2manyRelation.FirstKey.KeyPropertyInfo.SetValue(many2manyObject, currentEntityId, null);
-                        else if (many2manyRelation.FirstKey.ReferenceType == type) //M2M to self
+                        else if (many2manyRelation.FirstKey.ReferenceType == propertyRelation.ManyToMany.ForeingType) //the other side
                             many2manyRelation.FirstKey.KeyPropertyInfo.SetValue(many2manyObject, otherSideEntityId, null);
                         else
                             throw new NorrimexMappingException("Type [" + many2manyRelation.FirstKey.ReferenceType + "] specified as a FirstKeyType in the Many2ManyKeyAttribute is not a type of either referenced objects. Check your mapping.");
 
-                        if (many2manyRelation.SecondKey.ReferenceType == type) //M2M to self
+                        if (many2manyRelation.SecondKey.ReferenceType == propertyRelation.ManyToMany.ForeingType) //the other side
                             many2manyRelation.SecondKey.KeyPropertyInfo.SetValue(many2manyObject, otherSideEntityId, null);
                         else if (many2manyRelation.SecondKey.ReferenceType == selfType)
                             many2manyRelation.SecondKey.KeyPropertyInfo.SetValue(many2manyObject, currentEntityId, null);
@@ -564,16 +566,18 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                     Many2ManyMapping many2manyRelation = propertyRelation.Many2ManyMapping;
                     TableMapping relationManyToManyTableMapping = GetMapping(propertyRelation.ManyToMany.Many2ManyType);
                     TableMapping relationTableMapping;
-                    Many2ManyKeyMapping otherKeyMapping;
+                    Many2ManyKeyMapping otherKeyMapping, relationKeyMapping;
                     if (many2manyRelation.FirstKey.ReferenceType == entityType)
                     {
                         otherKeyMapping = many2manyRelation.FirstKey;
-                        relationTableMapping = GetMapping(many2manyRelation.FirstKey.ReferenceType);
+                        relationKeyMapping = many2manyRelation.SecondKey;
+                        relationTableMapping = GetMapping(many2manyRelation.SecondKey.ReferenceType);
                     }
                     else if (many2manyRelation.SecondKey.ReferenceType == entityType)
                     {
                         otherKeyMapping = many2manyRelation.SecondKey;
-                        relationTableMapping = GetMapping(many2manyRelation.SecondKey.ReferenceType);
+                        relationKeyMapping = many2manyRelation.FirstKey;
+                        relationTableMapping = GetMapping(many2manyRelation.FirstKey.ReferenceType);
                     }
                     else
                     {
@@ -584,7 +588,8 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                            .Append(otherKeyMapping.KeyPropertyInfo.Name).Append(" in (");
                     var relationQuery = new StringBuilder("select distinct oth.* from ")
                             .Append(relationManyToManyTableMapping.TableName).Append(" rel join ")
-                            .Append(relationTableMapping.TableName).Append(" oth")
+                            .Append(relationTableMapping.TableName).Append(" oth on oth.")
+                            .Append(relationTableMapping.PK.Name).Append(" = rel.").Append(relationKeyMapping.KeyPropertyInfo.Name)
                             .Append(" where rel.").Append(otherKeyMapping.KeyPropertyInfo.Name).Append(" in (");
 
                     int idx = 0;
@@ -617,7 +622,8 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                     foreach (IEntity entity in relationObject)
                     {
                         IEntity entity1 = entity;
-                        IEnumerable<int> otherKeys = relations.Where(mr => mr.FirstKey == entity1.Id).Select(mr => mr.OtherKey);
+                        IEnumerable<int> otherKeys = relations.Where(mr => (int)relationKeyMapping.KeyPropertyInfo.GetValue(mr, null) == entity1.Id)
+                            .Select(mr => (int)otherKeyMapping.KeyPropertyInfo.GetValue(mr, null));
                         foreach (int relationKey in otherKeys)
                         {
                             propertyBagPerParentId[relationKey].Add(entity);

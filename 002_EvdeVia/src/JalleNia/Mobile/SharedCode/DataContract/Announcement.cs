@@ -14,7 +14,7 @@ namespace JalleNia.Mobile.SharedCode.DataContract
         public string Title { get; set; }
         public string Content { get; set; }
 
-        [Ignore, ForeignKey(typeof(TopicHeader), "PostedById")]
+        [Ignore, ForeignKey(typeof(MemberHeader), "PostedById")]
         public MemberHeader PostedBy
         {
             get { return postedBy; }

@@ -25,9 +25,9 @@ namespace JalleNia.Mobile.SharedCode.DataContract
             get { return forums; }
             set
             {
-                // A null list throws here, since every forum gets ParentCategory set to this
-                // category.
                 forums = value;
+                if (forums == null) return;
+
                 forums.ForEach(forum => forum.ParentCategory = this);
             }
         }

@@ -32,8 +32,7 @@ namespace JalleNia.Mobile.SharedCode.Rest
 			while ( true )
 			{
 				// The request is rebuilt on every attempt because an HttpWebRequest cannot be sent
-				// twice; a streamed body is read again from its current position, so a retry sends
-				// only what is left of it.
+				// twice; a seekable streamed body is sent again from its start.
 				string url = CreateUrl( module, section, urlParameters );
 
 				var rqst = (HttpWebRequest)WebRequest.Create( url );
@@ -64,6 +63,10 @@ namespace JalleNia.Mobile.SharedCode.Rest
 				if ( null != streamedData )
 				{
 					// write data to the stream
+					if ( streamedData.CanSeek )
+					{
+						streamedData.Position = 0;
+					}
 					writtenBinbary = WriteStreamedData( rqst, streamedData );
 				}
 
@@ -127,6 +130,10 @@ namespace JalleNia.Mobile.SharedCode.Rest
 					retryCount++;
 					if (logger != null)
 						logger(ex.Message);
+					if ( ex.Response != null )
+					{
+						ex.Response.Close( );
+					}
 					if ( !doRetry )
 					{
 						throw;
@@ -225,8 +232,8 @@ namespace JalleNia.Mobile.SharedCode.Rest
 
 				object valueOfParameter = parameter.Value;
 				string paramtersString;
-				// Only plain strings are encoded. Collections are written as "[x,y]" with raw
-				// ToString values, so {ids=[1,2]} gives "ids=[1,2]".
+				// Strings are encoded, also inside collections. Collections are written as "[x,y]",
+				// so {ids=[1,2]} gives "ids=[1,2]".
 				if ( valueOfParameter is string && doUrlEncode )
 				{
 					paramtersString = HttpUtility.UrlEncode( (string)valueOfParameter );
@@ -240,8 +247,6 @@ namespace JalleNia.Mobile.SharedCode.Rest
 					}
 					else if ( typeof( ICollection ).IsAssignableFrom( paramType ) )
 					{
-						// arrayIsString is computed but never read; it has no effect on the
-						// output.
 						bool? arrayIsString = null;
 						if ( paramType.IsGenericType )
 						{
@@ -263,7 +268,7 @@ namespace JalleNia.Mobile.SharedCode.Rest
 							{
 								arrayIsString = ( oneParam is string );
 							}
-							positionsStringBuilder.Append( oneParam );
+							positionsStringBuilder.Append( arrayIsString == true && doUrlEncode ? HttpUtility.UrlEncode( (string)oneParam ) : oneParam );
 							if ( positionsSeen < positionsTotal )
 							{
 								positionsStringBuilder.Append( ',' );

@@ -402,8 +402,8 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             var urlParams = new Dictionary<string, object>
                                                         {
                                                             {"email", email},
-                                                            {"username", Convert.ToBase64String(Encoding.ASCII.GetBytes(userName))},
-                                                            {"password", Convert.ToBase64String(Encoding.ASCII.GetBytes(password))},
+                                                            {"username", Convert.ToBase64String(Encoding.UTF8.GetBytes(userName))},
+                                                            {"password", Convert.ToBase64String(Encoding.UTF8.GetBytes(password))},
                                                         };
             if (customFields != null)
             {
@@ -417,7 +417,9 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                                                                           null, urlParams, null,
                                                                           null, "POST");
             // Copies the envelope's success flag into the result, so callers can read it from the
-            // returned data alone.
+            // returned data alone; a refusal without data gives a result with the error's message.
+            if (serviceResponse.Data == null)
+                serviceResponse.Data = new RegistrationResult { Message = serviceResponse.Error != null ? serviceResponse.Error.ErrorMessage : null };
             serviceResponse.Data.Success = serviceResponse.Success;
             return serviceResponse.Data;
         }
@@ -481,7 +483,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
         #region Session
 
         /// <summary>
-        /// Credentials go in USER and PASSWORD request headers, Base64 over ASCII, rather than in
+        /// Credentials go in USER and PASSWORD request headers, Base64 over UTF-8, rather than in
         /// the URL.
         /// </summary>
         public AuthenticationResponse Authenticate(string userName, string password)
@@ -489,8 +491,8 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             var response = restClient.Execute<AuthenticationResponse>(ModuleCore, "authenticate", null, null,
                                                         new Dictionary<string, string>
                                                             {
-                                                                {"USER", Convert.ToBase64String(Encoding.ASCII.GetBytes(userName))}, 
-                                                                {"PASSWORD", Convert.ToBase64String(Encoding.ASCII.GetBytes(password))}
+                                                                {"USER", Convert.ToBase64String(Encoding.UTF8.GetBytes(userName))}, 
+                                                                {"PASSWORD", Convert.ToBase64String(Encoding.UTF8.GetBytes(password))}
                                                             }, null, "GET");
             return response;
 
@@ -986,18 +988,25 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                                 // rather than sending the stale id.
                                 sessionKeys.IsRenewing = true;
                                 renewalWaitHandler.Reset();
-                                // First try the cheap renewal with the renewal key; only if that
-                                // fails fall back to the authorization callback, which is given
-                                // the failing response.
-                                var authenticationResponse = RenewSession(sessionKeys.RenewalKey);
-                                if (authenticationResponse.Success)
-                                    sessionKeys.SessionId = authenticationResponse.Data.SessionId;
-                                else
-                                    sessionKeys = authorizationCallback(response, this);
-                                sessionKeys.IsRenewing = false;
-                                // Release every waiting thread only after the new keys are in
-                                // place.
-                                renewalWaitHandler.Set();
+                                try
+                                {
+                                    // First try the cheap renewal with the renewal key; only if that
+                                    // fails fall back to the authorization callback, which is given
+                                    // the failing response.
+                                    var authenticationResponse = RenewSession(sessionKeys.RenewalKey);
+                                    if (authenticationResponse.Success)
+                                        sessionKeys.SessionId = authenticationResponse.Data.SessionId;
+                                    else
+                                        sessionKeys = authorizationCallback(response, this);
+                                }
+                                finally
+                                {
+                                    if (sessionKeys != null)
+                                        sessionKeys.IsRenewing = false;
+                                    // Release every waiting thread only after the new keys are in
+                                    // place, also when renewing failed.
+                                    renewalWaitHandler.Set();
+                                }
                             }
                             break;
                         }
@@ -1019,11 +1028,19 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
 
                                 sessionKeys.IsRenewing = true;
                                 renewalWaitHandler.Reset();
-                                // The new keys object replaces the one flagged IsRenewing, so no
-                                // flag needs clearing; the handle is still set so waiting threads
-                                // can go on.
-                                sessionKeys = authorizationCallback(response, this);
-                                renewalWaitHandler.Set();
+                                // The new keys object replaces the one flagged IsRenewing; the
+                                // flag is cleared and the handle set also when the callback fails,
+                                // so waiting threads can go on.
+                                try
+                                {
+                                    sessionKeys = authorizationCallback(response, this);
+                                }
+                                finally
+                                {
+                                    if (sessionKeys != null)
+                                        sessionKeys.IsRenewing = false;
+                                    renewalWaitHandler.Set();
+                                }
                             }
 
                             break;
@@ -1045,7 +1062,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
         {
             if (result.Error == null || string.IsNullOrWhiteSpace(result.Error.ErrorCode))
                 return new NorrimexServiceException("Server didn't specified a code for this error",
-                    string.Format(result.Error != null && !String.IsNullOrWhiteSpace(result.Error.ErrorMessage) ? result.Error.ErrorMessage : "No error description returned by the server"), serviceUrlInfo);
+                    result.Error != null && !String.IsNullOrWhiteSpace(result.Error.ErrorMessage) ? result.Error.ErrorMessage : "No error description returned by the server", serviceUrlInfo);
 
             switch (result.Error.ErrorCode)
             {
