@@ -157,6 +157,26 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void LongPressOnTheHeaderRowOfTopicsOrPostsOpensNoMenu()
+        {
+            using (var device = OnBoard())
+            {
+                device.Row(2);
+                device.WaitFor("\"Post your desk setup\"");
+                device.LongRow(0);
+                var screen = device.WaitFor("#header_text \"Chit-chat\"");
+                Assert.DoesNotContain("context menu:", screen);
+
+                device.Row(9);
+                device.WaitFor("#header_text \"Post your desk setup\"");
+                device.LongRow(0);
+                screen = device.WaitFor("#header_text \"Post your desk setup\"");
+                Assert.DoesNotContain("context menu:", screen);
+                Assert.DoesNotContain("CRASH", screen);
+            }
+        }
+
+        [Fact]
         public void FirstAndLastPageButtonsJumpToThosePages()
         {
             using (var device = OnDeskSetupPosts())

@@ -198,8 +198,14 @@ namespace EvdeVia.Fragments
 		{
 			base.OnCreateContextMenu(menu, v, menuInfo);
 			// The context menu position counts header views and is converted to an adapter index
-			// before lookup.
-			var post = this.Adapter[this.GetAdapterPosition(((AdapterView.AdapterContextMenuInfo)menuInfo).Position)];
+			// before lookup; a header row gives a negative index and gets no menu.
+			int index = this.GetAdapterPosition(((AdapterView.AdapterContextMenuInfo)menuInfo).Position);
+			if (index < 0)
+			{
+				return;
+			}
+
+			var post = this.Adapter[index];
 
 			if (post.CanEdit)
 			{

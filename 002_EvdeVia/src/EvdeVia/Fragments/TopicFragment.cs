@@ -203,7 +203,14 @@ namespace EvdeVia.Fragments
 		{
 			base.OnCreateContextMenu(menu, v, menuInfo);
 			var contextMenuInfo = ((AdapterView.AdapterContextMenuInfo)menuInfo);
-			var topicInfo = this.Adapter[this.GetDataItemPosition(contextMenuInfo.Position)];
+			// Header rows give a negative data position and get no context menu entries.
+			int dataPosition = this.GetDataItemPosition(contextMenuInfo.Position);
+			if (dataPosition < 0)
+			{
+				return;
+			}
+
+			var topicInfo = this.Adapter[dataPosition];
 
 			// Announcements get no context menu entries.
 			if (!topicInfo.HasTopic)
