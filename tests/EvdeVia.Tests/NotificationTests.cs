@@ -104,5 +104,20 @@ namespace EvdeVia.Tests
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
+
+        [Fact]
+        public void MarkAllAsReadWithTheServiceDownShowsTheErrorAndClosesTheWaitDialog()
+        {
+            using (var device = OpenNotifications())
+            {
+                AppFixture.Service.Stop();
+                device.Menu("Mark All As Read");
+                device.WaitFor("dialog: \"Oops!\"");
+                device.Dialog("Cancel");
+                var screen = device.WaitFor(s => !s.Contains("\"Oops!\""));
+                Assert.DoesNotContain("progress:", screen);
+                Assert.DoesNotContain("CRASH", screen);
+            }
+        }
     }
 }

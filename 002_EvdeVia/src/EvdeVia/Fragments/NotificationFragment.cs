@@ -126,9 +126,10 @@ namespace EvdeVia.Fragments
                                 Adapter.Data.ForEach(d => d.IsRead = true);
                                 Activity.RunOnUiThread(Adapter.NotifyDataSetChanged);
                             }
-                            // The progress dialog is dismissed on success and on failure.
+                            // The progress dialog is dismissed on success and on failure, and
+                            // by TaskFactory when the call throws.
                             progrressDialog.Dismiss();
-                        }, Activity);
+                        }, Activity, progrressDialog, null);
 
                     return true;
                 default:
