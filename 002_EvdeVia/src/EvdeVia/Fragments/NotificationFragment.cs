@@ -148,6 +148,9 @@ namespace EvdeVia.Fragments
                        // The menu info is captured before the task starts, so the row position and
                        // id stay fixed for the delete.
                        var menuInfo = ((Android.Widget.AdapterView.AdapterContextMenuInfo)menuItem.MenuInfo);
+                       // The row is removed at once, before the server call starts, so a failed
+                       // delete always finds it to put back.
+                       Adapter.RemoveAt(menuInfo.Position);
                        TaskFactory.StartNew(() =>
                            {
                                var context = Activity;
@@ -181,7 +184,7 @@ namespace EvdeVia.Fragments
                                            Toast.MakeText(context, "Notification was not deleted!",
                                                ToastLength.Long).Show();
                                        });
-                                   // UndoRemove puts back the row removed below when the server
+                                   // UndoRemove puts back the row removed above when the server
                                    // delete fails.
                                    if (Adapter.CanUndo)
                                    {
@@ -189,8 +192,6 @@ namespace EvdeVia.Fragments
                                    }   
                                }
                            },  Activity);
-                       // The row is removed at once while the server call is still running.
-                       Adapter.RemoveAt(menuInfo.Position);
                        dialog.Dismiss();
                    })
                    .SetNegativeButton("No", (sender, args) =>
