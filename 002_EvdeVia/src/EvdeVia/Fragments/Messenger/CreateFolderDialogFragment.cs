@@ -72,12 +72,12 @@ namespace EvdeVia.Fragments.Messenger
                                      return;
                                  }
 
+                                 // Activity is captured here on the UI thread, before Dismiss
+                                 // below detaches the dialog's fragment, so the toast and callback
+                                 // still have a context.
+                                 var context = Activity;
                                  TaskFactory.StartNew(() =>
                                  {
-                                     // Activity is captured on the worker thread, before the
-                                     // dialog's fragment is detached, so the toast and callback
-                                     // still have a context.
-                                     var context = Activity;
                                      var folder =
                                                            JalleNiaServiceClient.Factory.Create().CreateFolder(folderName);
                                      if (folderAdapter != null)

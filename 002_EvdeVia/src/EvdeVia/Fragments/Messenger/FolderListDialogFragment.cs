@@ -71,28 +71,30 @@ namespace EvdeVia.Fragments.Messenger
             folderAdapter.ExcludedFolderKeys = excludedFolders;
             
             // Folders load off the UI thread. With none available, the user is sent to create one,
-            // and the dialog closes if that still leaves none.
+            // and the dialog closes if that still leaves none. The activity is read here, as Cancel
+            // may detach the dialog before the folders have loaded.
+            var activity = Activity;
             TaskFactory.StartNew( () =>
                 {
                     folderAdapter.Init();
                     if (folderAdapter.Count == 0)
                     {
-                        Activity.RunOnUiThread(() =>
+                        activity.RunOnUiThread(() =>
                             {
                                 var dialog = new CreateFolderDialogFragment(folderAdapter, () =>
                                     {
                                         if (folderAdapter.Count == 0)
                                             Dismiss();
                                         else
-                                            Activity.RunOnUiThread( () => listView.Adapter = folderAdapter);
+                                            activity.RunOnUiThread( () => listView.Adapter = folderAdapter);
                                     });
-                                dialog.Show(Activity.SupportFragmentManager, "Create new folder");
-                                Toast.MakeText(Activity, "You have no available destination folders. Please create a new one or cancel.", ToastLength.Long).Show();
+                                dialog.Show(activity.SupportFragmentManager, "Create new folder");
+                                Toast.MakeText(activity, "You have no available destination folders. Please create a new one or cancel.", ToastLength.Long).Show();
                             });
                     }
                     else
                     {
-                        Activity.RunOnUiThread(() => listView.Adapter = folderAdapter);
+                        activity.RunOnUiThread(() => listView.Adapter = folderAdapter);
                     }
                 }, Activity, null);
 
