@@ -170,9 +170,6 @@ namespace Android.Widget
 
 	public abstract class AbsListView : AdapterView
 	{
-		// Not an Android constant: the app passes it to SetSelection to mean "the last row".
-		public const int AlignEnd = int.MaxValue;
-
 		const int RowHeight = 100;
 
 		IListAdapter adapter;
@@ -207,6 +204,11 @@ namespace Android.Widget
 
 		internal int TotalCount {
 			get { return Headers.Count + (adapter == null ? 0 : adapter.Count) + Footers.Count; }
+		}
+
+		// AdapterView.getCount: the rows, headers and footers included, once an adapter is set.
+		public int Count {
+			get { return adapter == null ? 0 : TotalCount; }
 		}
 
 		public void SetOnScrollListener (IOnScrollListener l)

@@ -160,7 +160,7 @@ namespace EvdeVia.Fragments
                             if (adapter != null)
                                 adapter.LoadLastPage();
 
-                            ListView.Post(() => ListView.SetSelection(Android.Widget.AbsListView.AlignEnd));
+                            ListView.Post(() => ListView.SetSelection(ListView.Count - 1));
                             SetToolbarVivisbility(Resource.Id.header_layout, ViewStates.Gone);
                         };
                 }
