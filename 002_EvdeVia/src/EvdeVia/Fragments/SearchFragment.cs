@@ -50,8 +50,8 @@ namespace EvdeVia.Fragments
         public bool LoadMoreWithAdapter { get; set; }
 
         /// <summary>
-        /// On restore, saved values override the constructor's values. Any other bundle key is
-        /// treated as a search parameter.
+        /// On restore, saved values override the constructor's values. Any other bundle key,
+        /// except the framework's own "android:" keys, is treated as a search parameter.
         /// </summary>
         public override void OnCreate(Bundle p0)
         {
@@ -66,7 +66,7 @@ namespace EvdeVia.Fragments
             application = p0.GetString(BundleApplicationKey) ?? application;
             content = p0.GetString(BundleContentKey) ?? content;
 
-            var extraKeys = p0.KeySet().Where( k => k != BundleApplicationKey && k != BundleContentKey && k !=BundleSearchQueryKey).ToList();
+            var extraKeys = p0.KeySet().Where( k => k != BundleApplicationKey && k != BundleContentKey && k !=BundleSearchQueryKey && !k.StartsWith("android:")).ToList();
             if (searchParameters == null)
             {
                 searchParameters = new Dictionary<string, string>();
