@@ -86,6 +86,42 @@ namespace EvdeVia.Tests
 
                 device.Type("PasswordConfirmationEdit", "abc");
                 device.WaitFor(RegisterEnabled);
+
+                // A field that is made wrong again holds Register back again.
+                device.Type("EmailEdit", "carol");
+                device.WaitFor("#RegisterNewAccountButton [disabled]");
+            }
+        }
+
+        [Fact]
+        public void FailedServiceCallsShowTheErrorAndLeaveRegistrationUsable()
+        {
+            using (var device = AppFixture.StartApp())
+            {
+                var port = new Uri(Config.ServiceUrl).Port;
+                Func<string, bool> usable = s => s.StartsWith("activity: RegistrationActivity") && !s.Contains("progress:") && !s.Contains("dialog:");
+                device.WaitFor("activity: LoginActivity");
+
+                // No connection while the custom fields load.
+                AppFixture.Service.Stop();
+                device.Tap("buttonRegistration");
+                device.WaitFor("dialog: \"Oops!\"");
+                device.Dialog("Cancel");
+                device.WaitFor(usable);
+
+                // A check that fails does not hold back the later ones.
+                device.Type("EmailEdit", "dave@example.org");
+                device.WaitFor("dialog: \"Oops!\"");
+                device.Dialog("Cancel");
+                AppFixture.Service.Start(port);
+                FillIn(device, "carol@example.org", "carol", "carol1");
+                device.WaitFor(RegisterEnabled);
+
+                AppFixture.Service.Stop();
+                device.Tap("RegisterNewAccountButton");
+                device.WaitFor("dialog: \"Oops!\"");
+                device.Dialog("Cancel");
+                device.WaitFor(usable);
             }
         }
 

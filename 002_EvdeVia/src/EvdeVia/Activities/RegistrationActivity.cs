@@ -51,10 +51,10 @@ namespace EvdeVia.Activities
         /// </summary>
         private readonly Dictionary<int, Tuple<string, Func<string, ValidationResponse>>> validationRequestsQueue = new Dictionary<int, Tuple<string, Func<string, ValidationResponse>>>();
         /// <summary>
-        /// Starts signalled so the first check runs at once; it is reset while a server call is in
-        /// progress so checks run one at a time.
+        /// Starts signalled so the first check runs at once; each wait lets one check through and
+        /// resets it, so checks run one at a time.
         /// </summary>
-        public ManualResetEvent validationWaitEvent = new ManualResetEvent(true);
+        public AutoResetEvent validationWaitEvent = new AutoResetEvent(true);
 
         /// <summary>
         /// Ties a server-defined custom field to the widget that holds its value.
@@ -163,8 +163,8 @@ namespace EvdeVia.Activities
 
         private void LoadCustomFields()
         {
-            // The dialog is dismissed only inside the UI callback, after the fields have been
-            // added.
+            // The dialog is dismissed inside the UI callback, after the fields have been added, or
+            // at once when loading them fails.
             var dialog = DoHannecWaitHanne("Getting custom fields", "Loading controls");
 
             TaskFactory.StartNew(() =>
@@ -191,7 +191,7 @@ namespace EvdeVia.Activities
 
                             dialog.Dismiss();
                         });
-                }, this, null);
+                }, this, dialog, null);
         }
 
         /// <summary>
@@ -347,25 +347,19 @@ namespace EvdeVia.Activities
             Tuple<string, Func<string, ValidationResponse>> validation;
             var validationKey = validationImageView.Id;
 
-            // This first lookup is done without the lock. Once a check is already queued for this
-            // field, only its value is replaced and no second task starts.
-            if (!validationRequestsQueue.TryGetValue(validationKey, out validation))
+            // The queue is shared with the validation tasks, so it is only used under its lock.
+            // Once a check is already queued for this field, only its value is replaced and no
+            // second task starts.
+            lock (validationRequestsQueue)
             {
-                validationRequestsQueue.Add(validationKey, Tuple.Create(validatingData, serverValidationAction));
-            }
-            else
-            {
-                lock (validationRequestsQueue)
+                if (validationRequestsQueue.TryGetValue(validationKey, out validation))
                 {
-                    if (validationRequestsQueue.TryGetValue(validationKey, out validation))
-                    {
-                        validationRequestsQueue[validationKey] = Tuple.Create(validatingData, serverValidationAction);
-                        return;
-                    }
-                    else
-                    {
-                        validationRequestsQueue.Add(validationKey, Tuple.Create(validatingData, serverValidationAction));
-                    }
+                    validationRequestsQueue[validationKey] = Tuple.Create(validatingData, serverValidationAction);
+                    return;
+                }
+                else
+                {
+                    validationRequestsQueue.Add(validationKey, Tuple.Create(validatingData, serverValidationAction));
                 }
             }
 
@@ -382,11 +376,17 @@ namespace EvdeVia.Activities
                         validationRequestsQueue.Remove(validationKey);
                     }
 
-                    // Reset and Set around the call let only one server check run at a time across
-                    // all fields.
-                    validationWaitEvent.Reset();
-                    var validationResult = validation.Item2(validation.Item1);
-                    validationWaitEvent.Set();
+                    // The wait above and Set after the call let only one server check run at a time
+                    // across all fields; Set runs even when the call fails.
+                    ValidationResponse validationResult;
+                    try
+                    {
+                        validationResult = validation.Item2(validation.Item1);
+                    }
+                    finally
+                    {
+                        validationWaitEvent.Set();
+                    }
 
                     RunOnUiThread(() =>
                         {
@@ -411,18 +411,19 @@ namespace EvdeVia.Activities
             validationImageView.SetImageResource(Android.Resource.Drawable.PresenceOnline);
             validationImageView.Tag = null;
             
-            // Only a success can enable the button; an error sets a Tag, which keeps
-            // IsReadyToRegister false on later checks.
+            // Only a success can enable the button; an error disables it and sets a Tag, which
+            // keeps IsReadyToRegister false on later checks.
             registerButton.Enabled = IsReadyToRegister;
         }
         
         /// <summary>
-        /// Sets the Tag but leaves the register button as it is; a non-null Tag keeps
+        /// Sets the Tag and disables the register button; a non-null Tag keeps
         /// IsReadyToRegister false the next time a success checks it.
         /// </summary>
-        private static void SetValidationError(ImageView validationImageView, string errorString)
+        private void SetValidationError(ImageView validationImageView, string errorString)
         {
             validationImageView.SetImageResource(Android.Resource.Drawable.PresenceBusy);
+            registerButton.Enabled = false;
             using (var errorText = new Java.Lang.String(errorString))
             {
                 validationImageView.Tag = errorText;
@@ -467,7 +468,7 @@ namespace EvdeVia.Activities
                                 Toast.MakeText(this, result.Message, ToastLength.Long).Show();
                             }
                         });
-                }, this, null);
+                }, this, dialog, null);
         }
     }
 }
