@@ -182,6 +182,31 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void ReportWithoutConnectionShowsTheErrorAndStaysOnTheReport()
+        {
+            using (var device = OpenMessenger())
+            {
+                device.Navigate(1);
+                device.WaitFor("\"Welcome aboard\"");
+                device.Row(1);
+                device.WaitFor("TextView \"Thanks, glad to be here.\"");
+                device.Row(1);
+                device.WaitFor("activity: MessageEditActivity");
+                device.Menu("Report");
+                device.WaitFor("activity: MessageReportActivity");
+                device.Type("reportText", "Spam");
+
+                AppFixture.Service.Stop();
+                device.Tap("report_ok");
+                device.WaitFor("dialog: \"Oops!\"");
+                device.Dialog("Cancel");
+                var screen = device.WaitFor(s => s.StartsWith("activity: MessageReportActivity") && !s.Contains("progress:") && !s.Contains("dialog:"));
+                Assert.Contains("#reportText \"Spam\"", screen);
+                Assert.DoesNotContain("CRASH", screen);
+            }
+        }
+
+        [Fact]
         public void NewConversationIsSentAndADraftOpensBackInTheEditor()
         {
             using (var device = OpenMessenger())

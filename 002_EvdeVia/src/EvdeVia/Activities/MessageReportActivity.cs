@@ -48,8 +48,8 @@ namespace EvdeVia.Activities
                                GetString(Resource.String.please_wait),
                                GetString(Resource.String.submitting_report));
                     // The service call runs off the UI thread; the dialog is dismissed and the
-                    // result set on the UI thread.
-                    Task.Factory.StartNew(() =>
+                    // result set on the UI thread, and a failed call closes it and shows the error.
+                    TaskFactory.StartNew(() =>
                     {
                         JalleNiaServiceClient.Factory.Create()
                                 .ReporConversationMessage(messageId, reportString);
@@ -62,7 +62,7 @@ namespace EvdeVia.Activities
                                 SetResult(Result.Ok, Intent);
                                 Finish();
                             });
-                    });
+                    }, this, progress, null);
                 };
 
             // User taps CANCEL ; Activity ends
