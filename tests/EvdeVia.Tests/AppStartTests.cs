@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using JalleNia.Mobile.SharedCode;
 using Xunit;
 
 namespace EvdeVia.Tests
@@ -49,6 +51,29 @@ namespace EvdeVia.Tests
                 var screen = device.WaitFor("dialog: \"Login failed\"");
                 Assert.Contains("Wrong user name or password.", screen);
                 Assert.StartsWith("activity: LoginActivity", screen);
+                Assert.DoesNotContain("CRASH", screen);
+            }
+        }
+
+        [Fact]
+        public void LoginWithoutConnectionShowsTheErrorAndSignsInOnceItIsBack()
+        {
+            using (var device = AppFixture.StartApp())
+            {
+                var port = new Uri(Config.ServiceUrl).Port;
+                device.WaitFor("activity: LoginActivity");
+                device.Type("userNameText", "alice");
+                device.Type("passwordText", "alice123");
+
+                AppFixture.Service.Stop();
+                device.Tap("buttonSignIn");
+                device.WaitFor("dialog: \"Oops!\"");
+                device.Dialog("Cancel");
+                device.WaitFor(s => s.StartsWith("activity: LoginActivity") && !s.Contains("progress:") && !s.Contains("dialog:"));
+
+                AppFixture.Service.Start(port);
+                device.Tap("buttonSignIn");
+                var screen = device.WaitFor(s => s.StartsWith("activity: MainActivity\n") && s.Contains("\"Help\""));
                 Assert.DoesNotContain("CRASH", screen);
             }
         }

@@ -118,7 +118,8 @@ namespace EvdeVia.Activities
 
 		void DoLogin(string userName, string password)
 		{
-			// The dialog is dismissed on the UI thread once the service call returns.
+			// The dialog is dismissed on the UI thread once the service call returns, or at once
+			// when it fails.
 			progress = ProgressDialog.Show (this, "Logging in", "Please Wait...", true);
 
 			TaskFactory.StartNew (() =>
@@ -159,7 +160,7 @@ namespace EvdeVia.Activities
 					    }
 					}
 				});
-			}, this);
+			}, this, progress, null);
 		}
 	}
 }
