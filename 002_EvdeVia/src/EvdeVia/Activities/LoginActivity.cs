@@ -36,12 +36,12 @@ namespace EvdeVia.Activities
 		public Com.Google.Analytics.Tracking.Android.Tracker AnalyticsTracker { get; set; }
 
 		/// <summary>
-		/// Only the key-down event triggers login, so one key press does not log in twice; events
-		/// with no key event are not handled.
+		/// The keyboard's action comes with no key event and logs in; of an Enter key only the
+		/// key-down event does, so one key press does not log in twice.
 		/// </summary>
 		public bool OnEditorAction(TextView v, ImeAction actionId, KeyEvent e)
 		{
-			if(e != null && e.Action == KeyEventActions.Down)
+			if(e == null || e.Action == KeyEventActions.Down)
 			{
 				this.DoLogin (this.userNameEditText.Text, this.passwordEditText.Text);
 				return true;
