@@ -118,14 +118,15 @@ namespace EvdeVia
     {
         /// <summary>
         /// Returns the original task, not the continuation, so callers keep chaining on it. The
-        /// continuation runs only when the task faults. c.Exception is an AggregateException, so
-        /// that is the type name shown.
+        /// continuation runs only when the task faults, and shows the dialog on the UI thread of
+        /// the context's activity. The exception the task threw is shown, not the
+        /// AggregateException that wraps it.
         /// </summary>
         public static Task AlerException (this Task task, Context context)
         {
-            task.ContinueWith (c => 
+            task.ContinueWith (c => ((Activity)context).RunOnUiThread (() =>
             {
-                var exception = c.Exception;
+                var exception = c.Exception.InnerException;
 
                 if(exception!=null)
                 {
@@ -147,7 +148,7 @@ namespace EvdeVia
 
                     errorDialog = builder.Show();
                 }
-            }, TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously);
+            }), TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously);
 
             return task;
         }
