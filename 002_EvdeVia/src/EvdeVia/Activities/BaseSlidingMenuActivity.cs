@@ -175,7 +175,7 @@ namespace EvdeVia.Activities
                         {
                             this.RunOnUiThread(() =>
                             {
-                                if (member != null)
+                                if (member != null && member.Notifications != null)
                                 {
                                     // Keeps the cached member count in step with the pushed value;
                                     // the pushed value must be an integer string or Convert
