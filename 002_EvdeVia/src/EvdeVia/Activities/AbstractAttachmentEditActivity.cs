@@ -234,10 +234,14 @@ namespace EvdeVia.Activities
 
         public void OnDestroyActionMode (Com.Actionbarsherlock.View.ActionMode p0)
         {
-            // Only new attachment views are reset to unchecked here; views of existing attachments
-            // keep their grey background.
+            // The views of new and existing attachments are reset to unchecked here.
             checkedAttachments.UnCheckAll ();
             foreach (var pair in newAttachments) {
+                if (pair.Value == null)
+                    continue;
+                SetCheckedState (pair.Value, false);
+            }
+            foreach (var pair in currentAttachments) {
                 if (pair.Value == null)
                     continue;
                 SetCheckedState (pair.Value, false);
