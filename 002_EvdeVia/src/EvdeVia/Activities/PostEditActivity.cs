@@ -155,15 +155,15 @@ namespace EvdeVia.Activities
         }
 
         /// <summary>
-        /// Button path: sends an analytics event, flips the flag and redraws the image button. The
-        /// menu path below only flips the flag and updates the menu item, so the other control is
-        /// not redrawn.
+        /// Button path: sends an analytics event, flips the flag and redraws the image button and
+        /// the menu. The menu path below flips the flag and updates the menu item and the button.
         /// </summary>
         private void ToggleFollow()
         {
             AnalyticsTracker.SendEvent("Post", "Click", "Follow", null);
             isFollow = !isFollow;
             SetFollowButton(followButton);
+            SupportInvalidateOptionsMenu();
         }
 
         private void SetFollowButton(ImageButton button)
@@ -176,6 +176,7 @@ namespace EvdeVia.Activities
         {
             isFollow = !isFollow;
             SetFollowButton(menuItem);
+            SetFollowButton(followButton);
         }
 
         private void SetFollowButton(IMenuItem menuItem)
