@@ -213,7 +213,8 @@ namespace Android.Views
 		}
 
 
-		// android:onClick="Name": calls the public method Name(View) of the view's Context.
+		// android:onClick="Name": calls the public method Name(View) of the view's Context; as on Android, only one
+		// that Java sees, i.e. one marked [Java.Interop.Export].
 		internal sealed class DeclaredClickListener : Java.Lang.Object, IOnClickListener
 		{
 			readonly string method;
@@ -226,7 +227,7 @@ namespace Android.Views
 			public void OnClick (View v)
 			{
 				var m = v.Context == null ? null : v.Context.GetType ().GetMethod (method, new[] { typeof (View) });
-				if (m == null)
+				if (m == null || !m.IsDefined (typeof (Java.Interop.ExportAttribute), true))
 					throw new InvalidOperationException ("Could not find a method " + method + "(View) in the activity " + (v.Context == null ? "(none)" : v.Context.GetType ().Name) + " for onClick handler");
 				try {
 					m.Invoke (v.Context, new object[] { v });
