@@ -167,6 +167,11 @@ namespace Android.App
 		{
 		}
 
+		[Register ("onDestroy", "()V", "")]
+		protected virtual void OnDestroy ()
+		{
+		}
+
 		[Register ("onNewIntent", "(Landroid/content/Intent;)V", "")]
 		protected virtual void OnNewIntent (Intent intent)
 		{

@@ -152,6 +152,7 @@ namespace Android.App
 						Pause (a);
 						Stop (a);
 						a.State = LifeState.Destroyed;
+						CallJava (a, "onDestroy", "()V");
 						a.HostDestroyed ();
 					} catch (Exception) {
 					}
@@ -418,6 +419,7 @@ namespace Android.App
 			Stop (a);
 			if (a.State != LifeState.Destroyed) {
 				a.State = LifeState.Destroyed;
+				CallJava (a, "onDestroy", "()V");
 				a.HostDestroyed ();
 			}
 		}

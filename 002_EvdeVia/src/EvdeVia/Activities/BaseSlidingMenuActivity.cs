@@ -37,6 +37,8 @@ namespace EvdeVia.Activities
 
         private MainMenuFragment mainMenuFragment;
 
+        private EventHandler<PushNotificationEventArgs> pushNotificationsHandler;
+
         /// <summary>
         /// The setter also updates the menu fragment, so selection stays in sync whichever is
         /// created first.
@@ -165,9 +167,8 @@ namespace EvdeVia.Activities
                     }
 
                     notificationsText.Text = notificationsCount.ToString(CultureInfo.InvariantCulture);
-                    // A handler is added each time this runs and is never removed, so it keeps
-                    // referring to this activity's views.
-                    JalleNiaServiceClient.Factory.PushNotificationsChanged += (sender, args) =>
+                    // The handler refers to this activity's views, so it is removed at destroy.
+                    JalleNiaServiceClient.Factory.PushNotificationsChanged += this.pushNotificationsHandler = (sender, args) =>
                     {
                         var dataItem = args.PushNotifications
                             .FirstOrDefault(i => i.Key == "notifications");
@@ -188,6 +189,12 @@ namespace EvdeVia.Activities
                     };
                 });
             }, this);
+	    }
+
+	    protected override void OnDestroy()
+	    {
+	        JalleNiaServiceClient.Factory.PushNotificationsChanged -= this.pushNotificationsHandler;
+	        base.OnDestroy();
 	    }
 
 	    public override bool OnOptionsItemSelected(Com.Actionbarsherlock.View.IMenuItem item)
