@@ -175,6 +175,45 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void LastPageButtonThenScrollingUpBringsThePageBeforeItEachTime()
+        {
+            using (var device = OnBoard())
+            {
+                lock (Store)
+                {
+                    // Ten more posts: "Post your desk setup" then has four pages and opens at the last two.
+                    for (int i = 1; i <= 10; i++)
+                        Store.Posts.Add(new ForumService.StoredPost { Id = Store.NextId(), Topic = 1, Author = 2, Date = 1700100000 + i, Text = "Extra " + i });
+                }
+                device.Row(2);
+                device.WaitFor("\"Post your desk setup\"");
+                device.Tap("Post your desk setup");
+                device.WaitFor("\"Extra 10\"");
+
+                for (int jump = 1; jump <= 2; jump++)
+                {
+                    device.Tap("header_naviation_button");
+                    var screen = device.WaitFor(s => !s.Contains("\"Extra 8\""));
+                    Assert.Contains("\"Extra 9\"", screen);
+
+                    // Scrolling up a row at a time brings in an earlier page above the last one.
+                    for (int row = 0; row < 4 && !screen.Contains("\"Extra 8\"") && !screen.Contains("\"Extra 3\""); row++)
+                    {
+                        device.Scroll("-1");
+                        screen = device.WaitFor(s => true);
+                    }
+                    int pageBefore = screen.IndexOf("\"Extra 8\""), lastPage = screen.IndexOf("\"Extra 9\"");
+                    Assert.True(pageBefore > 0 && pageBefore < lastPage, "The page before the last one did not come in above it:\n" + screen);
+                    Assert.DoesNotContain("\"Extra 3\"", screen);
+
+                    // A row down shows the toolbar with the button again.
+                    device.Scroll("1");
+                    device.WaitFor("#header_naviation_button");
+                }
+            }
+        }
+
+        [Fact]
         public void LikeAndUnlikeFlipTheThumbAndTheServiceKeepsIt()
         {
             using (var device = OnDeskSetupPosts())

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using System.Collections.Generic;
+using System.Linq;
 
 using Android.App;
 using Android.Content;
@@ -141,7 +142,10 @@ namespace EvdeVia.Adapters
 
         protected Data.IPageDataCache<TT> cache = new PageDataCache<TT>();
 
-		protected List<int> loadedDataPages = new List<int>();
+		/// <summary>
+		/// Written by the background loads and read on the UI thread, so it is a concurrent collection.
+		/// </summary>
+		protected System.Collections.Concurrent.ConcurrentBag<int> loadedDataPages = new System.Collections.Concurrent.ConcurrentBag<int>();
 
 		#endregion
 
@@ -187,8 +191,8 @@ namespace EvdeVia.Adapters
 
 	    public virtual void ReinitData(bool clearDataBeforeRefresh = true)
 	    {
-            // Callers of WaitForReinitializationToComplete block until the event is set at the
-            // end.
+            // Callers of WaitForReinitializationToComplete block until the event is set, once the
+            // new data is in place or the load has failed.
             this.reinitWaitEvent.Reset();
 
             if (clearDataBeforeRefresh)
@@ -206,15 +210,25 @@ namespace EvdeVia.Adapters
             // The cache is cleared so pages are fetched fresh rather than served from before the
             // refresh.
             this.cache.Clear();
-            var newData = this.InitData();
+            PagedData<TT> newData;
+            try
+            {
+                newData = this.InitData();
+            }
+            catch
+            {
+                this.reinitWaitEvent.Set();
+                throw;
+            }
 
+            // The page record belongs to the data it replaces, so it starts again with the new data.
             this.Context.RunOnUiThread(() =>
             {
                 this.data = newData;
+                this.loadedDataPages.Clear();
                 this.NotifyDataSetChanged();
+                this.reinitWaitEvent.Set();
             });
-
-            this.reinitWaitEvent.Set();
         }
 
 		public void Init()

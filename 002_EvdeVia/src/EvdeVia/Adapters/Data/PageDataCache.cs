@@ -13,14 +13,39 @@ namespace EvdeVia.Adapters.Data
 
         public bool TryGetPage(int pageNumber, out PagedData<TT> pageData)
         {
-            return cache.TryGetValue(pageNumber, out pageData);
+            // A copy is handed out, so that changes to the caller's page do not change the cached one.
+            if (!cache.TryGetValue(pageNumber, out pageData))
+            {
+                return false;
+            }
+
+            pageData = Copy(pageData);
+            return true;
         }
 
         public void StorePage(int pageNumber, PagedData<TT> pageData)
         {
-            // The item list is copied so that later changes to the caller's list do not change the
-            // cached page; the items themselves are shared.
-            cache[pageNumber] = new PagedData<TT> { Data = new List<TT>(pageData.Data), Pages = pageData.Pages };
+            // The item list and the paging values are copied so that later changes to the caller's
+            // page do not change the cached page; the items themselves are shared.
+            cache[pageNumber] = Copy(pageData);
+        }
+
+        private static PagedData<TT> Copy(PagedData<TT> pageData)
+        {
+            var pages = pageData.Pages;
+            return new PagedData<TT>
+            {
+                Data = new List<TT>(pageData.Data),
+                Pages = pages == null ? null : new PagingParams
+                {
+                    TotalItems = pages.TotalItems,
+                    TotalPages = pages.TotalPages,
+                    NextPage = pages.NextPage,
+                    PreviousPage = pages.PreviousPage,
+                    LastPage = pages.LastPage,
+                    CurrentPage = pages.CurrentPage
+                }
+            };
         }
 
         public bool HasPage(int pageNumber)
