@@ -122,6 +122,27 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void BackClearsTheTicksSoUntickingTheOnlyTickedRowEndsTheSelection()
+        {
+            using (var device = OpenMessenger())
+            {
+                device.Navigate(1);
+                device.WaitFor("\"Welcome aboard\"");
+                device.Tap("selector_checkbox");
+                device.WaitFor("action mode:");
+                device.Back();
+                device.WaitFor(s => !s.Contains("action mode:"));
+
+                device.Tap("selector_checkbox");
+                device.WaitFor("action mode:");
+                device.Tap("selector_checkbox");
+                var screen = device.WaitFor(s => true);
+                Assert.DoesNotContain("action mode:", screen);
+                Assert.DoesNotContain("CRASH", screen);
+            }
+        }
+
+        [Fact]
         public void MarkAllAsReadInNewMarksTheConversationsRead()
         {
             using (var device = OpenMessenger())

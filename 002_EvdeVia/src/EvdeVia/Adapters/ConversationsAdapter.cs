@@ -136,12 +136,13 @@ namespace EvdeVia.Adapters
         }
 
         /// <summary>
-        /// Clears the flag on loaded items and redraws; checkedIds itself is left unchanged here.
+        /// Clears the flag on loaded items and the ticked ids, and redraws.
         /// </summary>
         public void UncheckAll()
         {
             if ( !HasCheckedItems) return;
             this.Data.ForEach(d => d.IsChecked = false);
+            this.checkedIds.Clear();
             this.NotifyDataSetChanged();
         }
 
