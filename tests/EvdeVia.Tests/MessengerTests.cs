@@ -91,6 +91,25 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void ConversationWithoutMessagesIsListedWithItsStarter()
+        {
+            using (var device = OpenMessenger())
+            {
+                var store = AppFixture.Service.Store;
+                lock (store)
+                    store.Conversations.Add(new ForumService.StoredConversation
+                    {
+                        Id = store.NextId(), Starter = 2, Subject = "Nothing said yet",
+                        Participants = { new ForumService.StoredParticipant { Member = 1, Folder = "myconvo", Read = true }, new ForumService.StoredParticipant { Member = 2, Folder = "myconvo", Read = true } }
+                    });
+                device.Navigate(1);
+                var screen = device.WaitFor(s => s.Contains("\"Nothing said yet\"") || s.Contains("CRASH"));
+                Assert.DoesNotContain("CRASH", screen);
+                Assert.Matches("#textViewPosterName \"bob\"\n.*\n.*#textViewContent \"Nothing said yet\"", screen);
+            }
+        }
+
+        [Fact]
         public void TickedConversationsAreMovedMutedAndDeletedOnTheService()
         {
             using (var device = OpenMessenger())

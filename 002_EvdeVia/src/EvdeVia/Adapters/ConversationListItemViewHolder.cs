@@ -84,14 +84,13 @@ namespace EvdeVia.Adapters
 
         public override void BindViewData(ConversationHeader data)
         {
-            // Preview is read here before the null check below, so a conversation without a
-            // preview fails at this line.
-            timeStampView.Text = DateUtils.GetRelativeFormatedTime(data.Preview.Date);
+            // A conversation without a preview shows its start date and no message text.
+            timeStampView.Text = DateUtils.GetRelativeFormatedTime(data.Preview != null ? data.Preview.Date : data.StartDate);
             contentView.TextFormatted = Html2SpanConverter.FromHtml(Context, data.Subject);
             // Not every conversation layout has a message preview view.
             if ( messageContent != null )
             {
-                messageContent.TextFormatted = Html2SpanConverter.FromHtml(Context, data.Preview.Content);
+                messageContent.TextFormatted = Html2SpanConverter.FromHtml(Context, data.Preview != null ? data.Preview.Content : null);
             }
            
             // Unread conversations show the subject in bold.
