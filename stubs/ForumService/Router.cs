@@ -804,7 +804,7 @@ namespace ForumService
 
 		Notification ToNotification(StoredNotification notification)
 		{
-			return new Notification { Id = notification.Id, Title = notification.Title, Message = notification.Text, Sender = ToHeader(notification.From), NotificationDate = notification.Date, IsRead = notification.Read, RelatedItemType = notification.Type, RelatedItemId = notification.Item };
+			return new Notification { Id = notification.Id, Title = notification.Title, Message = notification.Text, Sender = notification.From == 0 ? null : ToHeader(notification.From), NotificationDate = notification.Date, IsRead = notification.Read, RelatedItemType = notification.Type, RelatedItemId = notification.Item };
 		}
 
 		Folder ToFolder(string key, string name)

@@ -70,6 +70,31 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void ANotificationWithoutSenderShowsNoMemberOnARedrawnRow()
+        {
+            using (var device = AppFixture.SignedIn())
+            {
+                var store = AppFixture.Service.Store;
+                // Sent by the board itself, so it has no sender.
+                lock (store)
+                    store.Notifications.Add(new ForumService.StoredNotification { Id = store.NextId(), To = 1, Date = ForumService.Store.Now, Type = "Topic", Item = 9, Title = "Board news", Text = "The board moves on Sunday" });
+                device.Tap("notificationsText");
+                device.WaitFor(s => s.StartsWith("activity: NotificationsActivity") && s.Contains("\"Board news\""));
+
+                // Marking them read redraws the rows, each on another row's view.
+                device.Menu("Mark All As Read");
+                var screen = device.WaitFor(s => s.Contains("#notificationsText \"0\"") && !s.Contains("ForumTopicTitleFont\n"));
+                Assert.Matches("UserTextView #poster_name\n.*\n.*#text_preview \"Board news\"", screen);
+
+                // Nor does its name open a member's profile.
+                device.Tap("poster_name");
+                screen = device.WaitFor(s => true);
+                Assert.StartsWith("activity: NotificationsActivity", screen);
+                Assert.DoesNotContain("CRASH", screen);
+            }
+        }
+
+        [Fact]
         public void DeleteRemovesTheNotificationOrPutsItBackWhenTheCallFails()
         {
             using (var device = OpenNotifications())

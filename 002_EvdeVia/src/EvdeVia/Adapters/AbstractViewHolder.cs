@@ -46,11 +46,17 @@ namespace EvdeVia.Adapters
 
 		protected void BindMemberFields(MemberHeader memberHeader, ImageView userImageView, TextView userNameTextView)
 		{
-			// No header binds the placeholder photo; the name view is left as it was from any
-			// recycled row.
+			// No header binds the placeholder photo and clears the name and member id that a
+			// recycled row may still hold.
 			if (memberHeader == null)
 			{
 				userImageView.BindPhoto(this.Context, null);
+				userImageView.SetTag(Resource.Id.MemberIdTagId, null);
+				if (userNameTextView != null)
+				{
+					userNameTextView.Text = string.Empty;
+					userNameTextView.SetTag(Resource.Id.MemberIdTagId, null);
+				}
 			}
 			else
 			{
