@@ -73,12 +73,9 @@ namespace EvdeVia.Adapters
                 lastPostContentView.Text = preview.PostContent;
                 lastPostDateView.Text = DateUtils.FromUnixTime(preview.PostDate).GetRelativeFormatedTime();
                 
-                // With no preview author, the member fields keep whatever a reused view showed
-                // before.
-                if (preview.Author != null)
-                {
-                    BindMemberFields(preview.Author, lastPosterImageView, lastPosterNameView);
-                }
+                // With no preview author, the member fields are cleared rather than kept from a
+                // reused view.
+                BindMemberFields(preview.Author, lastPosterImageView, lastPosterNameView);
             }
             else
             {
