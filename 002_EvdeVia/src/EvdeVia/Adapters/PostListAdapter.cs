@@ -80,7 +80,7 @@ namespace EvdeVia.Adapters
                 var currentPageNumber = data.Pages != null ? data.Pages.CurrentPage : 0;
                 cache.StorePage(currentPageNumber, data);
                 loadedDataPages.Add(currentPageNumber);
-                isFirstPageInList = data.Pages.CurrentPage == 0;
+                isFirstPageInList = currentPageNumber == 0;
                 var pagingParams = data.Pages;
                 // When the response is not the first page, the page before it is loaded too so the
                 // user can scroll up; the combined paging keeps the original next page but takes
@@ -99,7 +99,7 @@ namespace EvdeVia.Adapters
                         TotalPages = previousPage.Pages.TotalPages
                     };
                 }
-                else if (data.Pages.NextPage > 0)
+                else if (data.Pages != null && data.Pages.NextPage > 0)
                 {
                     // On the first page the next page is loaded right away, and the original
                     // previous-page value is restored after SetPageData.
@@ -129,7 +129,7 @@ namespace EvdeVia.Adapters
             int postIndex = Data.FindIndex(p => p.Id == post.Id);
             // A post not in the list while later pages exist belongs further on, so the last page
             // is loaded instead of appending it out of order.
-            if (postIndex < 0 && data.Pages.NextPage > 0)
+            if (postIndex < 0 && data.Pages != null && data.Pages.NextPage > 0)
             {
                 LoadLastPage();
                 return;
