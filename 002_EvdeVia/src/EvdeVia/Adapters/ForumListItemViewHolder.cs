@@ -108,8 +108,9 @@ namespace EvdeVia.Adapters
                 else 
                 {
                     // The count is known but the first sub-forum is not, so only the expander text
-                    // is shown.
+                    // is shown, and the empty first sub-forum row opens nothing.
                     ExpanderLayout.Visibility = ViewStates.Visible;
+                    FirstSubForumLayout.SetOnClickListener(null);
                     SubForumName.Text = string.Empty;
                     SubForumsCounts.Text = "Show " + forum.TotalSubForums + " sub-forums";
                     SubForumExpander.Visibility = ViewStates.Visible;
@@ -187,8 +188,8 @@ namespace EvdeVia.Adapters
             SubForumsGridView = SubForumsViewInflated.FindViewById<GridView>(Resource.Id.SubForumsGridView);
             SubForumColapse = SubForumsViewInflated.FindViewById<LinearLayout>(Resource.Id.CollapseSubforumsLayout);
             ProgressBarSubForums = SubForumsViewInflated.FindViewById<ProgressBar>(Resource.Id.ProgressBarSubForums);
-            // Any grid item opens the parent forum passed here, not the item that was clicked.
-            SubForumsGridView.ItemClick += (sender, args) => ShowTopics(forum);
+            // A grid item opens the sub-forum that was clicked, from the adapter the grid shows.
+            SubForumsGridView.ItemClick += (sender, args) => ShowTopics(SubForumListAdapter[args.Position]);
             SubForumColapse.SetOnClickListener(subForumsExpanderClickListener);
             SetSubForumAdapterAsync(forum, SubForumsGridView);
         }
@@ -218,15 +219,15 @@ namespace EvdeVia.Adapters
             TaskFactory.StartNew(() =>
                 {
                     var newAdapter = new SubForumListAdapter(Context, forum.Id);
-                    // Published before Init finishes, so a rebind in the meantime can call
-                    // SetSubForums on a partly loaded adapter.
-                    SubForumListAdapter = newAdapter;
                     newAdapter.Init();
                     // Caches the result on the forum so later binds can reuse it without fetching
                     // again.
                     forum.SubForums = newAdapter.Data;
                     Context.RunOnUiThread(() =>
                         {
+                            // Published on the UI thread once loaded, so a rebind never works on a
+                            // partly loaded adapter.
+                            SubForumListAdapter = newAdapter;
                             ProgressBarSubForums.Visibility = ViewStates.Invisible;
                             gridView.Adapter = newAdapter;
                         });
