@@ -27,10 +27,13 @@ namespace EvdeVia.Adapters
         }
 
         /// <summary>
-        /// Explicit IEntity id with its own storage; the public Id below is read from the wrapped
-        /// item instead.
+        /// Explicit IEntity id, read from and written to the wrapped item like the public Id below.
         /// </summary>
-        int IEntity.Id { get; set; }
+        int IEntity.Id
+        {
+            get { return Id; }
+            set { ((IEntity)Data).Id = value; }
+        }
 
         int IUnion.Discriminator
         {
