@@ -123,7 +123,8 @@ namespace EvdeVia.Adapters
         public override void CloneAdapter(AbstractNorrimexAdapter<BoardIndexItem<IHasTypeDiscriminator>> newAdapter)
         {
             base.CloneAdapter(newAdapter);
-            ((BoardIndexAdapter)newAdapter).dataUpdatedCallback = this.dataUpdatedCallback;
+            // The new adapter keeps its own update callback, so updated categories reach it and
+            // not this one.
         }
     }
 }
