@@ -78,7 +78,12 @@ namespace EvdeVia.Adapters
                         progressBarLike.Visibility = ViewStates.Invisible;
                         likeImageView.Visibility = ViewStates.Visible;
                     });
-                }, context, null);
+                }, context, () =>
+                {
+                    // A failed call puts the thumb back in place of the spinner, unchanged.
+                    progressBarLike.Visibility = ViewStates.Invisible;
+                    likeImageView.Visibility = ViewStates.Visible;
+                });
             }
         }
 
@@ -102,10 +107,8 @@ namespace EvdeVia.Adapters
 
         public override void BindViewData(Post data)
         {
-            if (data.PostContent != null)
-            {
-                SetHtmlContent(data.PostContent, postContentContainer);
-            }
+            // Without content the container is still emptied, so a reused row keeps no old text.
+            SetHtmlContent(data.PostContent, postContentContainer);
 
             var showSignature = Config.SettingsProvider.GetSettingValue(Config.ShowSignature);
             // The signature is shown only when the post allows it, the author has a non-blank
