@@ -49,7 +49,8 @@ namespace EvdeVia.Adapters
             textViewAnnouncementTitle.TextFormatted = Html.FromHtml(announcement.Title);
             textViewAnnouncementDetails.TextFormatted = Html2SpanConverter.FromHtml(Context, announcement.Content);
 
-            // Middle rows keep the layout's own margins; only the list ends get the 10 dp spacing.
+            // Middle rows get the layout's own margins (none) back, as a reused row may hold an end
+            // row's; only the list ends get the 10 dp spacing.
             if (announcement.IsLast || announcement.IsFirst)
             {
                 var layoutParams = new LinearLayout.LayoutParams(marginLayout.LayoutParameters);
@@ -58,6 +59,10 @@ namespace EvdeVia.Adapters
                 layoutParams.TopMargin = (announcement.IsFirst) ? MarginPoints : 0;
                 layoutParams.BottomMargin = (announcement.IsLast) ? MarginPoints : 0;
                 marginLayout.LayoutParameters = layoutParams;
+            }
+            else
+            {
+                marginLayout.LayoutParameters = new LinearLayout.LayoutParams(marginLayout.LayoutParameters);
             }
         }
 
