@@ -113,14 +113,14 @@ namespace EvdeVia.Adapters
                 return;
             }
 
-            // The count shown is the total of new conversations, e.g. "(12)", even though at most
-            // four rows are inserted; this also replaces a " >" selection marker on that entry.
-            messengerMenuItem.AdditionalInfo = string.Format("({0})", conversations.Pages.TotalItems);
-
             Context.RunOnUiThread(() =>
             {
-                // Mutating the list and notifying must both happen on the UI thread, or the list
-                // view can see a changed count mid-layout.
+                // The count shown is the total of new conversations, e.g. "(12)", even though at
+                // most four rows are inserted; this also replaces a " >" selection marker on that
+                // entry.
+                messengerMenuItem.AdditionalInfo = string.Format("({0})", conversations.Pages.TotalItems);
+                // Mutating the entry and the list and notifying must all happen on the UI thread,
+                // or the list view can see a changed entry or count mid-layout.
                 result.InsertRange(insertAtIndex, conversations.Data.Select(c => new MenuItemUnion(c)).Take(4));
                 NotifyDataSetChanged();
             });
