@@ -145,7 +145,8 @@ namespace EvdeVia.Adapters
 		/// <summary>
 		/// Written by the background loads and read on the UI thread, so it is a concurrent collection.
 		/// </summary>
-		protected System.Collections.Concurrent.ConcurrentBag<int> loadedDataPages = new System.Collections.Concurrent.ConcurrentBag<int>();
+		protected System.Collections.Concurrent.ConcurrentBag<int> loadedDataPages
+			= new System.Collections.Concurrent.ConcurrentBag<int>();
 
 		#endregion
 
