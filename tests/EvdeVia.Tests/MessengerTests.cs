@@ -91,6 +91,25 @@ namespace EvdeVia.Tests
         }
 
         [Fact]
+        public void ConversationWithoutMessagesIsListedWithItsStarter()
+        {
+            using (var device = OpenMessenger())
+            {
+                var store = AppFixture.Service.Store;
+                lock (store)
+                    store.Conversations.Add(new ForumService.StoredConversation
+                    {
+                        Id = store.NextId(), Starter = 2, Subject = "Nothing said yet",
+                        Participants = { new ForumService.StoredParticipant { Member = 1, Folder = "myconvo", Read = true }, new ForumService.StoredParticipant { Member = 2, Folder = "myconvo", Read = true } }
+                    });
+                device.Navigate(1);
+                var screen = device.WaitFor(s => s.Contains("\"Nothing said yet\"") || s.Contains("CRASH"));
+                Assert.DoesNotContain("CRASH", screen);
+                Assert.Matches("#textViewPosterName \"bob\"\n.*\n.*#textViewContent \"Nothing said yet\"", screen);
+            }
+        }
+
+        [Fact]
         public void TickedConversationsAreMovedMutedAndDeletedOnTheService()
         {
             using (var device = OpenMessenger())
@@ -117,6 +136,27 @@ namespace EvdeVia.Tests
                 device.Dialog("Yes");
                 screen = device.WaitFor(s => !s.Contains("\"Welcome aboard\""));
                 Assert.Empty(Service().GetConversations("myconvo").Data);
+                Assert.DoesNotContain("CRASH", screen);
+            }
+        }
+
+        [Fact]
+        public void BackClearsTheTicksSoUntickingTheOnlyTickedRowEndsTheSelection()
+        {
+            using (var device = OpenMessenger())
+            {
+                device.Navigate(1);
+                device.WaitFor("\"Welcome aboard\"");
+                device.Tap("selector_checkbox");
+                device.WaitFor("action mode:");
+                device.Back();
+                device.WaitFor(s => !s.Contains("action mode:"));
+
+                device.Tap("selector_checkbox");
+                device.WaitFor("action mode:");
+                device.Tap("selector_checkbox");
+                var screen = device.WaitFor(s => true);
+                Assert.DoesNotContain("action mode:", screen);
                 Assert.DoesNotContain("CRASH", screen);
             }
         }
