@@ -123,8 +123,7 @@ namespace EvdeVia.Adapters
         public override void CloneAdapter(AbstractNorrimexAdapter<BoardIndexItem<IHasTypeDiscriminator>> newAdapter)
         {
             base.CloneAdapter(newAdapter);
-            // The new adapter keeps its own update callback, so updated categories reach it and
-            // not this one.
+            ((BoardIndexAdapter)newAdapter).dataUpdatedCallback = this.dataUpdatedCallback;
         }
     }
 }
