@@ -208,9 +208,10 @@ namespace EvdeVia.Adapters
                 });
             }
 
-            // The cache is cleared so pages are fetched fresh rather than served from before the
-            // refresh.
+            // The cache and the page record are cleared so pages are fetched fresh rather than
+            // served from before the refresh.
             this.cache.Clear();
+            this.loadedDataPages.Clear();
             PagedData<TT> newData;
             try
             {
@@ -222,11 +223,9 @@ namespace EvdeVia.Adapters
                 throw;
             }
 
-            // The page record belongs to the data it replaces, so it starts again with the new data.
             this.Context.RunOnUiThread(() =>
             {
                 this.data = newData;
-                this.loadedDataPages.Clear();
                 this.NotifyDataSetChanged();
                 this.reinitWaitEvent.Set();
             });
