@@ -46,13 +46,9 @@ namespace Java.Interop {
 			if (package_com_slidingmenu_lib_mappings == null) {
 				package_com_slidingmenu_lib_mappings = new string[] {
 					"com/slidingmenu/lib/CanvasTransformerBuilder:SlidingMenuBinding.Lib.CanvasTransformerBuilder",
-					"com/slidingmenu/lib/CanvasTransformerBuilder:SlidingMenuBinding.Lib.CanvasTransformerBuilder",
-					"com/slidingmenu/lib/CustomViewAbove:SlidingMenuBinding.Lib.CustomViewAbove",
 					"com/slidingmenu/lib/CustomViewAbove:SlidingMenuBinding.Lib.CustomViewAbove",
 					"com/slidingmenu/lib/CustomViewAbove$SimpleOnPageChangeListener:SlidingMenuBinding.Lib.CustomViewAbove/SimpleOnPageChangeListener",
 					"com/slidingmenu/lib/CustomViewBehind:SlidingMenuBinding.Lib.CustomViewBehind",
-					"com/slidingmenu/lib/CustomViewBehind:SlidingMenuBinding.Lib.CustomViewBehind",
-					"com/slidingmenu/lib/SlidingMenu:SlidingMenuBinding.Lib.SlidingMenu",
 					"com/slidingmenu/lib/SlidingMenu:SlidingMenuBinding.Lib.SlidingMenu",
 					"com/slidingmenu/lib/SlidingMenu$SavedState:SlidingMenuBinding.Lib.SlidingMenu/SavedState",
 				};
@@ -65,14 +61,9 @@ namespace Java.Interop {
 			if (package_com_slidingmenu_lib_app_mappings == null) {
 				package_com_slidingmenu_lib_app_mappings = new string[] {
 					"com/slidingmenu/lib/app/SlidingActivity:SlidingMenuBinding.Lib.App.SlidingActivity",
-					"com/slidingmenu/lib/app/SlidingActivity:SlidingMenuBinding.Lib.App.SlidingActivity",
-					"com/slidingmenu/lib/app/SlidingActivityHelper:SlidingMenuBinding.Lib.App.SlidingActivityHelper",
 					"com/slidingmenu/lib/app/SlidingActivityHelper:SlidingMenuBinding.Lib.App.SlidingActivityHelper",
 					"com/slidingmenu/lib/app/SlidingFragmentActivity:SlidingMenuBinding.Lib.App.SlidingFragmentActivity",
-					"com/slidingmenu/lib/app/SlidingFragmentActivity:SlidingMenuBinding.Lib.App.SlidingFragmentActivity",
 					"com/slidingmenu/lib/app/SlidingListActivity:SlidingMenuBinding.Lib.App.SlidingListActivity",
-					"com/slidingmenu/lib/app/SlidingListActivity:SlidingMenuBinding.Lib.App.SlidingListActivity",
-					"com/slidingmenu/lib/app/SlidingPreferenceActivity:SlidingMenuBinding.Lib.App.SlidingPreferenceActivity",
 					"com/slidingmenu/lib/app/SlidingPreferenceActivity:SlidingMenuBinding.Lib.App.SlidingPreferenceActivity",
 				};
 			}
