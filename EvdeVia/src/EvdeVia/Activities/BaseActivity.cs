@@ -53,7 +53,7 @@ namespace EvdeVia.Activities
         /// <summary>
         /// Shows a wait dialog; the caller dismisses it.
         /// </summary>
-        protected ProgressDialog DoHannecWaitHanne(string title, string message)
+        protected ProgressDialog ShowWaitDialog(string title, string message)
         {
             return ProgressDialog.Show(this, title, message, true);
         }

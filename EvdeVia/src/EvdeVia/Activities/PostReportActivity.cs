@@ -33,7 +33,7 @@ namespace EvdeVia.Activities
             sendButton.Click += delegate
                 {
                     // The wait dialog is handed to the task factory below along with the activity.
-                    var dialog = DoHannecWaitHanne("Reporting post", "Please wait!");
+                    var dialog = ShowWaitDialog("Reporting post", "Please wait!");
 
                     // The text is read here on the UI thread, before the background task starts.
                     var reportString = reportText.Text;

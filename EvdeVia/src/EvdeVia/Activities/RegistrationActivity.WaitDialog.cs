@@ -7,7 +7,7 @@ namespace EvdeVia.Activities
         /// <summary>
         /// Shows a wait dialog; the caller dismisses it.
         /// </summary>
-        private ProgressDialog DoHannecWaitHanne(string title, string message)
+        private ProgressDialog ShowWaitDialog(string title, string message)
         {
             return ProgressDialog.Show(this, title, message, true);
         }

@@ -165,7 +165,7 @@ namespace EvdeVia.Activities
         {
             // The dialog is dismissed inside the UI callback, after the fields have been added, or
             // at once when loading them fails.
-            var dialog = DoHannecWaitHanne("Getting custom fields", "Loading controls");
+            var dialog = ShowWaitDialog("Getting custom fields", "Loading controls");
 
             TaskFactory.StartNew(() =>
                 {
@@ -440,7 +440,7 @@ namespace EvdeVia.Activities
             var customFields = SetCustomFieldValues();
 
             // Render our data and call registration service
-            var dialog = DoHannecWaitHanne("Registering new user", "Please wait");
+            var dialog = ShowWaitDialog("Registering new user", "Please wait");
 
             TaskFactory.StartNew(() =>
                 {

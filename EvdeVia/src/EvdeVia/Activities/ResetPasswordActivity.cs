@@ -32,7 +32,7 @@ namespace EvdeVia.Activities
                         return;
                     }
 
-                    var dialog = DoHannecWaitHanne("Resetting password", "Please wait!");
+                    var dialog = ShowWaitDialog("Resetting password", "Please wait!");
 
                     TaskFactory.StartNew(() =>
                     {
