@@ -104,7 +104,7 @@ namespace EvdeVia
 			string application = "global",
 			string content = null,
             Dictionary<string, string> searchParams = null,
-			bool isAddToBackStak = true)
+			bool isAddToBackStack = true)
 		{
 			var searchFragment = new SearchFragment(queryString, application, content, searchParams);
 			FragmentTransaction transaction = supportFragmentManager.BeginTransaction();
@@ -112,7 +112,7 @@ namespace EvdeVia
 			searchFragment.AddSearchParameters();
 			transaction.Replace(Android.Resource.Id.Content, searchFragment);
 
-			if (isAddToBackStak)
+			if (isAddToBackStack)
 			{
 				transaction.AddToBackStack(null);
 			}

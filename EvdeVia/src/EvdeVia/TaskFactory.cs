@@ -122,7 +122,7 @@ namespace EvdeVia
         /// the context's activity. The exception the task threw is shown, not the
         /// AggregateException that wraps it.
         /// </summary>
-        public static Task AlerException (this Task task, Context context)
+        public static Task AlertException (this Task task, Context context)
         {
             task.ContinueWith (c => ((Activity)context).RunOnUiThread (() =>
             {

@@ -314,7 +314,7 @@ namespace EvdeVia.Activities
                 }
             }
             if (deletedAttachments.Count > 0) {
-                if (jalleNiaServiceClient.DeleteAttachemnts (EntityType, deletedAttachments.Select (a => a.Id).ToList ())) {
+                if (jalleNiaServiceClient.DeleteAttachments (EntityType, deletedAttachments.Select (a => a.Id).ToList ())) {
                     resultAttachments.RemoveAll (a => deletedAttachments.Any (da => a.Id == da.Id));
                 }
             }

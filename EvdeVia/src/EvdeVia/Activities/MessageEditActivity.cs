@@ -27,8 +27,8 @@ namespace EvdeVia.Activities
     [Activity(Label = "Message Edit Activity", UiOptions = UiOptions.None, ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize | ConfigChanges.Keyboard | ConfigChanges.KeyboardHidden)]
     public class MessageEditActivity : AbstractAttachmentEditActivity
     {
-        public const string Messagecontent = "MessageContent";
-        public const string Candelete = "CanDelete";
+        public const string MessageContent = "MessageContent";
+        public const string CanDelete = "CanDelete";
         public const string QuotedMessageId = "QuotedMessageId";
 
         /// <summary>
@@ -49,9 +49,9 @@ namespace EvdeVia.Activities
 
             conversationId = Intent.GetIntExtra("ConversationId", -1);
             quotedMessageId = Intent.GetIntExtra(QuotedMessageId, -1);
-            canDelete = Intent.GetBooleanExtra(Candelete, false);
+            canDelete = Intent.GetBooleanExtra(CanDelete, false);
             messageTextEdit = FindViewById<TextView>(Resource.Id.contentEditText);
-            messageTextEdit.Append(Intent.GetStringExtra(Messagecontent) ?? string.Empty);
+            messageTextEdit.Append(Intent.GetStringExtra(MessageContent) ?? string.Empty);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace EvdeVia.Activities
         /// </summary>
         private void DeleteMessage(int messageId)
         {
-            AdapterFactory.ConvesationMessagesAdapter.RemoveById(messageId);
+            AdapterFactory.ConversationMessagesAdapter.RemoveById(messageId);
 
             TaskFactory.StartNew(() =>
             {
@@ -165,7 +165,7 @@ namespace EvdeVia.Activities
                         }
                         else
                         {
-                            AdapterFactory.ConvesationMessagesAdapter.UndoRemove();
+                            AdapterFactory.ConversationMessagesAdapter.UndoRemove();
                             Toast.MakeText(this, "Failed to delete this message!", ToastLength.Long).Show();
                         }
                     });

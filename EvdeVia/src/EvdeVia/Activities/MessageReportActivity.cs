@@ -15,12 +15,12 @@ namespace EvdeVia.Activities
         ConfigurationChanges= (ConfigChanges.Keyboard | ConfigChanges.KeyboardHidden | ConfigChanges.ScreenSize | ConfigChanges.Orientation))]
     public class MessageReportActivity : BaseActivity
     {
-        public const string Messageid = "MessageId";
+        public const string MessageId = "MessageId";
 
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            var messageId = Intent.GetIntExtra(Messageid, -1);
+            var messageId = Intent.GetIntExtra(MessageId, -1);
             // A missing extra gives -1, so a caller that gives no message id fails here at once.
             if (messageId < 0)
                 throw new NorrimexException(
@@ -52,7 +52,7 @@ namespace EvdeVia.Activities
                     TaskFactory.StartNew(() =>
                     {
                         JalleNiaServiceClient.Factory.Create()
-                                .ReporConversationMessage(messageId, reportString);
+                                .ReportConversationMessage(messageId, reportString);
                         RunOnUiThread(() =>
                             {
                                 progress.Dismiss();

@@ -29,7 +29,7 @@ namespace EvdeVia.Activities
         FolderAdapter folderAdapter;
         ConversationsFragment conversationsFragment;
         Android.Support.V4.App.Fragment currentFragment;
-        int currentNaviagationPosition = -1;
+        int currentNavigationPosition = -1;
         int conversationId;
 
         public ConversationsFragment ConversationsFragment { get { return conversationsFragment; } }
@@ -66,9 +66,9 @@ namespace EvdeVia.Activities
                 return false;
             }
             // Reselecting the current folder does nothing.
-            if (currentNaviagationPosition == SupportActionBar.SelectedNavigationIndex)
+            if (currentNavigationPosition == SupportActionBar.SelectedNavigationIndex)
                 return true;
-            currentNaviagationPosition = SupportActionBar.SelectedNavigationIndex;
+            currentNavigationPosition = SupportActionBar.SelectedNavigationIndex;
             if (conversationsFragment == null)
             {
                 conversationsFragment = new ConversationsFragment(folder, conversationId);
@@ -160,7 +160,7 @@ namespace EvdeVia.Activities
         void ShowCreateFolderDialog()
         {
             new CreateFolderDialogFragment(folderAdapter,
-                () => SupportActionBar.SetSelectedNavigationItem(currentNaviagationPosition))
+                () => SupportActionBar.SetSelectedNavigationItem(currentNavigationPosition))
                 .Show(SupportFragmentManager, "CreateFolderDialog");
         }
 

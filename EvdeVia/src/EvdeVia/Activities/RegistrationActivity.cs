@@ -325,12 +325,12 @@ namespace EvdeVia.Activities
             ValidatePasswordConfirmation(passwordConfirmEdit.Text);
         }
 
-        private void ValidatePasswordConfirmation(string passwordComfirmation)
+        private void ValidatePasswordConfirmation(string passwordConfirmation)
         {
             var password = passwordEdit.Text;
 
             // A confirmation can never pass while the password is blank.
-            bool basicValid = !String.IsNullOrWhiteSpace(password) && password.Equals(passwordComfirmation);
+            bool basicValid = !String.IsNullOrWhiteSpace(password) && password.Equals(passwordConfirmation);
 
             if (basicValid)
             {

@@ -559,7 +559,7 @@ namespace EvdeVia.Adapters
 
 				view = this.inflater.Inflate(resource, parent, false);
                 viewHolder = this.CreateViewHolder(view, dataItem);
-				viewHolder.InitViewHoler(view);
+				viewHolder.InitViewHolder(view);
 				view.Tag = viewHolder;
                 this.BindViewHolder(dataItem, viewHolder);
 

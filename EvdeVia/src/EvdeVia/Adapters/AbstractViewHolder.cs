@@ -20,7 +20,7 @@ namespace EvdeVia.Adapters
 
 		#region IViewHolder Members
 
-		public abstract void InitViewHoler(View view);
+		public abstract void InitViewHolder(View view);
 		public abstract void BindViewData(T data);
 
 		/// <summary>

@@ -15,7 +15,7 @@ namespace EvdeVia.Adapters
 
         public static FolderAdapter FolderAdapter { get; private set; }
 
-        public static ConversationMessageAdapter ConvesationMessagesAdapter { get; private set; }
+        public static ConversationMessageAdapter ConversationMessagesAdapter { get; private set; }
 
         public static BoardIndexAdapter CreateBoardIndexAdapter(Activity context, BoardIndexAdapter currentAdapter)
         {
@@ -32,7 +32,7 @@ namespace EvdeVia.Adapters
 
         public static ConversationMessageAdapter CreateConversationMessagesAdapter(Activity context, ConversationMessageAdapter currentAdapter, int conversationId)
         {
-            return ConvesationMessagesAdapter = new ConversationMessageAdapter(context, currentAdapter, conversationId);
+            return ConversationMessagesAdapter = new ConversationMessageAdapter(context, currentAdapter, conversationId);
         }
 
         public static FolderAdapter CreateFolderAdapter(Activity context, FolderAdapter currentAdapter, int layoutId, Context inflaterContext = null)

@@ -34,7 +34,7 @@ namespace EvdeVia.Adapters
         /// <summary>
         /// Looks up the row's child views once so later binds reuse them.
         /// </summary>
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             posterPhoto = view.FindViewById<UserImageView>(Resource.Id.imageViewPosterIcon);
             posterName = view.FindViewById<UserTextView>(Resource.Id.textViewPosterName);
@@ -86,7 +86,7 @@ namespace EvdeVia.Adapters
         /// <summary>
         /// Shows either the title or the details, never both, swapping on each call.
         /// </summary>
-        public void ToogleAnnouncementDetails()
+        public void ToggleAnnouncementDetails()
         {
             if (textViewAnnouncementDetails.Visibility == ViewStates.Visible)
             {

@@ -16,7 +16,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             nameField = view.FindViewById<TextView>(Resource.Id.nameField);
             

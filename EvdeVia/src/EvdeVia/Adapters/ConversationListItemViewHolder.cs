@@ -39,7 +39,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             userImageView = view.FindViewById<UserImageView>(Resource.Id.imageViewPosterIcon);
             userTextView = view.FindViewById<UserTextView>(Resource.Id.textViewPosterName);
@@ -85,7 +85,7 @@ namespace EvdeVia.Adapters
         public override void BindViewData(ConversationHeader data)
         {
             // A conversation without a preview shows its start date and no message text.
-            timeStampView.Text = DateUtils.GetRelativeFormatedTime(data.Preview != null ? data.Preview.Date : data.StartDate);
+            timeStampView.Text = DateUtils.GetRelativeFormattedTime(data.Preview != null ? data.Preview.Date : data.StartDate);
             contentView.TextFormatted = Html2SpanConverter.FromHtml(Context, data.Subject);
             // Not every conversation layout has a message preview view.
             if ( messageContent != null )

@@ -24,7 +24,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             lastPostDateView = view.FindViewById<TextView>(Resource.Id.textViewLastPostDate);
             posterName = view.FindViewById<UserTextView>(Resource.Id.textViewPosterName);
@@ -51,7 +51,7 @@ namespace EvdeVia.Adapters
                 attachmentsHorizontalScrollView.Visibility = ViewStates.Gone;
             }
             // Message dates arrive as Unix time and are shown relative to now.
-            lastPostDateView.Text = DateUtils.GetRelativeFormatedTime(DateUtils.FromUnixTime(data.Date));
+            lastPostDateView.Text = DateUtils.GetRelativeFormattedTime(DateUtils.FromUnixTime(data.Date));
             // Without an author the poster fields keep their previous contents.
             if ( data.Author != null )
             BindMemberFields(data.Author, imageView, posterName);

@@ -19,7 +19,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             nameField = view.FindViewById<TextView>(Resource.Id.nameField);
             newMessages = view.FindViewById<TextView>(Resource.Id.folder_new_count);

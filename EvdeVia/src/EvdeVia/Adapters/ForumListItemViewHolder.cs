@@ -44,7 +44,7 @@ namespace EvdeVia.Adapters
         /// <summary>
         /// Null until the stub is inflated, which is why BindViewData checks it before wiring it.
         /// </summary>
-        public LinearLayout SubForumColapse { get; private set; }
+        public LinearLayout SubForumCollapse { get; private set; }
 
         public ImageView SubForumExpander { get; private set; }
         
@@ -58,7 +58,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             ForumName = view.FindViewById<TextView>(Resource.Id.TitleText);
             FollowImageView = view.FindViewById<ImageView>(Resource.Id.followLayout);
@@ -76,7 +76,7 @@ namespace EvdeVia.Adapters
         public override void BindViewData(Forum forum)
         {
             ForumName.TextFormatted = Html.FromHtml(forum.Name);
-            FollowImageView.SetOnClickListener(new FollowForumClickLister(forum, Context, f => BindViewData(forum)));
+            FollowImageView.SetOnClickListener(new FollowForumClickListener(forum, Context, f => BindViewData(forum)));
             // Default gap above the divider, in dp; it drops to 0 when the "AND n MORE" expander
             // row is shown.
             var dividerHeightDp = 10;
@@ -145,9 +145,9 @@ namespace EvdeVia.Adapters
             {
                 FollowImageView.SetImageResource(Resource.Drawable.follow);
             }
-            if (SubForumColapse != null)
+            if (SubForumCollapse != null)
             {
-                SubForumColapse.SetOnClickListener(subForumsExpanderClickListener);
+                SubForumCollapse.SetOnClickListener(subForumsExpanderClickListener);
             }
             if (forum.IsSubForumsVisible)
             {
@@ -186,11 +186,11 @@ namespace EvdeVia.Adapters
             // SubForumsViewInflated null check.
             SubForumsViewInflated = SubForumViewStub.Inflate();
             SubForumsGridView = SubForumsViewInflated.FindViewById<GridView>(Resource.Id.SubForumsGridView);
-            SubForumColapse = SubForumsViewInflated.FindViewById<LinearLayout>(Resource.Id.CollapseSubforumsLayout);
+            SubForumCollapse = SubForumsViewInflated.FindViewById<LinearLayout>(Resource.Id.CollapseSubforumsLayout);
             ProgressBarSubForums = SubForumsViewInflated.FindViewById<ProgressBar>(Resource.Id.ProgressBarSubForums);
             // A grid item opens the sub-forum that was clicked, from the adapter the grid shows.
             SubForumsGridView.ItemClick += (sender, args) => ShowTopics(SubForumListAdapter[args.Position]);
-            SubForumColapse.SetOnClickListener(subForumsExpanderClickListener);
+            SubForumCollapse.SetOnClickListener(subForumsExpanderClickListener);
             SetSubForumAdapterAsync(forum, SubForumsGridView);
         }
 
@@ -236,13 +236,13 @@ namespace EvdeVia.Adapters
 
         #region Events
 
-        class FollowForumClickLister : Object, View.IOnClickListener
+        class FollowForumClickListener : Object, View.IOnClickListener
         {
             private readonly ForumHeader forumHeader;
             private readonly Android.App.Activity context;
             private readonly System.Action<ForumHeader> callback;
 
-            public FollowForumClickLister(ForumHeader forumHeader, Android.App.Activity context, System.Action<ForumHeader> callback)
+            public FollowForumClickListener(ForumHeader forumHeader, Android.App.Activity context, System.Action<ForumHeader> callback)
             {
                 this.forumHeader = forumHeader;
                 this.context = context;

@@ -22,7 +22,7 @@ namespace EvdeVia.Adapters
         /// Called on each scroll so the adapter can load the next page and show or hide the footer
         /// and top toolbar depending on direction.
         /// </summary>
-        void ListViewOnScroll(ListView sender, AbsListView.ScrollEventArgs eventArgs, View footerView, View topTooBar, bool isScrollingUp);
+        void ListViewOnScroll(ListView sender, AbsListView.ScrollEventArgs eventArgs, View footerView, View topToolBar, bool isScrollingUp);
 
         void RemoveAt(int position);
 

@@ -23,12 +23,12 @@ using EvdeVia.Adapters.Data;
 namespace EvdeVia.Adapters
 {
     /// <summary>
-    /// View holder pattern: InitViewHoler finds child views once per row view, BindViewData fills
+    /// View holder pattern: InitViewHolder finds child views once per row view, BindViewData fills
     /// them for each item.
     /// </summary>
     public interface IViewHolder
     {
-        void InitViewHoler(View view);
+        void InitViewHolder(View view);
         void BindViewData(object data);
     }
 

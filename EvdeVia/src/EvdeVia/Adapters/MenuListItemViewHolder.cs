@@ -23,7 +23,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             this.view = view;
             imageView = view.FindViewById<ImageView>(Resource.Id.menuListItemImage);

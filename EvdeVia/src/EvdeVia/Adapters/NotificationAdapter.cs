@@ -57,7 +57,7 @@ namespace EvdeVia.Adapters
         private TextView contentView;
 
         /// <summary>
-        /// The view argument is not used here; the views are looked up in InitViewHoler instead.
+        /// The view argument is not used here; the views are looked up in InitViewHolder instead.
         /// </summary>
         public NotificationViewHolder(Activity context, Notification data, View view) 
             : base(context, data)
@@ -65,7 +65,7 @@ namespace EvdeVia.Adapters
 
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             userImageView = view.FindViewById<UserImageView>(Resource.Id.member_pic);
             userTextView = view.FindViewById<UserTextView>(Resource.Id.poster_name);
@@ -79,7 +79,7 @@ namespace EvdeVia.Adapters
         /// </summary>
         public override void BindViewData(Notification data)
         {
-            timeStampView.Text = DateUtils.GetRelativeFormatedTime(data.NotificationDate);
+            timeStampView.Text = DateUtils.GetRelativeFormattedTime(data.NotificationDate);
             contentView.TextFormatted = Html2SpanConverter.FromHtml(Context, data.Title);
 
             if (data.IsRead)

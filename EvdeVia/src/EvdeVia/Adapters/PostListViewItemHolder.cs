@@ -91,7 +91,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             verticalDivider = view.FindViewById(Resource.Id.vertical_divider);
             lastPostDateView = view.FindViewById<TextView>(Resource.Id.LastPosterTime);
@@ -140,7 +140,7 @@ namespace EvdeVia.Adapters
             }
             
             // PostDate is in Unix time and is converted before it is formatted as a relative time.
-            lastPostDateView.Text = DateUtils.GetRelativeFormatedTime(data.PostDate.FromUnixTime());
+            lastPostDateView.Text = DateUtils.GetRelativeFormattedTime(data.PostDate.FromUnixTime());
             BindMemberFields(data.Author, userImageView, posterName);
 
             if (data.CanLike)

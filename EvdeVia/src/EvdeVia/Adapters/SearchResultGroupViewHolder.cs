@@ -16,7 +16,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             textViewDataType = view.FindViewById<TextView>(Resource.Id.search_data_type_text_view);
             textViewResultsCount = view.FindViewById<TextView>(Resource.Id.search_total_results_text_view);

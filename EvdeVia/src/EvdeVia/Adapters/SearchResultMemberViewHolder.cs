@@ -18,7 +18,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             userPhotoView = view.FindViewById<UserImageView>(Resource.Id.search_result_member_photo);
             userNameView = view.FindViewById<UserTextView>(Resource.Id.TopicNamePost);

@@ -22,7 +22,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             topicName = view.FindViewById<TextView>(Resource.Id.TopicNamePost);
             topicCreatedDateView = view.FindViewById<TextView>(Resource.Id.topic_created_date);
@@ -39,7 +39,7 @@ namespace EvdeVia.Adapters
             // every bind because holders are reused.
             topicName.SetTextAppearance(Context, data.HasUnreadPosts ? Resource.Style.ForumTopicTitleFont : Resource.Style.ForumTopicTitleFontReadable);
             // StartDate is Unix time and is converted before relative formatting.
-            topicCreatedDateView.Text = DateUtils.FromUnixTime(data.StartDate).GetRelativeFormatedTime();
+            topicCreatedDateView.Text = DateUtils.FromUnixTime(data.StartDate).GetRelativeFormattedTime();
             BindMemberFields(data.Starter, topicOwnerImageView, topicOwnerNameView);
             totalPostsView.Text = data.TotalPosts.ToString(CultureInfo.InvariantCulture);
         }

@@ -76,7 +76,7 @@ namespace EvdeVia.Adapters
             {
             }
 
-            public override void InitViewHoler(View view)
+            public override void InitViewHolder(View view)
             {
                 Name = view.FindViewById<TextView>(Resource.Id.subforum_name);
             }

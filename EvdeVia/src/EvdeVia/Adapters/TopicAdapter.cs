@@ -67,25 +67,25 @@ namespace EvdeVia.Adapters
 
         protected override PagedData<TopicAnnouncement> InitDataImpl()
         {
-            var annoucements = JalleNiaServiceClient.Factory.Create().GetAnnouncements(forumId);
+            var announcements = JalleNiaServiceClient.Factory.Create().GetAnnouncements(forumId);
             var topics = new TopicRepository().GetTopics(forumId);
 
-            var topicAnnoucements = annoucements.Select(a => new TopicAnnouncement(a)).ToList();
+            var topicAnnouncements = announcements.Select(a => new TopicAnnouncement(a)).ToList();
             // First and last flags let the announcement block be drawn as a group; an empty
             // announcement list sets neither.
-            if (topicAnnoucements.Count > 0)
+            if (topicAnnouncements.Count > 0)
             {
-                topicAnnoucements[topicAnnoucements.Count - 1].Announcement.IsLast = true;
-                topicAnnoucements[0].Announcement.IsFirst = true;
+                topicAnnouncements[topicAnnouncements.Count - 1].Announcement.IsLast = true;
+                topicAnnouncements[0].Announcement.IsFirst = true;
             }
             // Union drops duplicates per TopicAnnouncement equality while keeping announcements
             // first, then topics in service order.
-            topicAnnoucements = topicAnnoucements.Union(topics.Data.Select(t => new TopicAnnouncement(t))).ToList();
+            topicAnnouncements = topicAnnouncements.Union(topics.Data.Select(t => new TopicAnnouncement(t))).ToList();
 
             // Paging follows topics only; announcements are loaded once and never paged.
             return new PagedData<TopicAnnouncement>
             {
-                Data = topicAnnoucements,
+                Data = topicAnnouncements,
                 Pages = topics.Pages
             };
         }
@@ -209,7 +209,7 @@ namespace EvdeVia.Adapters
                               {
                                   // Runs in the background; a false result leaves the follow state
                                   // and dialog unchanged.
-                                  var result = JalleNiaServiceClient.Factory.Create().UnfollowTopc(topic.Id);
+                                  var result = JalleNiaServiceClient.Factory.Create().UnfollowTopic(topic.Id);
                                   if (!result)
                                   {
                                       return;

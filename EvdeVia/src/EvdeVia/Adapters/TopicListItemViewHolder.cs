@@ -27,7 +27,7 @@ namespace EvdeVia.Adapters
             this.adapter = adapter;
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             topicName = view.FindViewById<TextView>(Resource.Id.TopicNamePost);
             followImageView = view.FindViewById<ImageView>(Resource.Id.FollowImageView);
@@ -71,7 +71,7 @@ namespace EvdeVia.Adapters
                 lastPostContentView.Visibility = ViewStates.Visible;
                 var preview = data.Preview;
                 lastPostContentView.Text = preview.PostContent;
-                lastPostDateView.Text = DateUtils.FromUnixTime(preview.PostDate).GetRelativeFormatedTime();
+                lastPostDateView.Text = DateUtils.FromUnixTime(preview.PostDate).GetRelativeFormattedTime();
                 
                 // With no preview author, the member fields are cleared rather than kept from a
                 // reused view.
@@ -81,7 +81,7 @@ namespace EvdeVia.Adapters
             {
                 lastPostContentView.Visibility = ViewStates.Gone;
                 BindMemberFields(data.Starter, lastPosterImageView, lastPosterNameView);
-                lastPostDateView.Text = DateUtils.FromUnixTime(data.StartDate).GetRelativeFormatedTime();
+                lastPostDateView.Text = DateUtils.FromUnixTime(data.StartDate).GetRelativeFormattedTime();
             }
         }
     }

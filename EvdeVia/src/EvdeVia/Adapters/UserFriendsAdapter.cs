@@ -59,7 +59,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             userImageView = view.FindViewById<UserImageView>(Resource.Id.userPictureImageView);
             userNameView = view.FindViewById<UserTextView>(Resource.Id.textViewUserName);

@@ -85,7 +85,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             titleView = view.FindViewById<TextView>(Resource.Id.textViewHeader);
             labelView = view.FindViewById<TextView>(Resource.Id.nameTextView);

@@ -61,7 +61,7 @@ namespace EvdeVia.Adapters
         {
         }
 
-        public override void InitViewHoler(View view)
+        public override void InitViewHolder(View view)
         {
             userImageView = view.FindViewById<UserImageView>(Resource.Id.userPictureImageView);
             userNameView = view.FindViewById<UserTextView>(Resource.Id.textViewUserName);
@@ -77,7 +77,7 @@ namespace EvdeVia.Adapters
             BindMemberFields(data.Author, userImageView, userNameView);
             statusTextView.TextFormatted = Html2SpanConverter.FromHtml(Context, data.Content);
             statusAttributesView.Text = string.Format("{0}, {1} comment{2}",
-                DateUtils.GetRelativeFormatedTime(data.Date), data.TotalComments, data.TotalComments == 1 ? string.Empty : "s");
+                DateUtils.GetRelativeFormattedTime(data.Date), data.TotalComments, data.TotalComments == 1 ? string.Empty : "s");
         }
     }
 }

@@ -148,7 +148,7 @@ namespace EvdeVia.Fragments
                             adapter.LoadFirstPage();
 
                         ListView.SetSelection(0);
-                        SetToolbarVivisbility(Resource.Id.footer_layout, ViewStates.Gone);
+                        SetToolbarVisibility(Resource.Id.footer_layout, ViewStates.Gone);
                     });
 
                 var scrollUpButton = View.FindViewById<ImageButton>(Resource.Id.header_naviation_button);
@@ -161,7 +161,7 @@ namespace EvdeVia.Fragments
                                 adapter.LoadLastPage();
 
                             ListView.Post(() => ListView.SetSelection(ListView.Count - 1));
-                            SetToolbarVivisbility(Resource.Id.header_layout, ViewStates.Gone);
+                            SetToolbarVisibility(Resource.Id.header_layout, ViewStates.Gone);
                         };
                 }
             }
@@ -390,13 +390,13 @@ namespace EvdeVia.Fragments
             bool showToolbars = previousTop <= firstTop;
             var visibility = showToolbars ? ViewStates.Visible : ViewStates.Gone;
 
-            SetToolbarVivisbility(Resource.Id.header_layout, visibility);
+            SetToolbarVisibility(Resource.Id.header_layout, visibility);
             
             previousTop = firstTop;
             return showToolbars;
         }
 
-        private void SetToolbarVivisbility(int resourceId, ViewStates visibility)
+        private void SetToolbarVisibility(int resourceId, ViewStates visibility)
         {
             var header = View.FindViewById(resourceId);
             if (header == null)

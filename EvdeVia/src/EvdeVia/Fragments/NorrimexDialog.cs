@@ -105,9 +105,9 @@ namespace EvdeVia.Fragments
         }
 
         /// <summary>
-        /// A null okAcion still shows the alert; Ok then only closes it.
+        /// A null okAction still shows the alert; Ok then only closes it.
         /// </summary>
-        public static void Alert(Context context, string title, string message, Action okAcion)
+        public static void Alert(Context context, string title, string message, Action okAction)
         {
             AlertDialog dialog = null;
             var b = new AlertDialog.Builder(context);
@@ -115,9 +115,9 @@ namespace EvdeVia.Fragments
                 .SetMessage(message)
                 .SetPositiveButton("Ok", (o, eventArgs) =>
                 {
-                    if (okAcion != null)
+                    if (okAction != null)
                     {
-                        okAcion();
+                        okAction();
                     }
                     dialog.Dismiss();
 

@@ -114,7 +114,7 @@ namespace EvdeVia.Fragments
             switch ((NorrimexActionMenuItemId)p0.ItemId)
             {
                 case NorrimexActionMenuItemId.MarkAllAsRead:
-                    var progrressDialog = ProgressDialog.Show(Activity, "Please wait",
+                    var progressDialog = ProgressDialog.Show(Activity, "Please wait",
                         "Marking all notifications as read...", true);
                     TaskFactory.StartNew(() =>
                         {
@@ -128,8 +128,8 @@ namespace EvdeVia.Fragments
                             }
                             // The progress dialog is dismissed on success and on failure, and
                             // by TaskFactory when the call throws.
-                            progrressDialog.Dismiss();
-                        }, Activity, progrressDialog, null);
+                            progressDialog.Dismiss();
+                        }, Activity, progressDialog, null);
 
                     return true;
                 default:

@@ -133,7 +133,7 @@ namespace EvdeVia.Fragments
 			}
 			else
 			{
-				((AnnouncementListItemViewHolder)itemView.Tag).ToogleAnnouncementDetails();
+				((AnnouncementListItemViewHolder)itemView.Tag).ToggleAnnouncementDetails();
 			}
 		}
 

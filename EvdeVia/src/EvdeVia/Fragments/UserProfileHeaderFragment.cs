@@ -86,7 +86,7 @@ namespace EvdeVia.Fragments
 					statusTextView.Text = String.Empty;
 				}
 
-                statusDateTextView.Text = profile.LastStatus.Date == 0 ? String.Empty : profile.LastStatus.Date.FromUnixTime().GetRelativeFormatedTime ();
+                statusDateTextView.Text = profile.LastStatus.Date == 0 ? String.Empty : profile.LastStatus.Date.FromUnixTime().GetRelativeFormattedTime ();
 			}
             else
             {

@@ -354,14 +354,14 @@ namespace EvdeVia.Fragments.Messenger
         private void DeleteConversations()
         {
          
-            var progrressDialog = ProgressDialog.Show(Activity, "Deleting conversations",
+            var progressDialog = ProgressDialog.Show(Activity, "Deleting conversations",
                  "Pleas wait...", true);
             TaskFactory.StartNew(() =>
                 {
                     // Deletion waits for the server, and rows are removed locally only when the
                     // server reports success.
                     var isDeleted = JalleNiaServiceClient.Factory.Create().DeleteConversations(Adapter.CheckedIds);
-                    progrressDialog.Dismiss();
+                    progressDialog.Dismiss();
                     if (isDeleted)
                     {
                         Adapter.RemoveIds(Adapter.CheckedIds);
@@ -375,7 +375,7 @@ namespace EvdeVia.Fragments.Messenger
                 {
                     // This callback also dismisses the progress dialog, so the dialog does not
                     // stay open when the task does not complete normally.
-                    progrressDialog.Dismiss();
+                    progressDialog.Dismiss();
                 });
         }
 
@@ -411,12 +411,12 @@ namespace EvdeVia.Fragments.Messenger
         /// The current content is replaced by the message view and the change is added to the back
         /// stack, so Back returns to the list.
         /// </summary>
-        public static void ShowConversationMessages(FragmentActivity activity, int conversatioId,
+        public static void ShowConversationMessages(FragmentActivity activity, int conversationId,
             string conversationSubj, bool canReply = false)
         {
             var ft = activity.SupportFragmentManager.BeginTransaction();
             ft.Replace(Android.Resource.Id.Content,
-                new ConversationMessagesFragment(conversatioId, conversationSubj, canReply), "ConversationMessagesFragment");
+                new ConversationMessagesFragment(conversationId, conversationSubj, canReply), "ConversationMessagesFragment");
             ft.AddToBackStack(null);
             ft.Commit();
         }
@@ -466,14 +466,14 @@ namespace EvdeVia.Fragments.Messenger
         }
 
         /// <summary>
-        /// With isMmarkAll set, every loaded row is changed. The new value comes from
+        /// With isMarkAll set, every loaded row is changed. The new value comes from
         /// isMarkAsRead, set when a selection starts or by Mark All As Read.
         /// </summary>
-        private void MarkConversationsAsRead(bool isMmarkAll = false)
+        private void MarkConversationsAsRead(bool isMarkAll = false)
         {
             // The rows are changed locally before the server call and are not reverted if that
             // call fails; only a failure toast is shown.
-            var unreadConversations = Adapter.Data.Where(d => isMmarkAll || d.IsChecked).ToList();
+            var unreadConversations = Adapter.Data.Where(d => isMarkAll || d.IsChecked).ToList();
 
             unreadConversations.ForEach(header =>
             {

@@ -430,12 +430,12 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                         object many2manyObject = constructorInfo.Invoke(null);
                         if (many2manyRelation.FirstKey.ReferenceType == selfType)
                             many2manyRelation.FirstKey.KeyPropertyInfo.SetValue(many2manyObject, currentEntityId, null);
-                        else if (many2manyRelation.FirstKey.ReferenceType == propertyRelation.ManyToMany.ForeingType) //the other side
+                        else if (many2manyRelation.FirstKey.ReferenceType == propertyRelation.ManyToMany.ForeignType) //the other side
                             many2manyRelation.FirstKey.KeyPropertyInfo.SetValue(many2manyObject, otherSideEntityId, null);
                         else
                             throw new NorrimexMappingException("Type [" + many2manyRelation.FirstKey.ReferenceType + "] specified as a FirstKeyType in the Many2ManyKeyAttribute is not a type of either referenced objects. Check your mapping.");
 
-                        if (many2manyRelation.SecondKey.ReferenceType == propertyRelation.ManyToMany.ForeingType) //the other side
+                        if (many2manyRelation.SecondKey.ReferenceType == propertyRelation.ManyToMany.ForeignType) //the other side
                             many2manyRelation.SecondKey.KeyPropertyInfo.SetValue(many2manyObject, otherSideEntityId, null);
                         else if (many2manyRelation.SecondKey.ReferenceType == selfType)
                             many2manyRelation.SecondKey.KeyPropertyInfo.SetValue(many2manyObject, currentEntityId, null);

@@ -7,12 +7,12 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
     /// </summary>
     public class ManyToManyAttribute : RelationAttribute
     {
-        public Type ForeingType { get; set; }
+        public Type ForeignType { get; set; }
         public Type Many2ManyType { get; set; }
 
-        public ManyToManyAttribute(Type foreingType, Type many2ManyType)
+        public ManyToManyAttribute(Type foreignType, Type many2ManyType)
         {
-            ForeingType = foreingType;
+            ForeignType = foreignType;
             Many2ManyType = many2ManyType;
         }
     }

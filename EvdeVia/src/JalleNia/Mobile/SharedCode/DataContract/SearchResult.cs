@@ -105,12 +105,12 @@ namespace JalleNia.Mobile.SharedCode.DataContract
 		/// "forums" marks hits as topics and "users" as members. Any other value marks them
 		/// Unknown. Nothing happens while Results is null.
 		/// </summary>
-		private void SetItemsDiscriminator(string applcaitionValue)
+		private void SetItemsDiscriminator(string applicationValue)
 		{
 			if (Results == null) return;
 
 			TypeDiscriminator discriminator = TypeDiscriminator.Unknown;
-			switch (applcaitionValue)
+			switch (applicationValue)
 			{
 				case ApplicationForums:
 					discriminator = TypeDiscriminator.Topic;

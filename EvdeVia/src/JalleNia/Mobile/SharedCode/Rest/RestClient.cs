@@ -38,7 +38,7 @@ namespace JalleNia.Mobile.SharedCode.Rest
 				var rqst = (HttpWebRequest)WebRequest.Create( url );
 
 				string bodyParametersString = string.Empty;
-				int writtenBinbary = 0;
+				int writtenBytes = 0;
 
 				rqst.Method = method;
 				rqst.Accept = "*/*";
@@ -55,7 +55,7 @@ namespace JalleNia.Mobile.SharedCode.Rest
 				if ( bodyParameters != null && bodyParameters.Count > 0 )
 				{
 					// append body parameters to the body of the streamed request
-					bodyParametersString = SetPostParametrs( rqst, bodyParameters );
+					bodyParametersString = SetPostParameters( rqst, bodyParameters );
 				}
 
 				// If form data was written above, the stream bytes follow it in the same request
@@ -67,12 +67,12 @@ namespace JalleNia.Mobile.SharedCode.Rest
 					{
 						streamedData.Position = 0;
 					}
-					writtenBinbary = WriteStreamedData( rqst, streamedData );
+					writtenBytes = WriteStreamedData( rqst, streamedData );
 				}
 
 				// The body text appears whenever bodyParameters is non-null, even if it is empty
 				// and nothing was written; the byte count appears only when it is non-zero.
-				LastExecutedUrl = string.Format( "{0}. {1} {2}", url, bodyParameters != null ? string.Format( "Body Parameters: {0}", bodyParametersString) : string.Empty, writtenBinbary != 0 ? string.Format("Written {0} bytes to the request", writtenBinbary) : string.Empty );
+				LastExecutedUrl = string.Format( "{0}. {1} {2}", url, bodyParameters != null ? string.Format( "Body Parameters: {0}", bodyParametersString) : string.Empty, writtenBytes != 0 ? string.Format("Written {0} bytes to the request", writtenBytes) : string.Empty );
 				if (logger != null)
 					logger(string.Format("Executing {0} service call: {1}", method, LastExecutedUrl));
 
@@ -160,7 +160,7 @@ namespace JalleNia.Mobile.SharedCode.Rest
 			}
 		}
 
-		private static string SetPostParametrs( WebRequest request, IDictionary<string, object> parameters )
+		private static string SetPostParameters( WebRequest request, IDictionary<string, object> parameters )
 		{
 			using ( Stream postData = request.GetRequestStream( ) )
 			using ( var postWriter = new StreamWriter( postData ) )
@@ -231,19 +231,19 @@ namespace JalleNia.Mobile.SharedCode.Rest
 				}
 
 				object valueOfParameter = parameter.Value;
-				string paramtersString;
+				string parameterString;
 				// Strings are encoded, also inside collections. Collections are written as "[x,y]",
 				// so {ids=[1,2]} gives "ids=[1,2]".
 				if ( valueOfParameter is string && doUrlEncode )
 				{
-					paramtersString = HttpUtility.UrlEncode( (string)valueOfParameter );
+					parameterString = HttpUtility.UrlEncode( (string)valueOfParameter );
 				}
 				else
 				{
 					Type paramType = valueOfParameter.GetType( );
 					if ( paramType.IsValueType )
 					{
-						paramtersString = valueOfParameter.ToString( );
+						parameterString = valueOfParameter.ToString( );
 					}
 					else if ( typeof( ICollection ).IsAssignableFrom( paramType ) )
 					{
@@ -275,17 +275,17 @@ namespace JalleNia.Mobile.SharedCode.Rest
 							}
 						}
 						positionsStringBuilder.Append( ']' );
-						paramtersString = positionsStringBuilder.ToString( );
+						parameterString = positionsStringBuilder.ToString( );
 					}
 					else
 					{
-						paramtersString = valueOfParameter.ToString( );
+						parameterString = valueOfParameter.ToString( );
 					}
 				}
 
 				result.Append( parameter.Key )
 					  .Append( '=' )
-					  .Append( paramtersString );
+					  .Append( parameterString );
 
 				if ( iterator < totalParamsCount )
 				{

@@ -25,7 +25,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract
         /// isAnonymous hides the follower from other members.
         /// </summary>
         bool FollowTopic(int topicId, NotificationFrequency notificationFrequency, bool isAnonymous);
-        bool UnfollowTopc(int topicId);
+        bool UnfollowTopic(int topicId);
         Forum GetForum(int forumId);
         PagedData<Forum> GetSubForums(int forumId);
         bool FollowForum(int forumId, NotificationFrequency notificationFrequency, bool isAnonymous);
@@ -61,7 +61,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract
         /// returned attachment ids are what the create and update calls take.
         /// </summary>
         Attachment AddAttachment(string type, int entityId, string fileName, System.IO.Stream attachmentData);
-        bool DeleteAttachemnts(string type, IEnumerable<int> attachmetIds);
+        bool DeleteAttachments(string type, IEnumerable<int> attachmentIds);
         Post UpdatePost(int postId, string postContent, IEnumerable<string> attachments = null);
         /// <summary>
         /// Returns the topic after deletion so the caller can refresh counts or leave a topic that
@@ -81,9 +81,9 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract
         PagedData<ConversationMessage> GetConversationMessages(int conversationId, int? page = null);
         ConversationMessage CreateConversationMessage(int conversationId, string messageText, IEnumerable<string> attachments);
         bool DeleteConversationMessage(int messageId);
-        bool ReporConversationMessage(int messageId, string reportComment);
+        bool ReportConversationMessage(int messageId, string reportComment);
         PagedData<MemberHeader> GetConversationParticipants(int conversationId, int? page = null);
-        Conversation CreateConversation(string subject, string messageContent, IEnumerable<string> recipients, int? conversationId, IEnumerable<string> attachemnts);
+        Conversation CreateConversation(string subject, string messageContent, IEnumerable<string> recipients, int? conversationId, IEnumerable<string> attachments);
         /// <summary>
         /// Saves without sending; pass conversationId to update an existing draft.
         /// </summary>

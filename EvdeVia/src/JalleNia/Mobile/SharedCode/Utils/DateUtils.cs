@@ -14,15 +14,15 @@ namespace JalleNia.Mobile.SharedCode.Utils
             return UnixEpoch.AddSeconds(unixSeconds).ToLocalTime();
         }
 
-        public static string GetRelativeFormatedTime(int unixSeconds)
+        public static string GetRelativeFormattedTime(int unixSeconds)
         {
-            return GetRelativeFormatedTime(FromUnixTime(unixSeconds));
+            return GetRelativeFormattedTime(FromUnixTime(unixSeconds));
         }
 
         /// <summary>
         /// "just now", "5 minutes ago", "3 hours ago", "yesterday", "4 days ago", then the date.
         /// </summary>
-        public static string GetRelativeFormatedTime(this DateTime time)
+        public static string GetRelativeFormattedTime(this DateTime time)
         {
             var span = DateTime.Now - time;
             if (span.TotalMinutes < 1)

@@ -33,7 +33,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
         /// Max retries when session errors are encountered
         /// </summary>
         private const int MaxRetries = 5;
-        private const string SessionidParamKey = "SessionId";
+        private const string SessionIdParamKey = "SessionId";
         private const string DevSessionId = "IAMWORKINGHERE";
         private const string ModuleForums = "Forums";
         private const string ModuleCore = "core";
@@ -194,7 +194,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             return response.Success;
         }
 
-        public bool UnfollowTopc(int topicId)
+        public bool UnfollowTopic(int topicId)
         {
             ServiceResponse response = ExecuteAction(ModuleForums, "topic/unfollowTopic",
                 new Dictionary<string, object>
@@ -294,12 +294,12 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 }, attachmentData);
         }
 
-        public bool DeleteAttachemnts(string type, IEnumerable<int> attachmetIds)
+        public bool DeleteAttachments(string type, IEnumerable<int> attachmentIds)
         {
             ServiceResponse result = ExecuteAction(ModuleCore, "attach/delete", new Dictionary<string, object>
                 {
                     {"type", type}, 
-                    {"attachmentId", attachmetIds}
+                    {"attachmentId", attachmentIds}
                 }, null, "DELETE");
 
             return result.Success;
@@ -627,7 +627,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             return result.Success;
         }
 
-        public bool ReporConversationMessage(int messageId, string reportComment)
+        public bool ReportConversationMessage(int messageId, string reportComment)
         {
             ServiceResponse result = ExecuteAction("users", "messenger/reportMessage", null,
                                        new Dictionary<string, object>
@@ -651,7 +651,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             return conversations;
         }
 
-        public Conversation CreateConversation(string subject, string messageContent, IEnumerable<string> recipients, int? conversationId, IEnumerable<string> attachemnts)
+        public Conversation CreateConversation(string subject, string messageContent, IEnumerable<string> recipients, int? conversationId, IEnumerable<string> attachments)
         {
             var urlParameters = new Dictionary<string, object>
                                     {
@@ -662,8 +662,8 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if(conversationId != null)          
                 urlParameters.Add("conversationId", conversationId.Value);
 
-            if (attachemnts != null && attachemnts.Any())
-                urlParameters.Add(ParameterNameAttachments, attachemnts);
+            if (attachments != null && attachments.Any())
+                urlParameters.Add(ParameterNameAttachments, attachments);
             
 
             var result = ExecuteAction<Conversation>("users", "messenger/sendConversation", null, urlParameters);
@@ -945,7 +945,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 // The id this attempt was sent with. After a session error it is compared with the
                 // shared id, so only the thread whose id is still current renews; others just
                 // retry with the id someone else already fetched.
-                var exceutedSessionId = sessionKeys.SessionId;
+                var executedSessionId = sessionKeys.SessionId;
                 response = execute();
                 // Push notifications ride along only on successful responses and are forwarded
                 // before the caller gets the result.
@@ -980,7 +980,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                             // id already changed and retries instead of renewing a second time.
                             lock (syncObj)
                             {
-                                if (sessionKeys.SessionId != exceutedSessionId)
+                                if (sessionKeys.SessionId != executedSessionId)
                                     continue;
 
                                 // Set IsRenewing and close the wait handle before the slow renewal
@@ -1023,7 +1023,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
 
                             lock (syncObj)
                             {
-                                if (sessionKeys.SessionId != exceutedSessionId)
+                                if (sessionKeys.SessionId != executedSessionId)
                                     continue;
 
                                 sessionKeys.IsRenewing = true;
@@ -1098,9 +1098,9 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             // id.
             var sessionId = IsUseDevSession ? DevSessionId : sessionKeys.SessionId;
             if (getParameters == null)
-                getParameters = new Dictionary<string, object> { { SessionidParamKey, sessionId } };
+                getParameters = new Dictionary<string, object> { { SessionIdParamKey, sessionId } };
             else
-                getParameters[SessionidParamKey] = sessionId;
+                getParameters[SessionIdParamKey] = sessionId;
             return getParameters;
         }
 
