@@ -30,15 +30,15 @@ namespace EvdeVia.Activities
         public override void OnCreate(Bundle bundle)
         {
             int userId = Intent.GetIntExtra(UserIdIntentKey, -1);
-            var s = Intent.GetStringExtra("searchType");
-            if (string.IsNullOrWhiteSpace(s))
+            var searchType = Intent.GetStringExtra("searchType");
+            if (string.IsNullOrWhiteSpace(searchType))
             {
                 // With no searchType the screen shows the user's own follows.
-                s = "follow";
+                searchType = "follow";
             }
             searchParams = new Dictionary<string, string>
             {
-                {"searchType", s}
+                {"searchType", searchType}
             };
             // The user id is sent only when one was given; the default -1 is left out.
             if (userId > 0)
@@ -48,16 +48,16 @@ namespace EvdeVia.Activities
 
             base.OnCreate(bundle);
 
-            if (s == "follow")
+            if (searchType == "follow")
             {
                 this.SelectedMenuId = MenuId.ContentIFollow;
             }
             else
             {
                 // Any other search type gets a fixed title instead of the follow menu selection.
-                var s1 = "User Follow";
-                this.SupportActionBar.Title = s1;
-                Title = s1;
+                var title = "User Follow";
+                this.SupportActionBar.Title = title;
+                Title = title;
             }
         }
 

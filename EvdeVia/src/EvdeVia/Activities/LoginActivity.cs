@@ -70,8 +70,8 @@ namespace EvdeVia.Activities
 			// MOBILE-19 Registration button
 			this.buttonRegistration.Click += (object sender, EventArgs args) =>
 			{
-				var RegistrationActivity = new Intent(this, typeof(RegistrationActivity));
-				this.StartActivityForResult(RegistrationActivity, RegistrationActivityRequestCode);
+				var registrationIntent = new Intent(this, typeof(RegistrationActivity));
+				this.StartActivityForResult(registrationIntent, RegistrationActivityRequestCode);
 			};
 
 			this.passwordEditText.SetOnEditorActionListener(this);

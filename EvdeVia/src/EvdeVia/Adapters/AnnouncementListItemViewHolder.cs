@@ -25,7 +25,7 @@ namespace EvdeVia.Adapters
         /// Computed once when the type is first used, from the system display density, not the
         /// activity's.
         /// </summary>
-        private static int MarginPoints = ConvertDpToPixels(10);
+        private static int MarginPixels = ConvertDpToPixels(10);
 
         public AnnouncementListItemViewHolder(Activity context, Announcement data, View view) : base(context,data)
         {
@@ -54,10 +54,10 @@ namespace EvdeVia.Adapters
             if (announcement.IsLast || announcement.IsFirst)
             {
                 var layoutParams = new LinearLayout.LayoutParams(marginLayout.LayoutParameters);
-                layoutParams.RightMargin = layoutParams.LeftMargin = MarginPoints;
+                layoutParams.RightMargin = layoutParams.LeftMargin = MarginPixels;
                 // An announcement that is both first and last gets margin on all four sides.
-                layoutParams.TopMargin = (announcement.IsFirst) ? MarginPoints : 0;
-                layoutParams.BottomMargin = (announcement.IsLast) ? MarginPoints : 0;
+                layoutParams.TopMargin = (announcement.IsFirst) ? MarginPixels : 0;
+                layoutParams.BottomMargin = (announcement.IsLast) ? MarginPixels : 0;
                 marginLayout.LayoutParameters = layoutParams;
             }
             else

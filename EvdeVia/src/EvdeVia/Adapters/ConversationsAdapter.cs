@@ -96,12 +96,12 @@ namespace EvdeVia.Adapters
         public override void CloneAdapter(AbstractNorrimexAdapter<ConversationHeader> newAdapter)
         {
             base.CloneAdapter(newAdapter);
-            var messageAdapter = (ConversationsAdapter) newAdapter;
-            messageAdapter.folder = this.folder;
+            var conversationsAdapter = (ConversationsAdapter) newAdapter;
+            conversationsAdapter.folder = this.folder;
             // The clone shares the same list instance, so ticks in either adapter are visible to
             // both.
-            messageAdapter.checkedIds = this.checkedIds;
-            messageAdapter.onItemCheckChangedAction = this.onItemCheckChangedAction;
+            conversationsAdapter.checkedIds = this.checkedIds;
+            conversationsAdapter.onItemCheckChangedAction = this.onItemCheckChangedAction;
             
         }
 

@@ -122,10 +122,10 @@ namespace EvdeVia.Adapters
         {
             // The int is cast straight to NotificationFrequency, so the dialog must pass back one
             // of the dictionary keys below.
-            Action<int, bool> doFollow = (selectedFrequency, b) => TaskFactory.StartNew(() =>
+            Action<int, bool> doFollow = (selectedFrequency, isAnonymous) => TaskFactory.StartNew(() =>
                 {
                     var frequency = (NotificationFrequency) selectedFrequency;
-                    var doFollowResult = JalleNiaServiceClient.Factory.Create().FollowForum(forum.Id, frequency, b);
+                    var doFollowResult = JalleNiaServiceClient.Factory.Create().FollowForum(forum.Id, frequency, isAnonymous);
                     var analytics = new AnalyticsService(adapter.Context);
                     // Unlike unfollow, the event is sent before the result is checked, so a failed
                     // follow is still recorded.

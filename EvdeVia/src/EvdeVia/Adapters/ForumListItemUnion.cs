@@ -20,9 +20,9 @@ namespace EvdeVia.Adapters
             Discriminator = DataDiscriminator.Forum;
         }
 
-        public ForumListItemUnion(ListHeader list)
+        public ForumListItemUnion(ListHeader header)
         {
-            List = list;
+            Header = header;
             Discriminator = DataDiscriminator.Header;
         }
 
@@ -45,18 +45,18 @@ namespace EvdeVia.Adapters
             get
             {
                 // Assumes the wrapped item for the current kind is not null.
-                return Discriminator == DataDiscriminator.Forum ? Forum.Id : List.Id;
+                return Discriminator == DataDiscriminator.Forum ? Forum.Id : Header.Id;
             }
         }
 
         public Forum Forum { get; private set; }
-        public ListHeader List { get; private set; }
+        public ListHeader Header { get; private set; }
 
         public DataDiscriminator Discriminator { get; private set; }
 
         public object Data
         {
-            get { return Discriminator == DataDiscriminator.Forum ? (object) Forum : (object) List; }
+            get { return Discriminator == DataDiscriminator.Forum ? (object) Forum : (object) Header; }
         }
     }
 }

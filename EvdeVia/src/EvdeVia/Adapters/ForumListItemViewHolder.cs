@@ -79,7 +79,7 @@ namespace EvdeVia.Adapters
             FollowImageView.SetOnClickListener(new FollowForumClickListener(forum, Context, f => BindViewData(forum)));
             // Default gap above the divider, in dp; it drops to 0 when the "AND n MORE" expander
             // row is shown.
-            var dividerHeightDp = 10;
+            var dividerTopMarginDp = 10;
             
             if (forum.TotalSubForums > 0)
             {
@@ -96,7 +96,7 @@ namespace EvdeVia.Adapters
                         SubForumsCounts.Text = ("AND " + (forum.TotalSubForums - 1) + " MORE...");
                         SubForumExpander.Visibility = ViewStates.Visible;
                         ExpanderLayout.Visibility = ViewStates.Visible;
-                        dividerHeightDp = 0;
+                        dividerTopMarginDp = 0;
                     }
                     else
                     {
@@ -133,7 +133,7 @@ namespace EvdeVia.Adapters
                                                                            forum.IsDividerHidden
                                                                                ? 0
                                                                                : 1) {
-                                                                                   TopMargin = ActivityExt.Dp2Px(Context, dividerHeightDp)
+                                                                                   TopMargin = ActivityExt.Dp2Px(Context, dividerTopMarginDp)
                                                                                };
 
             // The unfollow icon is shown only when following is allowed and already on.

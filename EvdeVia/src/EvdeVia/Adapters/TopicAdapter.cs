@@ -162,14 +162,14 @@ namespace EvdeVia.Adapters
 					          	                                { 4, NotificationFrequency.Weekly.ToString()},
                                                              };
 
-            var focusDialog = new FollowDialogFragment(((selectedFrequency, include) =>
+            var followDialog = new FollowDialogFragment(((selectedFrequency, isAnonymous) =>
                 {
                     // The follow request runs off the UI thread; UI work returns through
                     // RunOnUiThread.
                     TaskFactory.StartNew(() =>
                     {
                          var freq = (NotificationFrequency)selectedFrequency;
-                         var result = JalleNiaServiceClient.Factory.Create().FollowTopic(topic.Id, freq, include);
+                         var result = JalleNiaServiceClient.Factory.Create().FollowTopic(topic.Id, freq, isAnonymous);
                          // A failed request changes nothing and shows no message.
                          if (!result)
                          {
@@ -194,7 +194,7 @@ namespace EvdeVia.Adapters
                             });
                     }, topicAdapter.Context);
                 }), frequencies);
-            focusDialog.Show(fragmentManager, "Follow Topic");
+            followDialog.Show(fragmentManager, "Follow Topic");
         }
 
         public static void UnfollowTopic(ITopic topic, INorrimexAdapter adapter, Action callBack = null)

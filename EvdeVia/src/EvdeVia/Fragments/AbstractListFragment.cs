@@ -83,7 +83,7 @@ namespace EvdeVia.Fragments
         /// Builds a header from listheader with HTML-formatted text and a star icon that reflects
         /// isFollowing; clicks go to OnListViewHeaderIconClick.
         /// </summary>
-        protected void SetListViewHeader(LayoutInflater p0, ViewGroup p1, View view, string headerText, bool isFollowing )
+        protected void SetListViewHeader(LayoutInflater inflater, ViewGroup container, View view, string headerText, bool isFollowing )
         {
             var list = view.FindViewById<ListView>(Android.Resource.Id.List);
             
@@ -352,10 +352,10 @@ namespace EvdeVia.Fragments
                 return;
 
             //now when the fragment is visible, set extra toolbars visibility
-            var scrollStack = SetExtraToolbarsVisibility(new AbsListView.ScrollEventArgs(view, firstVisibleItem, visibleItemCount, totalItemCount));
+            var scrollingUp = SetExtraToolbarsVisibility(new AbsListView.ScrollEventArgs(view, firstVisibleItem, visibleItemCount, totalItemCount));
             
-            if (scrollStack.HasValue)
-                isScrollingUp = scrollStack.Value;
+            if (scrollingUp.HasValue)
+                isScrollingUp = scrollingUp.Value;
             
             adapter.ListViewOnScroll(ListView, new AbsListView.ScrollEventArgs(view, firstVisibleItem, visibleItemCount, totalItemCount),
                                     footerView, View.FindViewById(Resource.Id.footer_layout), isScrollingUp);

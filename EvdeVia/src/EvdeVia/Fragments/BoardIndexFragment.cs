@@ -133,8 +133,8 @@ namespace EvdeVia.Fragments
         public override void OnCreateContextMenu (IContextMenu menu, android_view.View p1, IContextMenuContextMenuInfo p2)
         {
             base.OnCreateContextMenu (menu, p1, p2);
-            var contextMenu = (AdapterView.AdapterContextMenuInfo)p2;
-            var boardIndexItem = Adapter [contextMenu.Position];
+            var menuInfo = (AdapterView.AdapterContextMenuInfo)p2;
+            var boardIndexItem = Adapter [menuInfo.Position];
             if (boardIndexItem.Data.Discriminator != TypeDiscriminator.Forum)
                 return;
             var forum = (Forum)boardIndexItem.Data;

@@ -89,10 +89,10 @@ namespace EvdeVia.Fragments
             ll.AddView(isAnonymousCheckBox);
 
             // Wrapped in a ScrollView so long choice lists stay reachable on small screens.
-            var list = new ScrollView(Activity);
-            list.AddView(ll);
+            var scrollView = new ScrollView(Activity);
+            scrollView.AddView(ll);
 
-            b.SetView(list)
+            b.SetView(scrollView)
                 .SetTitle("Follow options")
                 .SetPositiveButton("Follow", (sender, args) =>
                 {

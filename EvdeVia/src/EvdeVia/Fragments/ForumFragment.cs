@@ -195,8 +195,8 @@ namespace EvdeVia.Fragments
         public override void OnCreateContextMenu (android_view.IContextMenu menu, android_view.View p1, android_view.IContextMenuContextMenuInfo p2)
         {
             base.OnCreateContextMenu (menu, p1, p2);
-            var contextMenu = (android_widget.AdapterView.AdapterContextMenuInfo)p2;
-            var forum = Adapter [contextMenu.Position];
+            var menuInfo = (android_widget.AdapterView.AdapterContextMenuInfo)p2;
+            var forum = Adapter [menuInfo.Position];
             // Only followable forums get a menu; the item shown depends on the current follow
             // state.
             if (!forum.CanFollow) return;

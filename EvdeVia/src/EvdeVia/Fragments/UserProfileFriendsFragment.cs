@@ -37,8 +37,8 @@ namespace EvdeVia.Fragments
 			View customHeader = Activity.LayoutInflater.Inflate (Resource.Layout.UserProfile_FragmentFriendsHeader, null, false);
 			// Shows "YOUR FRIENDS" when the profile belongs to the signed-in member, otherwise the
 			// member's name followed by "'s FRIENDS".
-			var tag = profile.Member.Id == ((NorrimexApplication)Activity.Application).CurrentUser.Id ? "YOUR FRIENDS" : profile.Member.Name + "'s FRIENDS";
-			customHeader.FindViewById<TextView>(Resource.Id.UserProfile_FragmentFriendsHeaderTextView).Text = tag;
+			var headerText = profile.Member.Id == ((NorrimexApplication)Activity.Application).CurrentUser.Id ? "YOUR FRIENDS" : profile.Member.Name + "'s FRIENDS";
+			customHeader.FindViewById<TextView>(Resource.Id.UserProfile_FragmentFriendsHeaderTextView).Text = headerText;
 
 			SetListViewHeader (mainContent, p0, customHeader);
 			

@@ -128,50 +128,50 @@ namespace EvdeVia.Views
 
 		class ScaleListener : ScaleGestureDetector.SimpleOnScaleGestureListener
 		{
-			private readonly TouchImageView context;
+			private readonly TouchImageView imageView;
 
-			public ScaleListener (TouchImageView context)
+			public ScaleListener (TouchImageView imageView)
 			{
-				this.context = context;
+				this.imageView = imageView;
 			}
 
 			public override bool OnScaleBegin(ScaleGestureDetector detector)
 			{
-				this.context.mode = Zoom;
+				this.imageView.mode = Zoom;
 				return true;
 			}
 
 			public override bool OnScale(ScaleGestureDetector detector)
 			{
 				float mScaleFactor = detector.ScaleFactor;
-				float origScale = this.context.saveScale;
+				float origScale = this.imageView.saveScale;
 				// Clamps the total scale and recomputes the step to match. For example, with
 				// saveScale 2.5 and factor 1.6, the product 4 exceeds 3, so saveScale becomes 3
 				// and the step becomes 3/2.5 = 1.2.
-				this.context.saveScale *= mScaleFactor;
-				if(this.context.saveScale > this.context.maxScale)
+				this.imageView.saveScale *= mScaleFactor;
+				if(this.imageView.saveScale > this.imageView.maxScale)
 				{
-					this.context.saveScale = this.context.maxScale;
-					mScaleFactor = this.context.maxScale / origScale;
+					this.imageView.saveScale = this.imageView.maxScale;
+					mScaleFactor = this.imageView.maxScale / origScale;
 				}
-				else if(this.context.saveScale < MinScale)
+				else if(this.imageView.saveScale < MinScale)
 				{
-					this.context.saveScale = MinScale;
+					this.imageView.saveScale = MinScale;
 					mScaleFactor = MinScale / origScale;
 				}
 
 				// While the image doesn't exceed the view on some axis, it scales around the view
 				// center; otherwise it scales around the pinch focus.
-				if(this.context.origWidth * this.context.saveScale <= this.context.viewWidth || this.context.origHeight * this.context.saveScale <= this.context.viewHeight)
+				if(this.imageView.origWidth * this.imageView.saveScale <= this.imageView.viewWidth || this.imageView.origHeight * this.imageView.saveScale <= this.imageView.viewHeight)
 				{
-					this.context.matrix.PostScale(mScaleFactor, mScaleFactor, this.context.viewWidth / 2, this.context.viewHeight / 2);
+					this.imageView.matrix.PostScale(mScaleFactor, mScaleFactor, this.imageView.viewWidth / 2, this.imageView.viewHeight / 2);
 				}
 				else
 				{
-					this.context.matrix.PostScale(mScaleFactor, mScaleFactor, detector.FocusX, detector.FocusY);
+					this.imageView.matrix.PostScale(mScaleFactor, mScaleFactor, detector.FocusX, detector.FocusY);
 				}
 
-				this.context.FixTrans();
+				this.imageView.FixTrans();
 				return true;
 			}
 		}

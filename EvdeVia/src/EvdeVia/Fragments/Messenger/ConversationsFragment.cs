@@ -423,13 +423,13 @@ namespace EvdeVia.Fragments.Messenger
 
         private void ShowConversationEditActivity(int? conversationId = null)
         {
-            var conversationEditActivity = new Intent(Activity, typeof (ConversationEditActivity));
+            var intent = new Intent(Activity, typeof (ConversationEditActivity));
             if (conversationId.HasValue)
             {
-                conversationEditActivity.PutExtra("ConversationId", conversationId.Value);
+                intent.PutExtra("ConversationId", conversationId.Value);
             }
             // Request code 0 sends the result back to OnActivityResult, which reloads the lists.
-            StartActivityForResult(conversationEditActivity, 0);
+            StartActivityForResult(intent, 0);
         }
 
         /// <summary>
@@ -473,9 +473,9 @@ namespace EvdeVia.Fragments.Messenger
         {
             // The rows are changed locally before the server call and are not reverted if that
             // call fails; only a failure toast is shown.
-            var unreadConversations = Adapter.Data.Where(d => isMarkAll || d.IsChecked).ToList();
+            var conversationsToMark = Adapter.Data.Where(d => isMarkAll || d.IsChecked).ToList();
 
-            unreadConversations.ForEach(header =>
+            conversationsToMark.ForEach(header =>
             {
                 header.IsRead = isMarkAsRead;
 
@@ -485,7 +485,7 @@ namespace EvdeVia.Fragments.Messenger
             TaskFactory.StartNew(() =>
             {
                 var isMarked = JalleNiaServiceClient.Factory.Create().MarkConversationsAsRead(
-                    unreadConversations.Select(d => d.Id).ToList(), isMarkAsRead);
+                    conversationsToMark.Select(d => d.Id).ToList(), isMarkAsRead);
 
                 if (isMarked && AdapterFactory.FolderAdapter != null)
                 {
@@ -510,9 +510,9 @@ namespace EvdeVia.Fragments.Messenger
         {
             // The change is applied locally first, and a failed server call leaves the local
             // change in place and shows only a toast.
-            var unreadConversations = Adapter.Data.Where(d => d.IsChecked).ToList();
+            var conversationsToMark = Adapter.Data.Where(d => d.IsChecked).ToList();
 
-            unreadConversations.ForEach(header =>
+            conversationsToMark.ForEach(header =>
             {
                 header.Notifications = isEnableNotification;
 
@@ -522,7 +522,7 @@ namespace EvdeVia.Fragments.Messenger
             TaskFactory.StartNew(() =>
             {
                 var isMarked = JalleNiaServiceClient.Factory.Create().SetConversationNotifications(
-                    unreadConversations.Select(d => d.Id).ToList(), isEnableNotification);
+                    conversationsToMark.Select(d => d.Id).ToList(), isEnableNotification);
 
                 if (isMarked && AdapterFactory.FolderAdapter != null)
                 {

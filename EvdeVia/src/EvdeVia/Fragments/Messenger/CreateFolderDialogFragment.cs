@@ -62,8 +62,8 @@ namespace EvdeVia.Fragments.Messenger
                       .SetTitle("Create a folder")
                              .SetPositiveButton("Create", (sender, args) =>
                              {
-                                    var postView = view.FindViewById<EditText>(Resource.Id.etFolderName);
-                                    var folderName = ((TextView) postView).Text;
+                                    var folderNameEditText = view.FindViewById<EditText>(Resource.Id.etFolderName);
+                                    var folderName = folderNameEditText.Text;
                                  // A blank or whitespace-only name is rejected before any server
                                  // call is made.
                                  if (string.IsNullOrWhiteSpace(folderName))

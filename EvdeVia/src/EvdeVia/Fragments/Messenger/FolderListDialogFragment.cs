@@ -34,13 +34,13 @@ namespace EvdeVia.Fragments.Messenger
         {
             var builder = new AlertDialog.Builder(Activity);
             var inflater = Activity.LayoutInflater;
-            var dialog = inflater.Inflate(Resource.Layout.folderlistdialog, null);
-            var folderListview = dialog.FindViewById<ListView>(Resource.Id.folderListDialogFolderList);
+            var dialogView = inflater.Inflate(Resource.Layout.folderlistdialog, null);
+            var folderListview = dialogView.FindViewById<ListView>(Resource.Id.folderListDialogFolderList);
 
             this.SetupAnalytics(Activity);
             folderListview.OnItemClickListener = this;
             CreateFoldersAdapter(folderListview);
-            builder.SetView(dialog).SetTitle("Select destination folder").SetNegativeButton("Cancel", (o, eventArgs) => Dismiss());
+            builder.SetView(dialogView).SetTitle("Select destination folder").SetNegativeButton("Cancel", (o, eventArgs) => Dismiss());
 
             AnalyticsTracker.SendView("FolderListDialog");
             return builder.Create();

@@ -452,9 +452,9 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
         /// Runs the query as in base.Query, but loads any 1-1 or 1-N relations eagerly on the 
         /// resulting set. So does not support lazy loading of these relations.				
         /// </summary>
-        private List<object> QueryExt(TableMapping propertyBagTableMapping, string query, params object[] parameters)
+        private List<object> QueryExt(TableMapping tableMapping, string query, params object[] parameters)
         {
-            List<object> result = Query(propertyBagTableMapping, query, parameters).ToList();
+            List<object> result = Query(tableMapping, query, parameters).ToList();
             if (result.Count == 0) return result;
             Type type = result[0].GetType();
             if (!typeof(IEntity).IsAssignableFrom(type)) return result;

@@ -12,10 +12,10 @@ namespace JalleNia.Mobile.SharedCode.DataContract
 		/// <summary>
 		/// Creates new instance of the union with the specified conversation.
 		/// </summary>
-		/// <param name="message">Conversation for this union.</param>
-		public MenuItemUnion(ConversationHeader message)
+		/// <param name="conversation">Conversation for this union.</param>
+		public MenuItemUnion(ConversationHeader conversation)
 		{
-			this.Conversation = message;
+			this.Conversation = conversation;
 		}
 
 		public MenuItemUnion(MenuItem menuItem)
