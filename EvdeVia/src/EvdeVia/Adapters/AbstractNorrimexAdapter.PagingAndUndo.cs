@@ -8,12 +8,12 @@ namespace EvdeVia.Adapters
     /// Paging and the list changes behind single-step undo. The changes may be asked for from
     /// worker threads, so each one is applied on the UI thread.
     /// </summary>
-    public abstract partial class AbstractNorrimexAdapter<TT>
+    public abstract partial class AbstractNorrimexAdapter<T>
     {
         /// <summary>
         /// Adapters whose data comes in pages override this; the others are never asked for a page.
         /// </summary>
-        protected virtual PagedData<TT> LoadMoreData(int? pageNumber)
+        protected virtual PagedData<T> LoadMoreData(int? pageNumber)
         {
             throw new System.NotSupportedException(string.Format("{0} does not load pages", this.GetType().Name));
         }
@@ -55,7 +55,7 @@ namespace EvdeVia.Adapters
             get { return this.Data.Count; }
         }
 
-        public void Add(TT item)
+        public void Add(T item)
         {
             this.Context.RunOnUiThread(() =>
             {

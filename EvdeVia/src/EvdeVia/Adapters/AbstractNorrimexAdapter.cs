@@ -26,8 +26,8 @@ namespace EvdeVia.Adapters
 	/// <summary>
 	/// Abstract base class for an ArrayAdapter
 	/// </summary>
-    public abstract partial class AbstractNorrimexAdapter<TT> : BaseAdapter<TT>, INorrimexAdapter
-        where TT : class, IEntity
+    public abstract partial class AbstractNorrimexAdapter<T> : BaseAdapter<T>, INorrimexAdapter
+        where T : class, IEntity
 	{
 		#region members
 
@@ -35,7 +35,7 @@ namespace EvdeVia.Adapters
 	    /// Holds the position and item of the last removal; its presence is what makes undo
 	    /// possible.
 	    /// </summary>
-	    private System.Tuple<int, TT> lastRemovedItem;
+	    private System.Tuple<int, T> lastRemovedItem;
 
 	    private readonly Activity context;
 
@@ -54,9 +54,9 @@ namespace EvdeVia.Adapters
 
 		#endregion members
 
-		public abstract int GetResourceLayout(TT dataItem);
-		protected abstract PagedData<TT> InitDataImpl();
-        protected abstract IViewHolder CreateViewHolder(View view, TT viewData);
+		public abstract int GetResourceLayout(T dataItem);
+		protected abstract PagedData<T> InitDataImpl();
+        protected abstract IViewHolder CreateViewHolder(View view, T viewData);
 
         public System.Action OnDataInited { get; set; }
 
@@ -91,7 +91,7 @@ namespace EvdeVia.Adapters
         /// Shares, not copies, the data, cache and loaded page list with the new adapter, so
         /// changes to one show in both.
         /// </summary>
-        public virtual void CloneAdapter(AbstractNorrimexAdapter<TT> newAdapter)
+        public virtual void CloneAdapter(AbstractNorrimexAdapter<T> newAdapter)
         {
             if (newAdapter == null)
             {
@@ -105,7 +105,7 @@ namespace EvdeVia.Adapters
             newAdapter.loadedDataPages = this.loadedDataPages;
         }
 
-        protected AbstractNorrimexAdapter(Activity context, AbstractNorrimexAdapter<TT> adapter)
+        protected AbstractNorrimexAdapter(Activity context, AbstractNorrimexAdapter<T> adapter)
             : this(context)
         {
 
@@ -133,14 +133,14 @@ namespace EvdeVia.Adapters
             }
         }
 
-	    public List<TT> Data
+	    public List<T> Data
 	    {
 	        get { return this.data.Data;}
 	    }
 
-	    protected PagedData<TT> data = new PagedData<TT> { Data = new List<TT>()};
+	    protected PagedData<T> data = new PagedData<T> { Data = new List<T>()};
 
-        protected Data.IPageDataCache<TT> cache = new PageDataCache<TT>();
+        protected Data.IPageDataCache<T> cache = new PageDataCache<T>();
 
 		/// <summary>
 		/// Written by the background loads and read on the UI thread, so it is a concurrent collection.
@@ -150,14 +150,14 @@ namespace EvdeVia.Adapters
 
 		#endregion
 
-		#region BaseAdapter<TT> members
+		#region BaseAdapter<T> members
 
 		public override int Count
 		{
 			get { return this.Data.Count; }
 		}
 
-		public override TT this[int position]   
+		public override T this[int position]   
 		{
 			get { return this.Data[position]; }
 		}
@@ -167,7 +167,7 @@ namespace EvdeVia.Adapters
 			get { return true; }
 		}
 
-		protected virtual PagedData<TT> InitData()
+		protected virtual PagedData<T> InitData()
 		{
 			this.isFirstPageInList = true;
 
@@ -212,7 +212,7 @@ namespace EvdeVia.Adapters
             // served from before the refresh.
             this.cache.Clear();
             this.loadedDataPages.Clear();
-            PagedData<TT> newData;
+            PagedData<T> newData;
             try
             {
                 newData = this.InitData();
@@ -236,9 +236,9 @@ namespace EvdeVia.Adapters
 			// Copies the list and paging values so the adapter's data is not the object held in
 			// the cache.
 			var newData = this.InitData();
-			this.data = new PagedData<TT>
+			this.data = new PagedData<T>
 			{
-				Data = new List<TT>(newData.Data)
+				Data = new List<T>(newData.Data)
 			};
 
 		    if (newData.Pages != null)
@@ -387,12 +387,12 @@ namespace EvdeVia.Adapters
             }
         }
 
-        private void StoreCachedPage(int pageNumber, PagedData<TT> pageData)
+        private void StoreCachedPage(int pageNumber, PagedData<T> pageData)
         {
             this.cache.StorePage(pageNumber, pageData);
         }
 
-        private bool TryGetCachedPage(int pageNumber, out PagedData<TT> pageData)
+        private bool TryGetCachedPage(int pageNumber, out PagedData<T> pageData)
         {
             return this.cache.TryGetPage(pageNumber, out pageData);
         }
@@ -400,9 +400,9 @@ namespace EvdeVia.Adapters
         /// <summary>
         /// Serves a page from the cache when present, otherwise fetches it and caches it.
         /// </summary>
-        protected PagedData<TT> LoadPage(int pageNumber)
+        protected PagedData<T> LoadPage(int pageNumber)
         {
-            PagedData<TT> loadedData;
+            PagedData<T> loadedData;
 
             if (this.TryGetCachedPage(pageNumber, out loadedData))
             {
@@ -443,7 +443,7 @@ namespace EvdeVia.Adapters
 				return;
 			}
 
-		    PagedData<TT> newData;
+		    PagedData<T> newData;
             if (!this.cache.TryGetPage(0, out newData))
             {
                 newData = this.InitData();
@@ -458,7 +458,7 @@ namespace EvdeVia.Adapters
 		/// The page number is recorded before the update runs, so a scroll event arriving meanwhile
 		/// does not request it again.
 		/// </summary>
-		protected void SetPageData(PagedData<TT> pageData, int pageNumber, bool clearExistingData = false, bool runOnUiThread = true)
+		protected void SetPageData(PagedData<T> pageData, int pageNumber, bool clearExistingData = false, bool runOnUiThread = true)
 		{
 			this.loadedDataPages.Add(pageNumber);
 
@@ -518,7 +518,7 @@ namespace EvdeVia.Adapters
 			this.RemoveAt(index);
         }
 
-        public void Remove(TT dataItem)
+        public void Remove(T dataItem)
         {
 			var index = this.Data.IndexOf(dataItem);
 
@@ -540,7 +540,7 @@ namespace EvdeVia.Adapters
             return this.GetView(view, parent, dataItem, GetResourceLayout(dataItem));
 		}
 
-	    protected virtual View GetView(View view, ViewGroup parent, TT dataItem, int resource)
+	    protected virtual View GetView(View view, ViewGroup parent, T dataItem, int resource)
 	    {
             // Rows must always have data; a null item fails here rather than in the view holder.
             if (dataItem == null)
@@ -573,7 +573,7 @@ namespace EvdeVia.Adapters
 			return view;
 		}
 
-	    protected virtual void BindViewHolder(TT dataItem, IViewHolder viewHolder)
+	    protected virtual void BindViewHolder(T dataItem, IViewHolder viewHolder)
 	    {
 	        viewHolder.BindViewData(dataItem);
 	    }

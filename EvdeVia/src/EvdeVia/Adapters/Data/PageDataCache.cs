@@ -7,11 +7,11 @@ namespace EvdeVia.Adapters.Data
     /// Keeps fetched pages keyed by page number; storing the same number again replaces the earlier
     /// entry.
     /// </summary>
-    public class PageDataCache<TT> : IPageDataCache<TT> where TT : IEntity
+    public class PageDataCache<T> : IPageDataCache<T> where T : IEntity
     {
-        private readonly Dictionary<int, PagedData<TT>> cache = new Dictionary<int, PagedData<TT>>();
+        private readonly Dictionary<int, PagedData<T>> cache = new Dictionary<int, PagedData<T>>();
 
-        public bool TryGetPage(int pageNumber, out PagedData<TT> pageData)
+        public bool TryGetPage(int pageNumber, out PagedData<T> pageData)
         {
             // A copy is handed out, so that changes to the caller's page do not change the cached one.
             if (!cache.TryGetValue(pageNumber, out pageData))
@@ -23,19 +23,19 @@ namespace EvdeVia.Adapters.Data
             return true;
         }
 
-        public void StorePage(int pageNumber, PagedData<TT> pageData)
+        public void StorePage(int pageNumber, PagedData<T> pageData)
         {
             // The item list and the paging values are copied so that later changes to the caller's
             // page do not change the cached page; the items themselves are shared.
             cache[pageNumber] = Copy(pageData);
         }
 
-        private static PagedData<TT> Copy(PagedData<TT> pageData)
+        private static PagedData<T> Copy(PagedData<T> pageData)
         {
             var pages = pageData.Pages;
-            return new PagedData<TT>
+            return new PagedData<T>
             {
-                Data = new List<TT>(pageData.Data),
+                Data = new List<T>(pageData.Data),
                 Pages = pages == null ? null : new PagingParams
                 {
                     TotalItems = pages.TotalItems,
