@@ -70,12 +70,12 @@ namespace EvdeVia
 			{
 				string query = intent.GetStringExtra("query");
 				SupportActionBar.Title = "Search Results";
-				SupportActionBar.SetIcon(2130837694);
+				SupportActionBar.SetIcon(Resource.Drawable.search);
 				ShowSearchFragment(SupportFragmentManager, query);
 			}
 			else
 			{
-				SupportActionBar.SetIcon(2130837637);
+				SupportActionBar.SetIcon(Resource.Drawable.icn_comunity);
 				SupportActionBar.Title = "Community";
 				SupportActionBar.SetDisplayShowTitleEnabled(true);
 

@@ -183,7 +183,7 @@ namespace EvdeVia.Activities
         {
             // The first icon is shown when not following, the second when following, matching the
             // title set below.
-            menuItem.SetIcon(!isFollow ? 2130837610 : 2130837718);
+            menuItem.SetIcon(!isFollow ? Resource.Drawable.Follow : Resource.Drawable.UnFollow);
             menuItem.SetTitle(!isFollow ? "Follow" : "Un-follow");
         }
     }

@@ -150,11 +150,11 @@ namespace EvdeVia.Adapters
             // lists them, so Daily comes before Immediate.
             var notificationFrequency = new Dictionary<int, string>
                 {
-                    {0, NotificationFrequency.None.ToString()},
-                    {3, NotificationFrequency.Daily.ToString()},
-                    {1, NotificationFrequency.Immediate.ToString()},
-                    {2, NotificationFrequency.Offline.ToString()},
-                    {4, NotificationFrequency.Weekly.ToString()}
+                    {(int)NotificationFrequency.None, NotificationFrequency.None.ToString()},
+                    {(int)NotificationFrequency.Daily, NotificationFrequency.Daily.ToString()},
+                    {(int)NotificationFrequency.Immediate, NotificationFrequency.Immediate.ToString()},
+                    {(int)NotificationFrequency.Offline, NotificationFrequency.Offline.ToString()},
+                    {(int)NotificationFrequency.Weekly, NotificationFrequency.Weekly.ToString()}
                 };
             var followDialogFragment = new FollowDialogFragment(doFollow, notificationFrequency);
             return followDialogFragment;

@@ -155,11 +155,11 @@ namespace EvdeVia.Adapters
             // Keys are the numeric values cast to NotificationFrequency when the user picks one;
             // keep each key paired with its matching name.
             var frequencies	= new Dictionary<int, string>() {
-					          	                                { 0, NotificationFrequency.None.ToString()},
-					          	                                { 3, NotificationFrequency.Daily.ToString()},
-					          	                                { 1, NotificationFrequency.Immediate.ToString()},
-					          	                                { 2, NotificationFrequency.Offline.ToString()},
-					          	                                { 4, NotificationFrequency.Weekly.ToString()},
+					          	                                { (int)NotificationFrequency.None, NotificationFrequency.None.ToString()},
+					          	                                { (int)NotificationFrequency.Daily, NotificationFrequency.Daily.ToString()},
+					          	                                { (int)NotificationFrequency.Immediate, NotificationFrequency.Immediate.ToString()},
+					          	                                { (int)NotificationFrequency.Offline, NotificationFrequency.Offline.ToString()},
+					          	                                { (int)NotificationFrequency.Weekly, NotificationFrequency.Weekly.ToString()},
                                                              };
 
             var followDialog = new FollowDialogFragment(((selectedFrequency, isAnonymous) =>

@@ -24,7 +24,7 @@ namespace EvdeVia.Fragments
         /// Must equal the group id in ForumFragment, because context menu clicks reach every
         /// fragment and each one filters on this group.
         /// </summary>
-        private const int FollowContextMenuGroup = 2130903079;
+        private const int FollowContextMenuGroup = Resource.Layout.ForumListItemView;
 
         public BoardIndexFragment ()
         {
@@ -142,11 +142,11 @@ namespace EvdeVia.Fragments
             if (!forum.CanFollow) return;
             if (forum.IsFollowing)
             {
-                menu.Add (FollowContextMenuGroup, 1, 0, FollowContextMenu.UnFollow.ToString ());
+                menu.Add (FollowContextMenuGroup, (int)FollowContextMenu.UnFollow, 0, FollowContextMenu.UnFollow.ToString ());
             }
             else
             {
-                menu.Add (FollowContextMenuGroup, 0, 0, FollowContextMenu.Follow.ToString ());
+                menu.Add (FollowContextMenuGroup, (int)FollowContextMenu.Follow, 0, FollowContextMenu.Follow.ToString ());
 
             }
         }

@@ -24,7 +24,7 @@ namespace EvdeVia.Fragments
         /// <summary>
         /// Same value as in BoardIndexFragment so both fragments recognize the same follow items.
         /// </summary>
-        private const int FollowContextMenuGroup = 2130903079;
+        private const int FollowContextMenuGroup = Resource.Layout.ForumListItemView;
 
         private int categoryId;
         private string categoryName;
@@ -202,11 +202,11 @@ namespace EvdeVia.Fragments
             if (!forum.CanFollow) return;
             if (forum.IsFollowing)
             {
-                menu.Add (FollowContextMenuGroup, 1, 0, FollowContextMenu.UnFollow.ToString ());
+                menu.Add (FollowContextMenuGroup, (int)FollowContextMenu.UnFollow, 0, FollowContextMenu.UnFollow.ToString ());
             }
             else
             {
-                menu.Add (FollowContextMenuGroup, 0, 0, FollowContextMenu.Follow.ToString ());
+                menu.Add (FollowContextMenuGroup, (int)FollowContextMenu.Follow, 0, FollowContextMenu.Follow.ToString ());
 
             }
         }

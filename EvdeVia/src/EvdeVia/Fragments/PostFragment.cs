@@ -108,7 +108,7 @@ namespace EvdeVia.Fragments
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			var view = inflater.Inflate(2130903086, container, false);
+			var view = inflater.Inflate(Resource.Layout.ListLayoutCustomToolbars, container, false);
 
 			// With no topic (for example the default constructor with no saved state) there is
 			// nothing to show, so the fragment removes itself from the back stack.
@@ -356,7 +356,7 @@ namespace EvdeVia.Fragments
 							SherlockActivity.SupportInvalidateOptionsMenu();
 							// The header icon follows the updated follow state once the call
 							// completes.
-							SetListViewHeaderImage(this.topic.IsFollowing ? 2130837699 : 2130837697);
+							SetListViewHeaderImage(this.topic.IsFollowing ? Resource.Drawable.star_pink : Resource.Drawable.star_dark_grey);
 						});
 			}
 			else
@@ -367,7 +367,7 @@ namespace EvdeVia.Fragments
 						() =>
 						{
 							SherlockActivity.SupportInvalidateOptionsMenu();
-							SetListViewHeaderImage(this.topic.IsFollowing ? 2130837699 : 2130837697);
+							SetListViewHeaderImage(this.topic.IsFollowing ? Resource.Drawable.star_pink : Resource.Drawable.star_dark_grey);
 						});
 			}
 		}

@@ -327,7 +327,7 @@ namespace EvdeVia.Fragments
 					f =>
 					{
 						this.SherlockActivity.SupportInvalidateOptionsMenu();
-						SetListViewHeaderImage(this.forum.IsFollowing ? 2130837699 : 2130837697);
+						SetListViewHeaderImage(this.forum.IsFollowing ? Resource.Drawable.star_pink : Resource.Drawable.star_dark_grey);
 					});
 		}
 		#endregion
