@@ -56,7 +56,7 @@ namespace EvdeVia.Adapters
 
         public object Data
         {
-            get { return Discriminator == DataDiscriminator.Forum ? (object) Forum : (object) Header; }
+            get { return Discriminator == DataDiscriminator.Forum ? (object) Forum : Header; }
         }
     }
 }

@@ -49,7 +49,7 @@ namespace EvdeVia.Adapters
         public override void CloneAdapter(AbstractNorrimexAdapter<Post> newAdapter)
         {
             base.CloneAdapter(newAdapter);
-            ((PostListAdapter)(object)newAdapter).topicId = topicId;
+            ((PostListAdapter)newAdapter).topicId = topicId;
         }
 
         protected override IViewHolder CreateViewHolder(View view, Post viewData)

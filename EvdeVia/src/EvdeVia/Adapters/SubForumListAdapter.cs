@@ -48,7 +48,7 @@ namespace EvdeVia.Adapters
         public override void CloneAdapter(AbstractNorrimexAdapter<Forum> newAdapter)
         {
             base.CloneAdapter(newAdapter);
-            ((SubForumListAdapter)(object)newAdapter).forumId = forumId;
+            ((SubForumListAdapter)newAdapter).forumId = forumId;
         }
 
         protected override IViewHolder CreateViewHolder(View view, Forum viewData)

@@ -45,7 +45,7 @@ namespace EvdeVia.Adapters
         public override void CloneAdapter(AbstractNorrimexAdapter<TopicAnnouncement> newAdapter)
         {
             base.CloneAdapter(newAdapter);
-            ((TopicAdapter)(object)newAdapter).forumId = forumId;
+            ((TopicAdapter)newAdapter).forumId = forumId;
         }
 
         protected override IViewHolder CreateViewHolder(View view, TopicAnnouncement viewData)

@@ -142,14 +142,14 @@ namespace EvdeVia.Fragments
                 ShowForumFragment (forum);
                 return;
             }
-            ShowTopicFragment (this, Activity, (ForumHeader)forum);
+            ShowTopicFragment (this, Activity, forum);
         }
 
         private void ShowForumFragment (Forum forum)
         {
             var transaction = Activity.SupportFragmentManager.BeginTransaction ();
             transaction.Remove (this);
-            transaction.Add (Android.Resource.Id.Content, new ForumFragment ((ForumHeader)forum));
+            transaction.Add (Android.Resource.Id.Content, new ForumFragment (forum));
             transaction.AddToBackStack (null);
             transaction.Commit ();
         }

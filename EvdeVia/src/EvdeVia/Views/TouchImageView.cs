@@ -262,8 +262,8 @@ namespace EvdeVia.Views
 
 				Log.Debug("bmSize", "bmWidth: " + bmWidth + " bmHeight : " + bmHeight);
 
-				float scaleX = (float) this.viewWidth / (float) bmWidth;
-				float scaleY = (float) this.viewHeight / (float) bmHeight;
+				float scaleX = (float) this.viewWidth / bmWidth;
+				float scaleY = (float) this.viewHeight / bmHeight;
 				// For example, a 1080x1920 view showing a 2000x1000 bitmap gives scaleX 0.54 and
 				// scaleY 1.92, so the scale is 0.54. The image is 1080x540, and redundantYSpace is
 				// (1920 - 540) / 2 = 690.
@@ -271,10 +271,10 @@ namespace EvdeVia.Views
 				this.matrix.SetScale(scale, scale);
 
 				// Center the image
-				float redundantYSpace = (float) this.viewHeight - scale * (float) bmHeight;
-				float redundantXSpace = (float) this.viewWidth - scale * (float) bmWidth;
-				redundantYSpace /= (float) 2;
-				redundantXSpace /= (float) 2;
+				float redundantYSpace = this.viewHeight - scale * bmHeight;
+				float redundantXSpace = this.viewWidth - scale * bmWidth;
+				redundantYSpace /= 2;
+				redundantXSpace /= 2;
 
 				this.matrix.PostTranslate(redundantXSpace, redundantYSpace);
 

@@ -173,7 +173,7 @@ namespace EvdeVia.Fragments.Messenger
             }
             else
             {
-                ShowConversationMessages(Activity, conversationId, ((ConversationHeader)Adapter[position]).Subject, ((ConversationHeader)Adapter[position]).CanReply);
+                ShowConversationMessages(Activity, conversationId, Adapter[position].Subject, Adapter[position].CanReply);
             }
         }
 

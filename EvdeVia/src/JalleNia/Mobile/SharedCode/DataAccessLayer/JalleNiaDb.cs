@@ -636,7 +636,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
         private static object CreateNewPropertyValue(PropertyInfo propertyInfo)
         {
             Type type = propertyInfo.PropertyType;
-            return type.IsGenericType ? type.GetConstructor(Type.EmptyTypes).Invoke(null) : type.GetConstructor(Type.EmptyTypes).Invoke(null);
+            return type.GetConstructor(Type.EmptyTypes).Invoke(null);
         }
     }
 }

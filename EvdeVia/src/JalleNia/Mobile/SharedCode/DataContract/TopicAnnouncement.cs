@@ -47,7 +47,7 @@ namespace JalleNia.Mobile.SharedCode.DataContract
 
 		public object Data
 		{
-			get { return HasTopic ? (object)Topic : (object)Announcement; }
+			get { return HasTopic ? (object)Topic : Announcement; }
 		}
 		#endregion
 	}
