@@ -21,7 +21,7 @@ namespace EvdeVia
         /// </summary>
         public static Task StartNew(Action action, Activity context, Action onError = null)
         {
-            var task = Task.Factory.StartNew(() =>
+            return Task.Factory.StartNew(() =>
             {
                 // The catch clauses run from specific to general. The Exception clause must stay
                 // last, because C# rejects a clause that an earlier one already covers.
@@ -46,7 +46,6 @@ namespace EvdeVia
                     HandleException(context, exception, onError);
                 }
             });
-            return task;
         }
 
         /// <summary>

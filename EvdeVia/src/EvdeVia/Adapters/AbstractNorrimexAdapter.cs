@@ -185,9 +185,7 @@ namespace EvdeVia.Adapters
 
 		public override long GetItemId(int position)
 		{
-			var itemId = this.Data[position];
-
-			return itemId.Id;
+			return this.Data[position].Id;
 		}
 
 	    public virtual void ReinitData(bool clearDataBeforeRefresh = true)
@@ -535,9 +533,7 @@ namespace EvdeVia.Adapters
 		{
             var dataItem = this.Data[position];
 
-            var view = convertView;
-
-            return this.GetView(view, parent, dataItem, GetResourceLayout(dataItem));
+            return this.GetView(convertView, parent, dataItem, GetResourceLayout(dataItem));
 		}
 
 	    protected virtual View GetView(View view, ViewGroup parent, T dataItem, int resource)

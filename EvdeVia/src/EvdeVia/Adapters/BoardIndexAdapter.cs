@@ -34,8 +34,7 @@ namespace EvdeVia.Adapters
                 {
                     Context.RunOnUiThread(() =>
                         {
-                            var pagedData = GetBoardItems(categories);
-                            this.data = pagedData;
+                            this.data = GetBoardItems(categories);
                             NotifyDataSetChanged();
                         });
                 };

@@ -27,8 +27,7 @@ namespace EvdeVia.Adapters
 		/// </summary>
 		protected override PagedData<Category> InitDataImpl()
 		{
-			var repo = new CategoryRepository();
-			return repo.GetAll();
+			return new CategoryRepository().GetAll();
 		}
 
 		protected override IViewHolder CreateViewHolder(View view, Category viewData)

@@ -156,8 +156,7 @@ namespace EvdeVia.Adapters
                     {(int)NotificationFrequency.Offline, NotificationFrequency.Offline.ToString()},
                     {(int)NotificationFrequency.Weekly, NotificationFrequency.Weekly.ToString()}
                 };
-            var followDialogFragment = new FollowDialogFragment(doFollow, notificationFrequency);
-            return followDialogFragment;
+            return new FollowDialogFragment(doFollow, notificationFrequency);
         }
 
         public override int GetResourceLayout(Forum dataItem)

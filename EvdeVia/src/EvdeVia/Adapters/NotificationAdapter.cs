@@ -42,10 +42,8 @@ namespace EvdeVia.Adapters
         /// </summary>
         protected override PagedData<Notification> LoadMoreData(int? pageNumber)
         {
-            var notifications = JalleNiaServiceClient.Factory.Create().GetNotifications(
+            return JalleNiaServiceClient.Factory.Create().GetNotifications(
                 pageNumber ?? data.Pages.NextPage);
-
-            return notifications;
         }
     }
 

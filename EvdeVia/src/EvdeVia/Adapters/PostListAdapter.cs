@@ -67,8 +67,7 @@ namespace EvdeVia.Adapters
             // Assumed true before loading; the seeded path below may reset it from the response's
             // page number.
             isFirstPageInList = true;
-            var result = InitDataImpl();
-            return result;
+            return InitDataImpl();
         }
 
         protected override PagedData<Post> InitDataImpl()
@@ -153,8 +152,7 @@ namespace EvdeVia.Adapters
 
         public string GetQuotedText(int postIndex)
         {
-            var post = this[postIndex];
-            return PostService.GetQuotedPostContent(post);
+            return PostService.GetQuotedPostContent(this[postIndex]);
         }
     }
 }

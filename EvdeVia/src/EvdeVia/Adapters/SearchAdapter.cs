@@ -142,8 +142,7 @@ namespace EvdeVia.Adapters
             // Groups with no results are dropped, so they get no header.
             resultList = searchGroups.Where(searchGroup => searchGroup.TotalResults > 0).Aggregate(resultList, AddSearchResult);
 
-            var pagedData = new PagedData<SearchResultUnion<IHasTypeDiscriminator>> { Data = resultList, Pages = results.Pages };
-            return pagedData;
+            return new PagedData<SearchResultUnion<IHasTypeDiscriminator>> { Data = resultList, Pages = results.Pages };
         }
 
         private List<SearchResultUnion<IHasTypeDiscriminator>> AddSearchResult(List<SearchResultUnion<IHasTypeDiscriminator>> resultList, SearchResult searchResult)

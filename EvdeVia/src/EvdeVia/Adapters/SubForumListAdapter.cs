@@ -63,8 +63,7 @@ namespace EvdeVia.Adapters
 
         protected override JalleNia.Mobile.SharedCode.DataContract.PagedData<Forum> InitDataImpl()
         {
-            var result = JalleNiaServiceClient.Factory.Create().GetSubForums(forumId);
-            return result;
+            return JalleNiaServiceClient.Factory.Create().GetSubForums(forumId);
         }
 
         private sealed class ViewHolder : AbstractViewHolder<Forum>

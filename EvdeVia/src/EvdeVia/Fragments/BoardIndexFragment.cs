@@ -59,8 +59,7 @@ namespace EvdeVia.Fragments
             // This fragment is removed and the next one added in one transaction, so Back restores
             // the index as a single step.
             transaction.Remove (this);
-            var ftrType = item.Data.Discriminator;
-            switch (ftrType)
+            switch (item.Data.Discriminator)
             {
                 case TypeDiscriminator.Category:
                     // For a category row the list item id is used as the category id, so the

@@ -148,8 +148,7 @@ namespace EvdeVia.Fragments
 				return new PostListAdapter(context, currentAdapter, this.topic.Id);
 			}
 
-			PostListAdapter postListAdapter = new PostListAdapter(context, currentAdapter, this.topic.Id, this.topicPosts, this.pagingParams);
-			return postListAdapter;
+			return new PostListAdapter(context, currentAdapter, this.topic.Id, this.topicPosts, this.pagingParams);
 		}
 
 		protected override void OnAfterSetListAdapter()

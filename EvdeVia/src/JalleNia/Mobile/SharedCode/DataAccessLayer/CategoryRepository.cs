@@ -61,8 +61,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
 
         private PagedData<Category> UpdateLocalStorage()
         {
-            var result = restClient.GetBoardIndex();
-            return result;
+            return restClient.GetBoardIndex();
         }
 
         private void StoreBoardData(PagedData<Category> result)

@@ -211,8 +211,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                     {
                         if (attribute is ForeignKeyAttribute)
                         {
-                            var foreignKey = (ForeignKeyAttribute)attribute;
-                            propertyRelationMapping.ForeignKey = foreignKey;
+                            propertyRelationMapping.ForeignKey = (ForeignKeyAttribute)attribute;
                         }
                         else if (attribute is PropertyBagAttribute)
                         {
@@ -295,8 +294,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                     StoreRelations(entity, relationMapping);
                 }
             }
-            var result = InsertAll(array,true);
-            return result;
+            return InsertAll(array,true);
         }
 
         public int Delete<T>(int id) where T : IEntity, new()
@@ -621,8 +619,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
 
                     foreach (IEntity entity in relationObject)
                     {
-                        IEntity entity1 = entity;
-                        IEnumerable<int> otherKeys = relations.Where(mr => (int)relationKeyMapping.KeyPropertyInfo.GetValue(mr, null) == entity1.Id)
+                        IEnumerable<int> otherKeys = relations.Where(mr => (int)relationKeyMapping.KeyPropertyInfo.GetValue(mr, null) == entity.Id)
                             .Select(mr => (int)otherKeyMapping.KeyPropertyInfo.GetValue(mr, null));
                         foreach (int relationKey in otherKeys)
                         {

@@ -15,8 +15,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
         /// </summary>
         public PagedData<Post> GetPosts(int topicId, int? page = null)
         {
-            var posts = restClient.GetPosts(topicId, page);
-            return posts;
+            return restClient.GetPosts(topicId, page);
         }
     }
 }

@@ -14,8 +14,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
         /// </summary>
         public PagedData<Topic> GetTopics(int forumId, int? page = null)
         {
-            var topics = restClient.GetTopics(forumId, page);
-            return topics;
+            return restClient.GetTopics(forumId, page);
         }
     }
 }

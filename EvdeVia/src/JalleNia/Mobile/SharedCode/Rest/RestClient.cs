@@ -109,8 +109,7 @@ namespace JalleNia.Mobile.SharedCode.Rest
 							try
 							{
 
-								T objResponse = (T)dataContractJsonSer.ReadObject( memoryStream );
-								return objResponse;
+								return (T)dataContractJsonSer.ReadObject( memoryStream );
 							}
 							catch ( Exception ex )
 							{

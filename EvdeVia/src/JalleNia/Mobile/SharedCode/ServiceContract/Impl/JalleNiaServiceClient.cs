@@ -162,8 +162,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             // an empty list.
             if (attachments != null && attachments.Any())
                 bodyParams.Add(ParameterNameAttachments, attachments);
-            Topic result = ExecuteAction<Topic>(ModuleForums, "topic/newTopic", null, bodyParams);
-            return result;
+            return ExecuteAction<Topic>(ModuleForums, "topic/newTopic", null, bodyParams);
         }
 
         public Topic UpdateTopic(int topicId, string title, string postContent, bool follow, IEnumerable<string> attachments)
@@ -177,8 +176,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                                                         };
             if (attachments != null && attachments.Any())
                 bodyParams.Add(ParameterNameAttachments, attachments);
-            Topic result = ExecuteAction<Topic>(ModuleForums, "topic/editTopic", null, bodyParams, "PUT");
-            return result;
+            return ExecuteAction<Topic>(ModuleForums, "topic/editTopic", null, bodyParams, "PUT");
         }
 
         public bool FollowTopic(int topicId, NotificationFrequency notificationFrequency, bool isAnonymous)
@@ -314,18 +312,16 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                                                         };
             if (attachments != null && attachments.Any())
                 bodyParams.Add(ParameterNameAttachments, attachments);
-            Post result = ExecuteAction<Post>(ModuleForums, "post/editPost", null, bodyParams, "PUT");
-            return result;
+            return ExecuteAction<Post>(ModuleForums, "post/editPost", null, bodyParams, "PUT");
         }
 
         public Topic DeletePost(int postId)
         {
-            Topic result = ExecuteAction<Topic>(ModuleForums, "post/deletePost", new Dictionary<string, object>
+            return ExecuteAction<Topic>(ModuleForums, "post/deletePost", new Dictionary<string, object>
                                                                                       {
                                                                                           {"postId", postId.ToString()}
                                                                                       },
                                        null, "DELETE");
-            return result;
         }
 
         /// <summary>
@@ -388,9 +384,8 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
 
         public MemberHeader[] MemberLookup(string name)
         {
-            MemberHeader[] lookupResult = Execute<MemberHeader[]>("users", "user/lookup",
+            return Execute<MemberHeader[]>("users", "user/lookup",
                                             new Dictionary<string, object> {{"name", name}});
-            return lookupResult;
         }
 
         #endregion
@@ -488,13 +483,12 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
         /// </summary>
         public AuthenticationResponse Authenticate(string userName, string password)
         {
-            var response = restClient.Execute<AuthenticationResponse>(ModuleCore, "authenticate", null, null,
+            return restClient.Execute<AuthenticationResponse>(ModuleCore, "authenticate", null, null,
                                                         new Dictionary<string, string>
                                                             {
                                                                 {"USER", Convert.ToBase64String(Encoding.UTF8.GetBytes(userName))}, 
                                                                 {"PASSWORD", Convert.ToBase64String(Encoding.UTF8.GetBytes(password))}
                                                             }, null, "GET");
-            return response;
 
         }
 
@@ -504,11 +498,10 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
         /// </summary>
         public AuthenticationResponse RenewSession(string renewalKey)
         {
-            var response = restClient.Execute<AuthenticationResponse>(ModuleCore, "authenticate", new Dictionary<string, object>
+            return restClient.Execute<AuthenticationResponse>(ModuleCore, "authenticate", new Dictionary<string, object>
              {
                  {"RenewalKey", renewalKey}
              }, null, null, null, "GET");
-            return response;
         }
 
         #endregion
@@ -533,8 +526,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (page != null)
                 urlParams.Add("start", page.ToString());
 
-            var result = ExecutePaged<Status>("users", "profile/status", urlParams);
-            return result;
+            return ExecutePaged<Status>("users", "profile/status", urlParams);
         }
 
 
@@ -549,8 +541,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if(page != null)
                 urlParameters.Add("start", page.Value.ToString());
 
-            var notifications = ExecutePaged<Notification>("users", "notifications", urlParameters);
-            return notifications;
+            return ExecutePaged<Notification>("users", "notifications", urlParameters);
         }
 
         public bool MarkNotificationAsRead(int notificationId)
@@ -587,8 +578,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (page != null)
                 urlParameters.Add("start", page.Value.ToString());
 
-            var conversations = ExecutePaged<ConversationHeader>("users", "messenger", urlParameters);
-            return conversations;
+            return ExecutePaged<ConversationHeader>("users", "messenger", urlParameters);
         }
 
         public PagedData<ConversationMessage> GetConversationMessages(int conversationId, int? page = null)
@@ -600,8 +590,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (page != null)
                 urlParameters.Add("start", page.Value.ToString());
 
-            var conversations = ExecutePaged<ConversationMessage>("users", "messenger/getMessages", urlParameters);
-            return conversations;
+            return ExecutePaged<ConversationMessage>("users", "messenger/getMessages", urlParameters);
         }
 
         public ConversationMessage CreateConversationMessage(int conversationId, string messageText, IEnumerable<string> attachments)
@@ -615,9 +604,8 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (attachments != null && attachments.Count() != 0)
                 urlParameters.Add(ParameterNameAttachments, attachments);
 
-            var result = ExecuteAction<ConversationMessage>("users", "messenger/addReply",
+            return ExecuteAction<ConversationMessage>("users", "messenger/addReply",
                                                             null, urlParameters);
-            return result;
         }
 
         public bool DeleteConversationMessage(int messageId)
@@ -647,8 +635,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (page != null)
                 urlParameters.Add("start", page.Value.ToString());
 
-            var conversations = ExecutePaged<MemberHeader>("users", "messenger/getParticipants", urlParameters);
-            return conversations;
+            return ExecutePaged<MemberHeader>("users", "messenger/getParticipants", urlParameters);
         }
 
         public Conversation CreateConversation(string subject, string messageContent, IEnumerable<string> recipients, int? conversationId, IEnumerable<string> attachments)
@@ -666,8 +653,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 urlParameters.Add(ParameterNameAttachments, attachments);
             
 
-            var result = ExecuteAction<Conversation>("users", "messenger/sendConversation", null, urlParameters);
-            return result;
+            return ExecuteAction<Conversation>("users", "messenger/sendConversation", null, urlParameters);
         }
 
         public Conversation CreateDraftConversation(string subject, string messageContent, IEnumerable<string> recipients, int? conversationId)
@@ -682,8 +668,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (conversationId != null)
                 urlParameters.Add("conversationId", conversationId.Value);
             
-            var result = ExecuteAction<Conversation>("users", "messenger/sendConversation", null, urlParameters);
-            return result;
+            return ExecuteAction<Conversation>("users", "messenger/sendConversation", null, urlParameters);
         }
 
         public bool DeleteConversations(IEnumerable<long> conversationIds)
@@ -709,20 +694,17 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                                     {
                                         {"conversationId", conversationId}
                                     };
-            var result = Execute<Conversation>("users", "messenger/getConversation", urlParameters);
-            return result;
+            return Execute<Conversation>("users", "messenger/getConversation", urlParameters);
         }
 
         public Folder[] GetFolders()
         {
-            var folders = Execute<Folder[]>("users", "messenger/getFolders");
-            return folders;
+            return Execute<Folder[]>("users", "messenger/getFolders");
         }
 
         public Folder CreateFolder(string folderName)
         {
-            Folder folder = ExecuteAction<Folder>("users", "messenger/addFolder", new Dictionary<string, object> {{"name", folderName}});
-            return folder;
+            return ExecuteAction<Folder>("users", "messenger/addFolder", new Dictionary<string, object> {{"name", folderName}});
         }
 
         public bool DeleteFolder(string folderKey)
@@ -777,8 +759,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (!string.IsNullOrWhiteSpace(content))
                 url = string.Format(@"{0}/{1}", url, content);
 
-            var searchResults = ExecutePaged<SearchResult>("search", url, urlParameters);
-            return searchResults;
+            return ExecutePaged<SearchResult>("search", url, urlParameters);
         }
 
         #endregion
@@ -787,8 +768,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
 
         public DataItem[] GetSetting()
         {
-            DataItem[] result = Execute<DataItem[]>(ModuleCore, "cache/settings");
-            return result;
+            return Execute<DataItem[]>(ModuleCore, "cache/settings");
         }
 
         #endregion
@@ -801,8 +781,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                                     {
                                         {"forumId", forumId}
                                     };
-            var result = Execute<Announcement[]>("forums", "forum/getAnnouncements", urlParameters);
-            return result;
+            return Execute<Announcement[]>("forums", "forum/getAnnouncements", urlParameters);
         }
 
         #endregion
@@ -816,8 +795,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
             if (page != null)
                 urlParameters.Add("start", page.Value.ToString());
 
-            var result = ExecutePaged<MemberInfo>("users", "profile/friends", urlParameters);
-            return result;
+            return ExecutePaged<MemberInfo>("users", "profile/friends", urlParameters);
         }
 
         #region Protected methods
@@ -854,8 +832,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 urlParameters = new Dictionary<string, object>();
             return ExecuteInternal<T, ServiceResponse<T>>(() =>
                     {
-                        var response = restClient.Execute<ServiceResponse<T>>(module, section, urlParameters, bodyParameters, null, null, method);
-                        return response;
+                        return restClient.Execute<ServiceResponse<T>>(module, section, urlParameters, bodyParameters, null, null, method);
                     }, urlParameters);
         }
 
@@ -882,8 +859,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 urlParameters = new Dictionary<string, object>();
             return ExecuteInternal<T, ServiceResponse<T>>(() =>
                     {
-                        var response = restClient.Execute<ServiceResponse<T>>(module, section, urlParameters, bodyParameters, null, null, method);
-                        return response;
+                        return restClient.Execute<ServiceResponse<T>>(module, section, urlParameters, bodyParameters, null, null, method);
                     }, urlParameters).Data;
         }
 
@@ -894,8 +870,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 getParameters = new Dictionary<string, object>();
             return ExecuteInternal<T, ServiceResponse<T>>(() =>
                     {
-                        var response = restClient.Execute<ServiceResponse<T>>(module, section, getParameters, null, null, null, "GET");
-                        return response;
+                        return restClient.Execute<ServiceResponse<T>>(module, section, getParameters, null, null, null, "GET");
                     }, getParameters).Data;
         }
 
@@ -906,8 +881,7 @@ namespace JalleNia.Mobile.SharedCode.ServiceContract.Impl
                 getParameters = new Dictionary<string, object>();
             var response = ExecuteInternal<T[], ServiceResponse<T[]>>(() =>
                     {
-                        var httpResponse = restClient.Execute<ServiceResponse<T[]>>(module, section, getParameters, null, null, null, "GET");
-                        return httpResponse;
+                        return restClient.Execute<ServiceResponse<T[]>>(module, section, getParameters, null, null, null, "GET");
                     }, getParameters);
             // Copies the page array into a list; a null Data array would throw here.
             return new PagedData<T>
