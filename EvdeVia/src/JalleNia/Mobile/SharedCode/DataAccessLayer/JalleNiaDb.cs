@@ -403,7 +403,7 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                 else if (propertyRelation.ManyToMany != null)
                 {
                     Many2ManyMapping many2manyRelation = propertyRelation.Many2ManyMapping;
-                    var morelations = (IEnumerable)propertyRelation.PropertyInfo.GetValue(entity, null);
+                    var relatedObjects = (IEnumerable)propertyRelation.PropertyInfo.GetValue(entity, null);
                     int currentEntityId = entity.Id;
                     var selfType = entity.GetType();
                     TableMapping many2manyTableMapping = GetMapping(propertyRelation.ManyToMany.Many2ManyType);
@@ -416,9 +416,9 @@ namespace JalleNia.Mobile.SharedCode.DataAccessLayer
                         throw new NorrimexMappingException("Non of the columns in the m2m mapping have a reference to the " + selfType.Name + " type");
 
                     Execute(String.Format("delete from {0} where {1}={2}", many2manyTableMapping.TableName, propertyToSearchMatchInM2Many.Name, currentEntityId));
-                    if (morelations == null) continue;
+                    if (relatedObjects == null) continue;
 
-                    foreach (object otherSideObject in morelations)
+                    foreach (object otherSideObject in relatedObjects)
                     {
                         int otherSideEntityId = ((IEntity)otherSideObject).Id;
 

@@ -14,11 +14,11 @@ namespace JalleNia.Mobile.SharedCode.DataContract
 		public bool IsRead { get; set; }
 		public int TotalReplies { get; set; }
 		public bool CanReply { get; set; }
+		public bool Notifications { get; set; }
 		/// <summary>
 		/// IsChecked is a stored column here, so any checked state set on a header is written with
 		/// the row.
 		/// </summary>
-		public bool Notifications { get; set; }
         public bool IsChecked { get; set; }
 	}
 }
